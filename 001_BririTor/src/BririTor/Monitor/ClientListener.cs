@@ -1,0 +1,220 @@
+using System;
+using System.Text;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace BririTor.Monitor
+{
+	/// <summary>
+	/// Reads one TCP client on its own background thread and forwards the decoded text to a
+	/// receiver screen. It is listed in ListenerRegistry until the thread ends.
+	/// </summary>
+	public class ClientListener : IClientListener, IThreadInfo
+	{
+		// Fields
+		private const int DATA_BUFFER_SIZE = 0x6400;
+		/// <summary>
+		/// 0x6400 is 25600 bytes, which holds at most 12800 UTF-16 characters per read.
+		/// </summary>
+		private byte[] _dataBuffer = new byte[DATA_BUFFER_SIZE];
+		private TcpClient _client;
+		private string _ipAddress;
+		private IReceiverScreen _backgroundReader;
+		private int _clientNo;
+		private Thread _thread;
+		private long _dataReadCount;
+		private bool _isFinished = false;
+		private bool _csGet = false;
+
+		internal ClientListener(TcpClient client, IReceiverScreen srv, int clientNo, string ipAddress)
+		{
+			_clientNo = clientNo;
+			_ipAddress = ipAddress;
+			_client = client;
+			_backgroundReader = srv;
+			Init();
+		}
+
+		internal bool IsRunning
+		{
+			get { return _thread.IsAlive; }
+		}
+
+		private void Init()
+		{
+			_thread = new Thread(new ParameterizedThreadStart(ThreadHandler_Worker));
+			// Registration happens before the thread starts, so the Unregister in the finally
+			// block always has an entry to remove.
+			ListenerRegistry.GetInstance().Register(this);
+			_thread.IsBackground = true;
+			_thread.Name = "LanvoTia.Receiver.Listener_" + _clientNo;
+			_thread.Start(this);
+		}
+
+		private void ThreadHandler_Worker(object tcoor)
+		{
+			NetworkStream stream = null;
+			try
+			{
+				ClientListener traceListener = (ClientListener)tcoor;
+				stream = _client.GetStream();
+				while (true)
+				{
+					if (!stream.DataAvailable)
+					{
+						//A client disconnect cannot be detected via DataAvailable alone.
+						//Therefore an empty write is issued before the Connected state is checked.
+						try
+						{
+							stream.Write(_dataBuffer, 0, 0);
+						}
+						catch (ThreadAbortException) { throw; }
+						catch (Exception) { }
+
+						if (!_client.Connected)
+						{
+							_isFinished = true;
+							return;
+						}
+						else
+						{
+							// While idle, the connection is polled every 30 ms.
+							System.Threading.Thread.Sleep(30);
+						}
+					}
+					else
+					{
+						// Each read is decoded on its own as big-endian UTF-16.
+						int bytesRead = stream.Read(_dataBuffer, 0, _dataBuffer.Length);
+						if (bytesRead == 0)
+							continue;
+
+						//++ Update data read counter ++
+						traceListener._dataReadCount += bytesRead;
+						//-- Update data read counter --
+
+						string str = Encoding.BigEndianUnicode.GetString(_dataBuffer, 0, bytesRead);
+						string mode = "";
+						string msg = "";
+
+						// Only the first non-empty read is parsed for a mode between ":::"
+						// markers. Every later read is shown as it is, with an empty mode.
+						if (_csGet == false)	//this is the client info package
+						{
+							SplitInMessageBox(str, out mode, out msg);
+							_csGet = true;
+						}
+						else					//this is a normal trace-output package
+						{
+							mode = "";
+							msg = str;
+						}
+						traceListener._backgroundReader.AppendToScreen(msg, mode);
+					}
+				}
+			}
+			catch (ThreadAbortException)
+			{ }
+			catch (Exception)
+			{ }
+			finally
+			{
+				// Runs on every exit, including Abort. It closes the connection, clears the screen
+				// and removes the registry entry.
+				if (stream != null)
+					stream.Close();
+				_client.Close();
+				_backgroundReader.Clear();
+				ListenerRegistry.GetInstance().Unregister(this);
+			}
+		}
+
+		private void SplitInMessageBox(string text, out string mode, out string msg)
+		{
+			// Example: "x:::Info:::hello" gives mode "Info" and msg "hello", and the text before
+			// the first marker is dropped. Without two markers the whole text becomes the message.
+			int pos = text.IndexOf(":::");
+			int pos2 = -1;
+			if (pos >= 0)
+			{
+				pos2 = text.IndexOf(":::", pos + 3);
+			}
+
+			if (pos >= 0 && pos2 >= 0)
+			{
+				mode = text.Substring(pos + 3, pos2 - pos - 3);
+				msg = text.Substring(pos2 + 3);
+			}
+			else
+			{
+				mode = "";
+				msg = text;
+			}
+		}
+
+		/// <summary>
+		/// Stops the thread. There is always a race condition,
+		/// so don't be surprice if you see an exception (caught).
+		/// </summary>
+		public void Stop()
+		{
+			if (_thread != null)
+			{
+				// Abort raises ThreadAbortException in the worker, where it is caught. Join then
+				// waits until the worker's finally block has run.
+				_thread.Abort();
+				_thread.Join();
+			}
+		}
+
+		#region Properties
+
+		/// <summary>
+		/// Gets the Trace Data Thread
+		/// </summary>
+		public Thread TraceDataThread
+		{
+			get { return _thread; }
+		}
+
+		/// <summary>
+		/// Gets the number of bytes read
+		/// </summary>
+		public long ByteCount
+		{
+			get { return _dataReadCount; }
+		}
+
+		/// <summary>
+		/// Gets the thread alive state
+		/// </summary>
+		public string ThreadAlive
+		{
+			get { return _thread.IsAlive.ToString(); }
+		}
+
+		/// <summary>
+		/// Gets the thread name
+		/// </summary>
+		public string ThreadName
+		{
+			get { return _ipAddress + ":" + _thread.Name; }
+		}
+
+		/// <summary>
+		/// Gets the thread background state
+		/// </summary>
+		public string Background
+		{
+			get
+			{
+				if (_thread.IsAlive == false)
+					return "dead";
+				else
+					return _thread.IsBackground.ToString();
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,129 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Resources;
+
+namespace BririTor.Monitor
+{
+	/// <summary>
+	/// Summary description for DialogTrial.
+	/// </summary>
+	public class DialogTrial : DialogWithHelpAndCancel
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+		private UcUnlicensed _ucUnlicensed;
+		/// <summary>
+		/// Starts at -1 until SetPurchaseOrderNumber stores a licence type.
+		/// </summary>
+		int _underlineLicenseRestricted = -1;
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this._ucUnlicensed = new BririTor.Monitor.UcUnlicensed();
+            this.SuspendLayout();
+            // 
+            // _labelPanel
+            // 
+            this._labelPanel.Size = new System.Drawing.Size(312, 56);
+            // 
+            // _labelLine1
+            // 
+            this._labelLine1.Size = new System.Drawing.Size(313, 2);
+            // 
+            // _labelLine2
+            // 
+            this._labelLine2.Location = new System.Drawing.Point(0, 254);
+            this._labelLine2.Size = new System.Drawing.Size(313, 2);
+            // 
+            // _buttonOK
+            // 
+            this._buttonOK.Location = new System.Drawing.Point(145, 266);
+            // 
+            // _buttonCancel
+            // 
+            this._buttonCancel.Location = new System.Drawing.Point(226, 266);
+            // 
+            // _buttonHelp
+            // 
+            this._buttonHelp.Location = new System.Drawing.Point(49, 266);
+            // 
+            // _ucUnlicensed
+            // 
+            this._ucUnlicensed.Location = new System.Drawing.Point(12, 60);
+            this._ucUnlicensed.Name = "_ucUnlicensed";
+            this._ucUnlicensed.Size = new System.Drawing.Size(289, 182);
+            this._ucUnlicensed.TabIndex = 5;
+            // 
+            // DialogTrial
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(313, 301);
+            this.Controls.Add(this._ucUnlicensed);
+            this.Name = "DialogTrial";
+            this.Text = "DialogTrial";
+            this.Load += new System.EventHandler(this.DialogPassword_Load);
+            this.Controls.SetChildIndex(this._labelPanel, 0);
+            this.Controls.SetChildIndex(this._labelLine1, 0);
+            this.Controls.SetChildIndex(this._labelLine2, 0);
+            this.Controls.SetChildIndex(this._buttonCancel, 0);
+            this.Controls.SetChildIndex(this._buttonOK, 0);
+            this.Controls.SetChildIndex(this._buttonHelp, 0);
+            this.Controls.SetChildIndex(this._ucUnlicensed, 0);
+            this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		public DialogTrial() 
+		{
+			InitializeComponent();
+		}
+
+        /// <summary>
+        /// set the license type to display
+        /// </summary>
+        /// <param name="earlierLicenseType"></param>
+	    public void SetPurchaseOrderNumber(int earlierLicenseType)
+	    {
+            _underlineLicenseRestricted = earlierLicenseType;
+            _ucUnlicensed.SetLicenseType(earlierLicenseType);
+	    }
+
+        /// <summary>
+        /// set the purchase date and mark the license as trial
+        /// </summary>
+        /// <param name="date"></param>
+	    public void SetPurchaseDate(System.DateTime date)
+        {
+            _ucUnlicensed.SetPurchaseDate(date);
+            _ucUnlicensed.IsTrial = true;
+	    }
+
+        private void DialogPassword_Load(object sender, EventArgs e)
+        {
+            // Redraws the panel on load so that values set through the setters above are shown.
+            _ucUnlicensed.Refresh();
+        }
+	}
+}

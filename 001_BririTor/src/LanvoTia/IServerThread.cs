@@ -1,0 +1,16 @@
+using System.Threading;
+
+namespace LanvoTia
+{
+    /// <summary>
+    /// The fields that ThreadMonitor shows in its dump. Every value is exposed as display text.
+    /// </summary>
+    interface IServerThread
+    {
+        Thread Thread { get; }
+        string Alive1 { get; }
+        string Name { get; }
+        string Background { get; }
+        long Bytes { get; }
+    }
+}
