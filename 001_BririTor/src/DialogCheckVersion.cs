@@ -1,7 +1,7 @@
 using System;
 using System.Net;
 
-public class DialogCheckVersion : CADialbox 
+public class DialogCheckVersion : BririTor.Monitor.DialogBase 
 {
 	private const string VERSION_INFO_URL = "http://www.vendor.example/VersionInfo.aspx";
 
@@ -45,30 +45,30 @@ public class DialogCheckVersion : CADialbox
 		this.panel1.SuspendLayout();
 		this.SuspendLayout();
 		// 
-		// _pictureBoxIcon
+		// _labelTitle
 		// 
-		this._pictureBoxIcon.Size = new System.Drawing.Size(593, 56);
+		this._labelTitle.Size = new System.Drawing.Size(593, 56);
 		// 
-		// _horLine1
+		// _labelSeparatorTop
 		// 
-		this._horLine1.Size = new System.Drawing.Size(594, 2);
+		this._labelSeparatorTop.Size = new System.Drawing.Size(594, 2);
 		// 
-		// _horLine2
+		// _labelSeparatorBottom
 		// 
-		this._horLine2.Location = new System.Drawing.Point(0, 327);
-		this._horLine2.Size = new System.Drawing.Size(594, 2);
+		this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 327);
+		this._labelSeparatorBottom.Size = new System.Drawing.Size(594, 2);
 		// 
-		// _buttonCancel
+		// _buttonCancelBase
 		// 
-		this._buttonCancel.Location = new System.Drawing.Point(507, 339);
+		this._buttonCancelBase.Location = new System.Drawing.Point(507, 339);
 		// 
-		// _buttonOk
+		// _buttonOKBase
 		// 
-		this._buttonOk.Location = new System.Drawing.Point(426, 339);
+		this._buttonOKBase.Location = new System.Drawing.Point(426, 339);
 		// 
-		// _buttonHelp
+		// _buttonHelpBase
 		// 
-		this._buttonHelp.Location = new System.Drawing.Point(330, 339);
+		this._buttonHelpBase.Location = new System.Drawing.Point(330, 339);
 		// 
 		// _progressBar
 		// 
@@ -116,7 +116,7 @@ public class DialogCheckVersion : CADialbox
 		// 
 		// DialogCheckVersion
 		// 
-		this.AcceptButton = this._buttonOk;
+		this.AcceptButton = this._buttonOKBase;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 		this.ClientSize = new System.Drawing.Size(594, 374);
@@ -128,12 +128,12 @@ public class DialogCheckVersion : CADialbox
 		this.Name = "DialogCheckVersion";
 		this.Text = "DialogCheckVersion";
 		this.Load += new System.EventHandler(this.DialogCheckVersion_Load);
-		this.Controls.SetChildIndex(this._pictureBoxIcon, 0);
-		this.Controls.SetChildIndex(this._horLine1, 0);
-		this.Controls.SetChildIndex(this._horLine2, 0);
-		this.Controls.SetChildIndex(this._buttonCancel, 0);
-		this.Controls.SetChildIndex(this._buttonOk, 0);
-		this.Controls.SetChildIndex(this._buttonHelp, 0);
+		this.Controls.SetChildIndex(this._labelTitle, 0);
+		this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+		this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+		this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+		this.Controls.SetChildIndex(this._buttonOKBase, 0);
+		this.Controls.SetChildIndex(this._buttonHelpBase, 0);
 		this.Controls.SetChildIndex(this._progressBar, 0);
 		this.Controls.SetChildIndex(this._labelVersion, 0);
 		this.Controls.SetChildIndex(this.panel1, 0);
@@ -193,7 +193,7 @@ public class DialogCheckVersion : CADialbox
 		_error = "" ;
 		_versionInfo = null ;
 
-		_buttonOk.Enabled = false ;
+		_buttonOKBase.Enabled = false ;
 
 		backgroundWorker1.RunWorkerAsync( VERSION_INFO_URL ) ;
 	}
@@ -236,7 +236,7 @@ public class DialogCheckVersion : CADialbox
 
 	private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 	{
-		_buttonOk.Enabled = true ;
+		_buttonOKBase.Enabled = true ;
 		_timer.Enabled = false;
 		_progressBar.Visible = false;
 

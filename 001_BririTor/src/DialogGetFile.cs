@@ -92,14 +92,14 @@ public class DialogGetFile : DialogBase {
 		this._textBoxLicenseFile = new TextBox();
 		this._buttonOpenFile = new Button();
 		this.SuspendLayout();
-		this._panelHeader.Size = new System.Drawing.Size(419, 56);
-		this._lineTop.Size = new System.Drawing.Size(420, 2);
-		this._lineBottom.Location = new System.Drawing.Point(0, 245);
-		this._lineBottom.Size = new System.Drawing.Size(420, 2);
-		this._buttonCancel.Location = new System.Drawing.Point(333, 257);
-		this._buttonOk.Location = new System.Drawing.Point(252, 257);
-		this._buttonHelp.Location = new System.Drawing.Point(156, 257);
-		this._buttonHelp.Click += new System.EventHandler(this.ButtonHelp_Click);
+		this._labelTitle.Size = new System.Drawing.Size(419, 56);
+		this._labelSeparatorTop.Size = new System.Drawing.Size(420, 2);
+		this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 245);
+		this._labelSeparatorBottom.Size = new System.Drawing.Size(420, 2);
+		this._buttonCancelBase.Location = new System.Drawing.Point(333, 257);
+		this._buttonOKBase.Location = new System.Drawing.Point(252, 257);
+		this._buttonHelpBase.Location = new System.Drawing.Point(156, 257);
+		this._buttonHelpBase.Click += new System.EventHandler(this.ButtonHelp_Click);
 		// 
 		// _openFileDialog
 		// 
@@ -137,10 +137,10 @@ public class DialogGetFile : DialogBase {
 		// 
 		// DialogGetFile
 		// 
-		this.AcceptButton = this._buttonOk;
+		this.AcceptButton = this._buttonOKBase;
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-		this.CancelButton = this._buttonCancel;
+		this.CancelButton = this._buttonCancelBase;
 		this.ClientSize = new System.Drawing.Size(420, 292);
 		this.Controls.Add(this._labelLicenseFile);
 		this.Controls.Add(this._textBoxLicenseFile);
@@ -154,12 +154,12 @@ public class DialogGetFile : DialogBase {
 		this.Controls.SetChildIndex(this._buttonOpenFile, 0);
 		this.Controls.SetChildIndex(this._textBoxLicenseFile, 0);
 		this.Controls.SetChildIndex(this._labelLicenseFile, 0);
-		this.Controls.SetChildIndex(this._panelHeader, 0);
-		this.Controls.SetChildIndex(this._lineTop, 0);
-		this.Controls.SetChildIndex(this._lineBottom, 0);
-		this.Controls.SetChildIndex(this._buttonCancel, 0);
-		this.Controls.SetChildIndex(this._buttonOk, 0);
-		this.Controls.SetChildIndex(this._buttonHelp, 0);
+		this.Controls.SetChildIndex(this._labelTitle, 0);
+		this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+		this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+		this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+		this.Controls.SetChildIndex(this._buttonOKBase, 0);
+		this.Controls.SetChildIndex(this._buttonHelpBase, 0);
 		this.ResumeLayout(false);
 		this.PerformLayout();
 	}

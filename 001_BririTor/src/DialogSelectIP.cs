@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class DialogSelectIP : CADialbox
+public class DialogSelectIP : BririTor.Monitor.DialogBase
 {
     private System.ComponentModel.IContainer components = null;
     private System.Windows.Forms.ListBox _listBoxIPs = null;
@@ -85,31 +85,31 @@ public class DialogSelectIP : CADialbox
 		this._labelInfo = new System.Windows.Forms.Label();
 		this.SuspendLayout();
 		// 
-		// _pictureBoxIcon
+		// _labelTitle
 		// 
-		this._pictureBoxIcon.Size = new System.Drawing.Size(248, 56);
+		this._labelTitle.Size = new System.Drawing.Size(248, 56);
 		// 
-		// _horLine1
+		// _labelSeparatorTop
 		// 
-		this._horLine1.Size = new System.Drawing.Size(249, 2);
+		this._labelSeparatorTop.Size = new System.Drawing.Size(249, 2);
 		// 
-		// _horLine2
+		// _labelSeparatorBottom
 		// 
-		this._horLine2.Location = new System.Drawing.Point(0, 231);
-		this._horLine2.Size = new System.Drawing.Size(249, 2);
+		this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 231);
+		this._labelSeparatorBottom.Size = new System.Drawing.Size(249, 2);
 		// 
-		// _buttonCancel
+		// _buttonCancelBase
 		// 
-		this._buttonCancel.Location = new System.Drawing.Point(162, 243);
+		this._buttonCancelBase.Location = new System.Drawing.Point(162, 243);
 		// 
-		// _buttonOk
+		// _buttonOKBase
 		// 
-		this._buttonOk.Location = new System.Drawing.Point(81, 243);
-		this._buttonOk.TabIndex = 2;
+		this._buttonOKBase.Location = new System.Drawing.Point(81, 243);
+		this._buttonOKBase.TabIndex = 2;
 		// 
-		// _buttonHelp
+		// _buttonHelpBase
 		// 
-		this._buttonHelp.Location = new System.Drawing.Point(-15, 243);
+		this._buttonHelpBase.Location = new System.Drawing.Point(-15, 243);
 		// 
 		// _listBoxIPs
 		// 
@@ -150,12 +150,12 @@ public class DialogSelectIP : CADialbox
 		this.Load += new System.EventHandler(this.DialogSelectIP_Load);
 		this.Controls.SetChildIndex(this.label1, 0);
 		this.Controls.SetChildIndex(this._listBoxIPs, 0);
-		this.Controls.SetChildIndex(this._pictureBoxIcon, 0);
-		this.Controls.SetChildIndex(this._horLine1, 0);
-		this.Controls.SetChildIndex(this._horLine2, 0);
-		this.Controls.SetChildIndex(this._buttonCancel, 0);
-		this.Controls.SetChildIndex(this._buttonOk, 0);
-		this.Controls.SetChildIndex(this._buttonHelp, 0);
+		this.Controls.SetChildIndex(this._labelTitle, 0);
+		this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+		this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+		this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+		this.Controls.SetChildIndex(this._buttonOKBase, 0);
+		this.Controls.SetChildIndex(this._buttonHelpBase, 0);
 		this.Controls.SetChildIndex(this._labelInfo, 0);
 		this.ResumeLayout(false);
 		this.PerformLayout();

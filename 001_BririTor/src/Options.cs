@@ -4,10 +4,10 @@ using System.Xml;
 using System.Windows.Forms;
 
 /// <summary>
-/// Process-wide display settings, loaded from and saved to XML through XmlOptionsBase. The field
+/// Process-wide display settings, loaded from and saved to XML through BaseSettings. The field
 /// initializers are the values used when no file or element supplies one.
 /// </summary>
-internal class Options : XmlOptionsBase {
+internal class Options : BririTor.Monitor.BaseSettings {
 
 
 	private static Options s_instance = null;
@@ -137,15 +137,15 @@ internal class Options : XmlOptionsBase {
 	/// Returns true only when the dialog is closed with OK.
 	/// </summary>
 	internal bool Edit(Form owner) {
-		DialogOptions dialog = new DialogOptions();
-		dialog.SetOptions(this);
+		BririTor.Monitor.DialogOptions dialog = new BririTor.Monitor.DialogOptions();
+		dialog.Options = this;
 		if (dialog.ShowDialog(owner) == DialogResult.OK) {
 			return true;
 		}
 		return false;
 	}
 
-	protected override void ReadXml(XmlDocument document) {
+	protected override void ReadDocument(XmlDocument document) {
 		// Only a top-level "options" element is read. Any other node is ignored.
 		foreach (XmlNode node in document.ChildNodes) {
 			switch (node.Name) {
@@ -203,7 +203,7 @@ internal class Options : XmlOptionsBase {
 		}
 	}
 
-	protected internal override void WriteXml(XmlWriter writer) {
+	protected internal override void MakeXml(XmlWriter writer) {
 		// The element and attribute names written here must match the cases in ReadOptions and
 		// ReadUIStyle, or the value is not restored on the next load.
 		writer.WriteStartElement("options");

@@ -2,85 +2,85 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 
-public class ìë : ù
+public class IPSettings : BririTor.Monitor.BaseSettings
 {
     string server="localhost";
     int port = 12345;
     bool showAtStartup = true;
     int id = -1;
     string name = "";
-    static ìë active;
-    static ï settingsXml;
+    static IPSettings active;
+    static BririTor.Monitor.AllIPSettings settingsXml;
     static int instanceCount;
 
-    internal bool è()
+    internal bool isConfigMode()
     {
         return showAtStartup ;
     }
 
-    internal void â(bool value)
+    internal void setConfigMode(bool value)
     {
         showAtStartup = value;
     }
 
-    internal string ì()
+    internal string getAddress()
     {
         return server;
     }
 
-    internal void ã(string value)
+    internal void setAddress(string value)
     {
         server = value;
     }
 
-    internal int ý()
+    internal int getPort()
     {
         return port;
     }
 
-    internal void ò(int value)
+    internal void setPort(int value)
     {
         port = value;
     }
 
-    internal int å()
+    internal int GetSettingsID()
     {
         return id;
     }
 
-    internal void æ(int value)
+    internal void SetSettingsID(int value)
     {
         id = value;
     }
 
-    public string é()
+    public string GetName()
     {
         return name;
     }
 
-    public void ë(string value)
+    public void SetName(string value)
     {
         name = value;
     }
 
 
-    internal static ï í()
+    internal static BririTor.Monitor.AllIPSettings getSettingsManager()
     {
         if (settingsXml == null)
         {
-            settingsXml = new ï();
-            settingsXml.è(âç.ò());
+            settingsXml = new BririTor.Monitor.AllIPSettings();
+            settingsXml.LoadSettings(BririTor.Monitor.Locations.GetAllSettingsFilename());
         }
 
         return settingsXml;
     }
 
-    internal ìë()
+    internal IPSettings()
     {
         instanceCount++;
     }
 
-    internal ìë(ìë other)
+    internal IPSettings(IPSettings other)
     {
         instanceCount++;
         server = other.server;
@@ -91,29 +91,29 @@ public class ìë : ù
         id = -1;
     }
 
-    internal static ìë ê()
+    internal static IPSettings getInstance()
     {
         if (active == null)
         {
             if (settingsXml == null)
-                í();
-            active = new ìë();
+                getSettingsManager();
+            active = new IPSettings();
 
-            active.æ(settingsXml.æ());
+            active.SetSettingsID(settingsXml.MaxID);
         }
         return active;
     }
 
-    internal static DialogResult î(Form owner)
+    internal static DialogResult showDialog(Form owner)
     {
-        ìâ dialog = new ìâ(ê());
+        LanvoTia.Receiver.DialogIPSettings dialog = new LanvoTia.Receiver.DialogIPSettings(getInstance());
         DialogResult ret = dialog.ShowDialog(owner);
         if (ret == System.Windows.Forms.DialogResult.OK)
         {
-            settingsXml.ò(ê());
+            settingsXml.FindAndModify(getInstance());
             try
             {
-                settingsXml.âè(âç.ò());
+                settingsXml.SaveSettings(BririTor.Monitor.Locations.GetAllSettingsFilename());
             }
             catch (Exception ex)
             {
@@ -125,20 +125,20 @@ public class ìë : ù
 
     }
 
-    protected override void ââ(XmlDocument xml)
+    protected override void ReadDocument(XmlDocument xml)
     {
         foreach (XmlNode node in xml.ChildNodes)
         {
             switch (node.Name)
             {
                 case "setting":
-                    ä(node);
+                    ReadXml(node);
                     break;
             }
         }
     }
 
-    internal void ä(XmlNode node)
+    internal void ReadXml(XmlNode node)
     {
         foreach (XmlNode setting in node.ChildNodes)
         {
@@ -176,7 +176,7 @@ public class ìë : ù
 
     }
 
-    protected internal override void âì(XmlWriter writer)
+    protected internal override void MakeXml(XmlWriter writer)
     {
         writer.WriteStartElement("setting");
 
@@ -211,89 +211,89 @@ public class ìë : ù
     }
 
     [System.Diagnostics.Conditional("DEBUG")]
-    internal static void ó(string text)
+    internal static void DebugDump(string text)
     {
         System.Text.StringBuilder builder = new System.Text.StringBuilder();
 
         builder.AppendLine(" ");
         builder.AppendLine(" ");
         builder.AppendLine("******** IPSettings Start ***[" + instanceCount.ToString() + "]*** " + text + " ****** ");
-        builder.AppendLine("Active Setting : " + ê().ToString());
+        builder.AppendLine("Active Setting : " + getInstance().ToString());
         builder.AppendLine(settingsXml.ToString());
         builder.AppendLine("******** IPSettings End");
     }
 
     [System.Diagnostics.Conditional("DEBUG")]
-    internal static void õ()
+    internal static void DebugSelfTest()
     {
 
-        ï xml = new ï();
+        BririTor.Monitor.AllIPSettings xml = new BririTor.Monitor.AllIPSettings();
 
-        ìë setting = new ìë();
-        setting.ò(1000);
-        setting.ã("server_1000");
-        setting.æ(xml.æ());
-        xml.ã(setting);
+        IPSettings setting = new IPSettings();
+        setting.setPort(1000);
+        setting.setAddress("server_1000");
+        setting.SetSettingsID(xml.MaxID);
+        xml.AddAsLast(setting);
 
-        setting = new ìë();
-        setting.ò(1001);
-        setting.ã("server_1001");
-        setting.æ(xml.æ());
-        xml.ã(setting);
+        setting = new IPSettings();
+        setting.setPort(1001);
+        setting.setAddress("server_1001");
+        setting.SetSettingsID(xml.MaxID);
+        xml.AddAsLast(setting);
 
-        setting = new ìë();
-        setting.ò(1002);
-        setting.ã("server_1002");
-        setting.æ(xml.æ());
-        xml.ã(setting);
+        setting = new IPSettings();
+        setting.setPort(1002);
+        setting.setAddress("server_1002");
+        setting.SetSettingsID(xml.MaxID);
+        xml.AddAsLast(setting);
 
-        setting = new ìë();
-        setting.ò(1003);
-        setting.ã("server_1003");
-        setting.æ(xml.æ());
-        xml.ã(setting);
+        setting = new IPSettings();
+        setting.setPort(1003);
+        setting.setAddress("server_1003");
+        setting.SetSettingsID(xml.MaxID);
+        xml.AddAsLast(setting);
 
-        setting = new ìë();
-        setting.ò(1004);
-        setting.ã("server_1004");
-        setting.æ(xml.æ());
-        xml.ì(setting);
+        setting = new IPSettings();
+        setting.setPort(1004);
+        setting.setAddress("server_1004");
+        setting.SetSettingsID(xml.MaxID);
+        xml.InsertAsFirst(setting);
 
-        setting = new ìë();
-        setting.ò(1005);
-        setting.ã("server_1005");
-        setting.æ(xml.æ());
-        xml.ã(setting);
+        setting = new IPSettings();
+        setting.setPort(1005);
+        setting.setAddress("server_1005");
+        setting.SetSettingsID(xml.MaxID);
+        xml.AddAsLast(setting);
 
-        xml.âè(âç.ò());
+        xml.SaveSettings(BririTor.Monitor.Locations.GetAllSettingsFilename());
 
 
-        ï xml2 = new ï();
-        xml2.è(âç.ò());
+        BririTor.Monitor.AllIPSettings xml2 = new BririTor.Monitor.AllIPSettings();
+        xml2.LoadSettings(BririTor.Monitor.Locations.GetAllSettingsFilename());
 
         string ss = xml2.ToString();
 
     }
 }
 
-class ìí
+class WindowTitleProvider
 {
     int nextNumber = 1;
 
 
 
-    internal int è()
+    internal int NextNumber()
     {
         return nextNumber++;
     }
 
 
 
-    internal string â(int number)
+    internal string GetTitle(int number)
     {
-        return ì(number, "");
+        return GetTitle(number, "");
     }
-    internal string ì(int number, string title)
+    internal string GetTitle(int number, string title)
     {
 
         if (title.Length == 0)

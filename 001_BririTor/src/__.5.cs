@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-class ìê
+class CommandLineParser
 {
     Dictionary<char, string> options = new Dictionary<char, string>();
 
-    internal ìê(string[] args)
+    internal CommandLineParser(string[] args)
     {
         parseArgs(args);
         string error;
@@ -16,15 +16,15 @@ class ìê
             throw new ArgumentException("Error with command line parameter(s) : " + error);
         }
     }
-    internal bool è()
+    internal bool hasHelp()
     {
-        return â('h');
+        return hasParam('h');
     }
-    internal bool â(char key)
+    internal bool hasParam(char key)
     {
         return options.ContainsKey(key);
     }
-    internal string ì(char key)
+    internal string getValue(char key)
     {
         return options[key];
     }
@@ -34,37 +34,37 @@ class ìê
         message = "";
         if (options.Count == 0)
             return true;
-        if (options.Count == 1 && â('n'))
+        if (options.Count == 1 && hasParam('n'))
             return true;
-        if (options.Count == 1 && â('h'))
+        if (options.Count == 1 && hasParam('h'))
             return true;
-        if (options.Count >= 1 && â('h'))
+        if (options.Count >= 1 && hasParam('h'))
         {
             message = "If the option 'h' (help) is specified, no other option must be specified";
             return false;
         }
-        if (options.Count >= 1 && â('n'))
+        if (options.Count >= 1 && hasParam('n'))
         {
             message = "If the option 'n' (name) is specified, no other option must be specified";
             return false;
         }
-        if (â('i') && !â('p'))
+        if (hasParam('i') && !hasParam('p'))
         {
             message = "If the option 'i' (ip-address) is specified, option 'p' (port) must be specified as well";
             return false;
         }
-        if (â('p') && !â('i'))
+        if (hasParam('p') && !hasParam('i'))
         {
             message = "If the option 'p' (port) is specified, option 'i' (ip-address) must be specified as well";
             return false;
         }
 
-        if (â('p') && â('i'))
+        if (hasParam('p') && hasParam('i'))
         {
             int port;
             try
             {
-                port = Convert.ToInt32(ì('p'));
+                port = Convert.ToInt32(getValue('p'));
             }
             catch (Exception)
             {

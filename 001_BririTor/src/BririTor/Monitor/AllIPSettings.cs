@@ -53,11 +53,11 @@ namespace BririTor.Monitor
 		{
 			foreach (IPSettings ips in set)
 			{
-				// An existing match keeps its ID and name and only takes the timeout and IP.
+				// An existing match keeps its ID and name and only takes the port and address.
 				if(ips.GetName().Trim().ToUpper() == _cur.GetName().Trim().ToUpper())
 				{
-					ips.SetTimeout(_cur.GetTimeout());
-					ips.SetIP(_cur.GetIP());
+					ips.setPort(_cur.getPort());
+					ips.setAddress(_cur.getAddress());
 					return;
 				}
 			}

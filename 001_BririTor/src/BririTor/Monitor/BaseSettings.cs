@@ -49,7 +49,7 @@ namespace BririTor.Monitor
 			throw new InvalidOperationException("Settings.MakeXml must never be called directly");
 		}
 
-		protected Color CutColor(XmlNode n, Color dfl)
+		protected Color ReadColor(XmlNode n, Color dfl)
 		{
 			try
 			{
@@ -67,7 +67,7 @@ namespace BririTor.Monitor
 			}
 		}
 
-		protected long CutLong(XmlNode n, long dfl)
+		protected long ReadLong(XmlNode n, long dfl)
 		{
 			try
 			{
@@ -79,7 +79,7 @@ namespace BririTor.Monitor
 			}
 		}
 
-		protected bool CutBool(XmlNode n, bool dfl)
+		protected bool ReadBool(XmlNode n, bool dfl)
 		{
 			// Throws if the node or its "value" attribute is missing; only the exact "true" or
 			// "false" is recognized.
@@ -89,7 +89,7 @@ namespace BririTor.Monitor
 			return dfl;
 		}
 
-		protected Font CutFont(XmlNode n, Font dfl)
+		protected Font ReadFont(XmlNode n, Font dfl)
 		{
 			try
 			{

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace BririTor.Monitor
 {
-    public class DialogMoreWindows : ModalDialogForm
+    public class DialogMoreWindows : DialogBase
     {
         /// <summary>
         /// Static, so the size the user last left is shared by every later instance; 0 until a
@@ -39,36 +39,36 @@ namespace BririTor.Monitor
             _buttonClosedWindows = new System.Windows.Forms.Button();
             SuspendLayout();
             //
-            // _panelTopWindows
+            // _labelTitle
             //
-            _panelTopWindows.Size = new System.Drawing.Size(373, 56);
-            _panelTopWindows.TabIndex = 2;
+            _labelTitle.Size = new System.Drawing.Size(373, 56);
+            _labelTitle.TabIndex = 2;
             //
-            // _panelBottomWindows
+            // _labelSeparatorTop
             //
-            _panelBottomWindows.Size = new System.Drawing.Size(374, 2);
-            _panelBottomWindows.TabIndex = 1;
+            _labelSeparatorTop.Size = new System.Drawing.Size(374, 2);
+            _labelSeparatorTop.TabIndex = 1;
             //
-            // _panelMiddleWindows
+            // _labelSeparatorBottom
             //
-            _panelMiddleWindows.Location = new System.Drawing.Point(0, 207);
-            _panelMiddleWindows.Size = new System.Drawing.Size(374, 2);
-            _panelMiddleWindows.TabIndex = 3;
+            _labelSeparatorBottom.Location = new System.Drawing.Point(0, 207);
+            _labelSeparatorBottom.Size = new System.Drawing.Size(374, 2);
+            _labelSeparatorBottom.TabIndex = 3;
             // 
-            // _buttonCancelWindows
+            // _buttonCancelBase
             // 
-            _buttonCancelWindows.Location = new System.Drawing.Point(287, 219);
-            _buttonCancelWindows.TabIndex = 6;
+            _buttonCancelBase.Location = new System.Drawing.Point(287, 219);
+            _buttonCancelBase.TabIndex = 6;
             // 
-            // _buttonOKWindows
+            // _buttonOKBase
             // 
-            _buttonOKWindows.Location = new System.Drawing.Point(206, 219);
-            _buttonOKWindows.TabIndex = 5;
+            _buttonOKBase.Location = new System.Drawing.Point(206, 219);
+            _buttonOKBase.TabIndex = 5;
             // 
-            // _buttonClearWindows
+            // _buttonHelpBase
             // 
-            _buttonClearWindows.Location = new System.Drawing.Point(110, 219);
-            _buttonClearWindows.TabIndex = 7;
+            _buttonHelpBase.Location = new System.Drawing.Point(110, 219);
+            _buttonHelpBase.TabIndex = 7;
             // 
             // _listBoxWindows
             // 
@@ -97,10 +97,10 @@ namespace BririTor.Monitor
             //
             // DialogMoreWindows
             //
-            AcceptButton = _buttonOKWindows;
+            AcceptButton = _buttonOKBase;
             AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            CancelButton = _buttonCancelWindows;
+            CancelButton = _buttonCancelBase;
             ClientSize = new System.Drawing.Size(374, 254);
             Controls.Add(_listBoxWindows);
             Controls.Add(_buttonClosedWindows);
@@ -113,12 +113,12 @@ namespace BririTor.Monitor
             FormClosing += new FormClosingEventHandler(OnFormClosingDialogMoreWindows);
             this.Controls.SetChildIndex(_buttonClosedWindows, 0);
             this.Controls.SetChildIndex(_listBoxWindows, 0);
-            this.Controls.SetChildIndex(_panelTopWindows, 0);
-            this.Controls.SetChildIndex(_panelBottomWindows, 0);
-            this.Controls.SetChildIndex(_panelMiddleWindows, 0);
-            this.Controls.SetChildIndex(_buttonCancelWindows, 0);
-            this.Controls.SetChildIndex(_buttonOKWindows, 0);
-            this.Controls.SetChildIndex(_buttonClearWindows, 0);
+            this.Controls.SetChildIndex(_labelTitle, 0);
+            this.Controls.SetChildIndex(_labelSeparatorTop, 0);
+            this.Controls.SetChildIndex(_labelSeparatorBottom, 0);
+            this.Controls.SetChildIndex(_buttonCancelBase, 0);
+            this.Controls.SetChildIndex(_buttonOKBase, 0);
+            this.Controls.SetChildIndex(_buttonHelpBase, 0);
             ResumeLayout(false);
         }
 
@@ -144,7 +144,7 @@ namespace BririTor.Monitor
         {
             _childForm = parentForm;
             IsClickClosedButton = false;
-            _panelTopWindows.Text = "Select Window";
+            _labelTitle.Text = "Select Window";
             InitializeComponent();
         }
 
@@ -155,7 +155,7 @@ namespace BririTor.Monitor
         {
             _tabControl = tabControl;
             IsClickClosedButton = false;
-            _panelTopWindows.Text = "Select Window";
+            _labelTitle.Text = "Select Window";
             InitializeComponent();
         }
 

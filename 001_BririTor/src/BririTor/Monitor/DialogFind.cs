@@ -8,7 +8,7 @@ using System.Xml;
 
 namespace BririTor.Monitor
 {
-	public class DialogFind : DialogFindReplace
+	public class DialogFind : DialogBase
 	{
 		/// <summary>
 		/// Upper bound on the history; it is enforced only when the drop-down is refilled, so the
@@ -57,26 +57,26 @@ namespace BririTor.Monitor
 			this._lookInGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// _buttonCancel
+			// _labelSeparatorBottom
 			// 
-			this._buttonCancel.Location = new System.Drawing.Point(0, 171);
+			this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 171);
 			// 
-			// _buttonClose
+			// _buttonCancelBase
 			// 
-			this._buttonClose.Location = new System.Drawing.Point(297, 183);
-			this._buttonClose.TabIndex = 6;
-			this._buttonClose.Click += new EventHandler(_buttonClose_Click);
+			this._buttonCancelBase.Location = new System.Drawing.Point(297, 183);
+			this._buttonCancelBase.TabIndex = 6;
+			this._buttonCancelBase.Click += new EventHandler(_buttonClose_Click);
 			// 
-			// _buttonOK
+			// _buttonOKBase
 			// 
-			this._buttonOK.Location = new System.Drawing.Point(216, 183);
-			this._buttonOK.TabIndex = 5;
-			this._buttonOK.Click += new EventHandler(_buttonOK_Click);
+			this._buttonOKBase.Location = new System.Drawing.Point(216, 183);
+			this._buttonOKBase.TabIndex = 5;
+			this._buttonOKBase.Click += new EventHandler(_buttonOK_Click);
 			// 
-			// _buttonHelp
+			// _buttonHelpBase
 			// 
-			this._buttonHelp.Location = new System.Drawing.Point(120, 183);
-			this._buttonHelp.Click += new EventHandler(_buttonHelp_Click);
+			this._buttonHelpBase.Location = new System.Drawing.Point(120, 183);
+			this._buttonHelpBase.Click += new EventHandler(_buttonHelp_Click);
 			// 
 			// label1
 			// 
@@ -153,10 +153,10 @@ namespace BririTor.Monitor
 			// 
 			// DialogFind
 			// 
-			this.AcceptButton = this._buttonOK;
+			this.AcceptButton = this._buttonOKBase;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.CancelButton = this._buttonClose;
+			this.CancelButton = this._buttonCancelBase;
 			this.ClientSize = new System.Drawing.Size(384, 218);
 			this.Controls.Add(this._checkBoxUseRegularExpressions);
 			this.Controls.Add(this._checkBoxMatchCase);
@@ -174,11 +174,11 @@ namespace BririTor.Monitor
 			this.Controls.SetChildIndex(this._checkBoxMatchCase, 0);
 			this.Controls.SetChildIndex(this._checkBoxUseRegularExpressions, 0);
 			this.Controls.SetChildIndex(this._labelTitle, 0);
-			this.Controls.SetChildIndex(this._panelTitle, 0);
-			this.Controls.SetChildIndex(this._buttonCancel, 0);
-			this.Controls.SetChildIndex(this._buttonClose, 0);
-			this.Controls.SetChildIndex(this._buttonOK, 0);
-			this.Controls.SetChildIndex(this._buttonHelp, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+			this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+			this.Controls.SetChildIndex(this._buttonOKBase, 0);
+			this.Controls.SetChildIndex(this._buttonHelpBase, 0);
 			this._lookInGroupBox.ResumeLayout(false);
 			this._lookInGroupBox.PerformLayout();
 			this.ResumeLayout(false);
@@ -212,9 +212,9 @@ namespace BririTor.Monitor
 
 		private void DialogFind_Load(object sender, EventArgs e)
 		{
-			_buttonClose.Text = "&Close";
-			_buttonHelp.Visible = true;
-			_buttonOK.Text = "&Find";
+			_buttonCancelBase.Text = "&Close";
+			_buttonHelpBase.Visible = true;
+			_buttonOKBase.Text = "&Find";
 
 			_labelTitle.Text = "Find";
 

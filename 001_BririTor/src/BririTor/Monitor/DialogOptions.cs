@@ -9,7 +9,7 @@ namespace BririTor.Monitor
 	/// <summary>
 	/// Summary description for DialogOptions.
 	/// </summary>
-	public class DialogOptions : DialogWithHelpAndCancel
+	public class DialogOptions : DialogBase
 	{
 		/// <summary>
 		/// Required designer variable.
@@ -90,34 +90,34 @@ namespace BririTor.Monitor
 			this._groupBoxUIStyle.SuspendLayout();
 			this.SuspendLayout();
 			// 
-			// _labelPanel
+			// _labelTitle
 			// 
-			this._labelPanel.Size = new System.Drawing.Size(616, 56);
+			this._labelTitle.Size = new System.Drawing.Size(616, 56);
 			// 
-			// _labelLine1
+			// _labelSeparatorTop
 			// 
-			this._labelLine1.Size = new System.Drawing.Size(630, 2);
+			this._labelSeparatorTop.Size = new System.Drawing.Size(630, 2);
 			// 
-			// _labelLine2
+			// _labelSeparatorBottom
 			// 
-			this._labelLine2.Location = new System.Drawing.Point(0, 326);
-			this._labelLine2.Size = new System.Drawing.Size(630, 2);
+			this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 326);
+			this._labelSeparatorBottom.Size = new System.Drawing.Size(630, 2);
 			// 
-			// _buttonOK
+			// _buttonOKBase
 			// 
-			this._buttonOK.Location = new System.Drawing.Point(449, 343);
-			this._buttonOK.TabIndex = 18;
+			this._buttonOKBase.Location = new System.Drawing.Point(449, 343);
+			this._buttonOKBase.TabIndex = 18;
 			// 
-			// _buttonCancel
+			// _buttonCancelBase
 			// 
-			this._buttonCancel.Location = new System.Drawing.Point(530, 343);
-			this._buttonCancel.TabIndex = 19;
+			this._buttonCancelBase.Location = new System.Drawing.Point(530, 343);
+			this._buttonCancelBase.TabIndex = 19;
 			// 
-			// _buttonHelp
+			// _buttonHelpBase
 			// 
-			this._buttonHelp.Location = new System.Drawing.Point(346, 343);
-			this._buttonHelp.TabIndex = 17;
-			this._buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
+			this._buttonHelpBase.Location = new System.Drawing.Point(346, 343);
+			this._buttonHelpBase.TabIndex = 17;
+			this._buttonHelpBase.Click += new System.EventHandler(this.buttonHelp_Click);
 			// 
 			// _labelDefaultFilename
 			// 
@@ -309,10 +309,10 @@ namespace BririTor.Monitor
 			// 
 			// DialogOptions
 			// 
-			this.AcceptButton = this._buttonOK;
+			this.AcceptButton = this._buttonOKBase;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.CancelButton = this._buttonCancel;
+			this.CancelButton = this._buttonCancelBase;
 			this.ClientSize = new System.Drawing.Size(617, 378);
 			this.Controls.Add(this._textBoxMaxTextSize);
 			this.Controls.Add(this.label2);
@@ -334,7 +334,7 @@ namespace BririTor.Monitor
 			this.Text = "Options";
 			this.Load += new System.EventHandler(this.DialogOptions_Load);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DialogOptions_Closing);
-			this.Controls.SetChildIndex(this._buttonHelp, 0);
+			this.Controls.SetChildIndex(this._buttonHelpBase, 0);
 			this.Controls.SetChildIndex(this._labelDefaultFilename, 0);
 			this.Controls.SetChildIndex(this._textBoxDefaultFilename, 0);
 			this.Controls.SetChildIndex(this._checkBoxAlwaysOnTop, 0);
@@ -348,13 +348,13 @@ namespace BririTor.Monitor
 			this.Controls.SetChildIndex(this._checkBoxStatusbarVisible, 0);
 			this.Controls.SetChildIndex(this._checkBoxWarnBeforeClear, 0);
 			this.Controls.SetChildIndex(this._checkBoxWarnBeforeExit, 0);
-			this.Controls.SetChildIndex(this._buttonCancel, 0);
-			this.Controls.SetChildIndex(this._buttonOK, 0);
+			this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+			this.Controls.SetChildIndex(this._buttonOKBase, 0);
 			this.Controls.SetChildIndex(this.label2, 0);
 			this.Controls.SetChildIndex(this._textBoxMaxTextSize, 0);
-			this.Controls.SetChildIndex(this._labelPanel, 0);
-			this.Controls.SetChildIndex(this._labelLine1, 0);
-			this.Controls.SetChildIndex(this._labelLine2, 0);
+			this.Controls.SetChildIndex(this._labelTitle, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
 			this._panelDisplay.ResumeLayout(false);
 			this._groupBoxUIStyle.ResumeLayout(false);
 			this._groupBoxUIStyle.PerformLayout();

@@ -8,7 +8,7 @@ namespace BririTor.Monitor
 	/// <summary>
 	/// Summary description for DialogTrial.
 	/// </summary>
-	public class DialogTrial : DialogWithHelpAndCancel
+	public class DialogTrial : DialogBase
 	{
 		/// <summary>
 		/// Required designer variable.
@@ -42,30 +42,30 @@ namespace BririTor.Monitor
             this._ucUnlicensed = new BririTor.Monitor.UcUnlicensed();
             this.SuspendLayout();
             // 
-            // _labelPanel
+            // _labelTitle
             // 
-            this._labelPanel.Size = new System.Drawing.Size(312, 56);
+            this._labelTitle.Size = new System.Drawing.Size(312, 56);
             // 
-            // _labelLine1
+            // _labelSeparatorTop
             // 
-            this._labelLine1.Size = new System.Drawing.Size(313, 2);
+            this._labelSeparatorTop.Size = new System.Drawing.Size(313, 2);
             // 
-            // _labelLine2
+            // _labelSeparatorBottom
             // 
-            this._labelLine2.Location = new System.Drawing.Point(0, 254);
-            this._labelLine2.Size = new System.Drawing.Size(313, 2);
+            this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 254);
+            this._labelSeparatorBottom.Size = new System.Drawing.Size(313, 2);
             // 
-            // _buttonOK
+            // _buttonOKBase
             // 
-            this._buttonOK.Location = new System.Drawing.Point(145, 266);
+            this._buttonOKBase.Location = new System.Drawing.Point(145, 266);
             // 
-            // _buttonCancel
+            // _buttonCancelBase
             // 
-            this._buttonCancel.Location = new System.Drawing.Point(226, 266);
+            this._buttonCancelBase.Location = new System.Drawing.Point(226, 266);
             // 
-            // _buttonHelp
+            // _buttonHelpBase
             // 
-            this._buttonHelp.Location = new System.Drawing.Point(49, 266);
+            this._buttonHelpBase.Location = new System.Drawing.Point(49, 266);
             // 
             // _ucUnlicensed
             // 
@@ -83,12 +83,12 @@ namespace BririTor.Monitor
             this.Name = "DialogTrial";
             this.Text = "DialogTrial";
             this.Load += new System.EventHandler(this.DialogPassword_Load);
-            this.Controls.SetChildIndex(this._labelPanel, 0);
-            this.Controls.SetChildIndex(this._labelLine1, 0);
-            this.Controls.SetChildIndex(this._labelLine2, 0);
-            this.Controls.SetChildIndex(this._buttonCancel, 0);
-            this.Controls.SetChildIndex(this._buttonOK, 0);
-            this.Controls.SetChildIndex(this._buttonHelp, 0);
+            this.Controls.SetChildIndex(this._labelTitle, 0);
+            this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+            this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+            this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+            this.Controls.SetChildIndex(this._buttonOKBase, 0);
+            this.Controls.SetChildIndex(this._buttonHelpBase, 0);
             this.Controls.SetChildIndex(this._ucUnlicensed, 0);
             this.ResumeLayout(false);
 

@@ -9,15 +9,16 @@ using System.Net;
 using System.Net.Sockets;
 
 using System.Threading;
+using LanvoTia;
 
 namespace BririTor.Monitor
 {
     /// <summary>
     /// Main window. It hosts the trace view in SDI, MDI or tabbed (NET) mode, as chosen by
-    /// ApplicationState. It owns the listening ConnectionServer and refreshes status and license
+    /// Options. It owns the listening ConnectionServer and refreshes status and license
     /// state from a 500 ms timer.
     /// </summary>
-    public class FormMain : System.Windows.Forms.Form, IOptions, IMonitorServerCallback
+    public class FormMain : System.Windows.Forms.Form, IProtocolFactory, IProtocol
     {
         private System.ComponentModel.IContainer components;
 
@@ -77,7 +78,7 @@ namespace BririTor.Monitor
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
         private System.Windows.Forms.ToolStripStatusLabel _toolStripStatusSearchInfo;
-        private static FormFind m_oFormFind = null;
+        private static DialogFind m_oFormFind = null;
         private ConnectionServer _oConnectionServer;
         private IMonitorWindow    _oWindow;
         private String[]          _args;
@@ -88,7 +89,7 @@ namespace BririTor.Monitor
         private static int CALL_COUNT = 0;
         private bool m_blLicenseValid = false;
 
-        private ApplicationState.t_oMonitorMode m_oMonitorMode;
+        private Options.UIStyle m_oMonitorMode;
 
         private StringBuilder m_oStringBuilder = new StringBuilder();
         private System.Windows.Forms.Timer m_oTimer = new System.Windows.Forms.Timer();
@@ -720,28 +721,28 @@ namespace BririTor.Monitor
         {
 
             try {
-                string csPlace = ApplicationsWin32Registry.readSettingsPlace();
+                string csPlace = Locations.GetOptionsFilename();
 
-                ApplicationState.getInstance().load(csPlace);
+                Options.GetInstance().LoadSettings(csPlace);
 
-                m_oMonitorMode = ApplicationState.getInstance().getMonitorMode();
+                m_oMonitorMode = Options.GetInstance().GetUIStyle();
 
                 switch(m_oMonitorMode) {
-                    case ApplicationState.t_oMonitorMode.MDI: changeModeToMDI ();
+                    case Options.UIStyle.MDI: changeModeToMDI ();
                         break;
-                    case ApplicationState.t_oMonitorMode.NET: changeModeToNet ();
+                    case Options.UIStyle.Tab: changeModeToNet ();
                         break;
-                    case ApplicationState.t_oMonitorMode.SDI: changeModeToSDI ();
+                    case Options.UIStyle.SDI: changeModeToSDI ();
                         break;
                 }
 
-                ApplicationWindowState.loadWindowState(ApplicationsWin32Registry.readApplicationState(), this);
+                MyWindowInfo.Restore(Locations.GetWindowFilename(), this);
 
-                if(m_oMonitorMode == ApplicationState.t_oMonitorMode.SDI) { 
+                if(m_oMonitorMode == Options.UIStyle.SDI) { 
                     _windowToolStripMenuItem.Visible = false;
                 }
                 // In NET mode only Tile Horizontal stays visible in the Window menu.
-                if(m_oMonitorMode == ApplicationState.t_oMonitorMode.NET) { 
+                if(m_oMonitorMode == Options.UIStyle.Tab) { 
                     _tileHorizontalToolStripMenuItem.Visible = true;
                     _tileVerticalToolStripMenuItem.Visible = false;
                     _cascadeToolStripMenuItem.Visible = false;
@@ -749,7 +750,7 @@ namespace BririTor.Monitor
                 
                 setViewOptions();
             } catch (System.Security.SecurityException se) {
-                new ExceptionSecurityDialog (se).ShowDialog(this);
+                new DialogNetworkError (se).ShowDialog(this);
 
                 Application.Exit (new System.ComponentModel.CancelEventArgs(false));
             } catch (Exception) {
@@ -765,7 +766,7 @@ namespace BririTor.Monitor
 
         private void changeModeToSDI ()
         {
-            _oWindow = new MonitorWindowSDI(this);
+            _oWindow = new TcpListenerAdapter(this);
             _TabbedWindowCloserToolStripMenuItem.Visible = false;
             _tabbedMDI.Visible = false;
             _panelSDI.Dock = DockStyle.Fill;
@@ -786,7 +787,7 @@ namespace BririTor.Monitor
         /// </summary>
         private void changeModeToMDI ()
         {
-            _oWindow = new MonitorWindowMDI(this);
+            _oWindow = new MainController(this);
             _textBoxData.Visible = false;
             _panelSDI.Visible = false;
             _tabbedMDI.Visible = false;
@@ -847,7 +848,7 @@ namespace BririTor.Monitor
         }
 
         #region implementing the interfaces of callback from monitorServers
-        IMonitorServerCallback IOptions.getMonitorServerCallback()
+        IProtocol IProtocolFactory.CreateProtocol()
         {
             return _oWindow.getMonitorServerCallback();
         }
@@ -855,12 +856,12 @@ namespace BririTor.Monitor
         /// <summary>
         /// psMonitorName is not used; all data goes to _textBoxData.
         /// </summary>
-        public void writeData(string psData, string psMonitorName)
+        public void SendTCPData(string psData, string psMonitorName)
         {
             writeDataMT(psData);
         }
 
-        public void writeSymbols(SymbolTable poSymbols)
+        public void Initialize(IClientSocket poSymbols)
         {
         }
 
@@ -868,7 +869,7 @@ namespace BririTor.Monitor
         /// Goes through the same buffered path as trace data, so it may also be called from a
         /// non-UI thread.
         /// </summary>
-        public void connectionLost()
+        public void ConnectionClosed()
         {
             StringBuilder sb = new StringBuilder ();
             sb.AppendLine("******************************************");
@@ -876,7 +877,7 @@ namespace BririTor.Monitor
             sb.AppendLine("* Connection Lost");
             sb.AppendLine("******************************************");
 
-            writeData(sb.ToString(), "");
+            SendTCPData(sb.ToString(), "");
         }
 
         /// <summary>
@@ -934,7 +935,7 @@ namespace BririTor.Monitor
             if(_oConnectionServer == null) {
                 _toolStripStatusLabelServerInfo.Text    = string.Format("Server: Not Connected");
             } else {
-                _toolStripStatusLabelServerInfo.Text    = string.Format("Server: {0} Port: {1}", _oConnectionServer.getIPAddress(), _oConnectionServer.getPort());
+                _toolStripStatusLabelServerInfo.Text    = string.Format("Server: {0} Port: {1}", _oConnectionServer.ReceiverName, _oConnectionServer.Port);
             }
 
             // Runs on every tenth tick, which is about every 5 seconds at a 500 ms interval. The
@@ -956,17 +957,13 @@ namespace BririTor.Monitor
                     m_blLicenseChecked = true;
 
                     if(!m_blLicenseValid) {
-                        LicenseForm oLicenseForm = new LicenseForm ();
-                        oLicenseForm.setLicenseType(m_nLicenseType);
+                        DialogTrial oLicenseForm = new DialogTrial ();
+                        oLicenseForm.SetPurchaseOrderNumber(m_nLicenseType);
 
                         if(oLicenseInfo!=null && oLicenseInfo.isExpired()) {
-                            oLicenseForm.setLicenseDescription(oLicenseInfo.getDescription());
+                            oLicenseForm.SetPurchaseDate(oLicenseInfo.Expires);
                         } 
-                        oLicenseForm.setCaption("Trial Version");
-
-                        ((ILicenseDialog)oLicenseForm).setEnterLicense(false);
-                        ((ILicenseDialog)oLicenseForm).setTrial(false);
-
+                        oLicenseForm.TitleText = "Trial Version";
                         oLicenseForm.ShowDialog (this);
 
                         // The license is read again after the dialog, so any change made while it
@@ -1000,7 +997,7 @@ namespace BririTor.Monitor
         /// </summary>
         private void processState ()
         {
-            bool blEnableTool = (getActiveTextBox () != null) && getActiveTextBox().hasContent () ;
+            bool blEnableTool = (getActiveTextBox () != null) && getActiveTextBox().HasLines ;
 
             saveAsToolStripMenuItem.Enabled = blEnableTool; 
             _toolStripButtonSaveAs.Enabled = blEnableTool;
@@ -1008,14 +1005,14 @@ namespace BririTor.Monitor
             _toolStripButtonClear.Enabled = blEnableTool;
 
             _toolStripStatusSearchInfo.Text = "";
-            if(Constants.getSearcher() != null) {
-                _toolStripStatusSearchInfo.Text =  "Search: " + Constants.getSearcher().getText();
+            if(DialogTextFind.LastSearchParams != null) {
+                _toolStripStatusSearchInfo.Text =  "Search: " + DialogTextFind.LastSearchParams.Keyword;
             }
 
             if(getActiveTextBox ()!=null ) {
-                _toolStripStatusLabelLineCount.Text     = "Lines : " + getActiveTextBox ().getLineCount ().ToString();
+                _toolStripStatusLabelLineCount.Text     = "Lines : " + getActiveTextBox ().LinesCount.ToString();
 
-                _oWindow.adjustWindowCaption (ApplicationState.getInstance().isLineCountDisplay ());
+                _oWindow.adjustWindowCaption (Options.GetInstance().GetMaxTextSize ());
             } else {
                 _toolStripStatusLabelLineCount.Text     = "        ";
             }
@@ -1023,17 +1020,17 @@ namespace BririTor.Monitor
 
         private void setViewOptions ()
         {
-            _statusStrip.Visible = ApplicationState.getInstance().isStatusBarVisible ();
-            _toolStrip.Visible   = ApplicationState.getInstance().isToolBarVisible ();
+            _statusStrip.Visible = Options.GetInstance().GetShowStatusbar ();
+            _toolStrip.Visible   = Options.GetInstance().GetShowToolbar ();
 
-            this.TopMost = ApplicationState.getInstance().isMonitorShowOnTop();
+            this.TopMost = Options.GetInstance().GetTopMost();
 
-            _alwaysOnTopToolStripMenuItem.Checked = ApplicationState.getInstance().isMonitorShowOnTop();
+            _alwaysOnTopToolStripMenuItem.Checked = Options.GetInstance().GetTopMost();
             _statusBarToolStripMenuItem.Checked   = _statusStrip.Visible;
-            _toolbarToolStripMenuItem.Checked     = ApplicationState.getInstance().isToolBarVisible();
+            _toolbarToolStripMenuItem.Checked     = Options.GetInstance().GetShowToolbar();
 
-            _toolStripButtonAlwaysOnTop.Checked = ApplicationState.getInstance().isMonitorShowOnTop();
-            _toolStripButtonWordWrap.Checked = ApplicationState.getInstance().isWordWrap();
+            _toolStripButtonAlwaysOnTop.Checked = Options.GetInstance().GetTopMost();
+            _toolStripButtonWordWrap.Checked = Options.GetInstance().GetWordWrap();
 
             _oWindow.setViewOptions ();
         }
@@ -1045,14 +1042,14 @@ namespace BririTor.Monitor
         private void connect (string psIP, int pnPort)
         {
             if(_oConnectionServer!=null) {
-                _oConnectionServer.disconnect();
+                _oConnectionServer.Shutdown();
                 _oConnectionServer = null;
             }
 
             try {
                 IPAddress [] aoIPs;
 
-                aoIPs = ConnectionServer.resolveAddresses (psIP);
+                aoIPs = ConnectionServer.HostToIP (psIP);
                 // A null result or exactly one address is accepted. Any other count, zero
                 // included, shows the error and leaves no server.
                 if((aoIPs==null) || (aoIPs.Length==1))
@@ -1112,7 +1109,7 @@ namespace BririTor.Monitor
                 m_nLicenseType = new UnlicensedCopyNotification().getType () ;
             }
 
-            IPSettings.getInstance().load(ApplicationsWin32Registry.readIPSettingsPlace());
+            IPSettings.getInstance().LoadSettings(Locations.GetSettingsFilename());
 
             if(IPSettings.getInstance().isConfigMode() || !pblForce) {
 
@@ -1130,7 +1127,7 @@ namespace BririTor.Monitor
                 // A failed save is reported, but the connection still uses the values just
                 // entered.
                 try {
-                    IPSettings.getInstance().saveSettings (ApplicationsWin32Registry.readIPSettingsPlace());
+                    IPSettings.getInstance().SaveSettings (Locations.GetSettingsFilename());
                 } catch (Exception ex){
                     MessageBox.Show (this, "Error saving IPSettings : " + ex.Message, "Error", 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1146,13 +1143,13 @@ namespace BririTor.Monitor
             
             // Starts the dialog from the stored font. Cancelling leaves both the stored font and
             // the view unchanged.
-            _fontDialog.Font = ApplicationState.getInstance().getFont ();
+            _fontDialog.Font = Options.GetInstance().GetFont ();
 
             if(_fontDialog.ShowDialog(this) != DialogResult.OK) {
                 return;
             }
 
-            ApplicationState.getInstance().setFont (_fontDialog.Font);
+            Options.GetInstance().SetFont (_fontDialog.Font);
 
             setViewOptions();
         }
@@ -1164,8 +1161,8 @@ namespace BririTor.Monitor
             }
 
             // A stored file name is offered only when it is not blank.
-            if(ApplicationState.getInstance().getSaveAsFileName().Trim().Length != 0) {
-                _saveFileDialog.FileName = ApplicationState.getInstance().getSaveAsFileName ();
+            if(Options.GetInstance().GetDefaultFilename().Trim().Length != 0) {
+                _saveFileDialog.FileName = Options.GetInstance().GetDefaultFilename ();
             }
 
             if(_saveFileDialog.ShowDialog(this) != DialogResult.OK) {
@@ -1183,11 +1180,11 @@ namespace BririTor.Monitor
         {
             // View options are applied before saving, so they stay in effect for this session even
             // if the save fails.
-            if(ApplicationState.getInstance().showDialog (this)) {
+            if(Options.GetInstance().Edit (this)) {
                 setViewOptions ();
 
                 try {
-                    ApplicationState.getInstance().save(ApplicationsWin32Registry.readSettingsPlace());
+                    Options.GetInstance().SaveSettings(Locations.GetOptionsFilename());
                 } catch (Exception e){
                     MessageBox.Show (this, "Error saving Options : " + e.Message, "Error", 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1198,21 +1195,21 @@ namespace BririTor.Monitor
 
         private void showToggleStatusBar ()
         {
-            ApplicationState.getInstance().setStatusBarVisible (!ApplicationState.getInstance().isStatusBarVisible());
+            Options.GetInstance().SetShowStatusbar (!Options.GetInstance().GetShowStatusbar());
 
             setViewOptions ();
         }
 
         private void showToggleAlwaysOnTop ()
         {
-            ApplicationState.getInstance().setMonitorShowOnTop (!ApplicationState.getInstance().isMonitorShowOnTop());
+            Options.GetInstance().SetTopMost (!Options.GetInstance().GetTopMost());
 
             setViewOptions ();
         }
 
         private void showAboutDialog ()
         {
-            new FormAbout().ShowDialog(this);
+            new LanvoTia.Receiver.DialogNewAboutBox().ShowDialog(this);
         }
 
         private void showClearAll ()
@@ -1247,21 +1244,21 @@ namespace BririTor.Monitor
 
         private void showToggleWordWrap ()
         {
-            ApplicationState.getInstance().setWordWrap(!ApplicationState.getInstance().isWordWrap());
+            Options.GetInstance().SetWordWrap(!Options.GetInstance().GetWordWrap());
 
             setViewOptions ();
         }
 
         private void showToggleShowToolBar ()
         {
-            ApplicationState.getInstance().setToolBarVisible(!ApplicationState.getInstance().isToolBarVisible());
+            Options.GetInstance().SetShowToolbar(!Options.GetInstance().GetShowToolbar());
 
             setViewOptions ();
         }
 
         private void showHelp ()
         {
-            Help.ShowHelp(this, ApplicationsWin32Registry.readHelpFile(), HelpNavigator.TableOfContents);
+            Help.ShowHelp(this, Locations.GetMyHelpFilename(), HelpNavigator.TableOfContents);
         }
 
         #endregion
@@ -1334,7 +1331,7 @@ namespace BririTor.Monitor
             System.GC.Collect();
             System.GC.GetTotalMemory(true);
 
-            MainWindow.getInstance().unregisterAll();
+            ThreadMonitor.Instance.Kill();
         }
 
         private void handleTileHorizontal(object sender, System.EventArgs e)
@@ -1403,7 +1400,7 @@ namespace BririTor.Monitor
         {
             TextBoxTraceView oTextBox = getActiveTextBox ();
             if(oTextBox != null && oTextBox != null) {
-                oTextBox.delete ();
+                oTextBox.DeleteOldWay ();
             }
         }
 
@@ -1417,7 +1414,7 @@ namespace BririTor.Monitor
 
         private void handleImportLicenseFile(object sender, EventArgs e)
         {
-            new LicenseImportDialog().ShowDialog(this);
+            new DialogGetFile().ShowDialog(this);
         }
 
         private void handleCheckForNewVersion(object sender, EventArgs e)
@@ -1429,7 +1426,7 @@ namespace BririTor.Monitor
                 MessageBoxIcon.Question,
                 MessageBoxDefaultButton.Button1);
             if(loRes == DialogResult.Yes) {
-                new HttpCheckVersionForm ().ShowDialog(this);
+                new DialogCheckVersion ().ShowDialog(this);
             }
         }
 
@@ -1440,7 +1437,7 @@ namespace BririTor.Monitor
         /// </summary>
         private void handlerFormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if(ApplicationState.getInstance().isRunValidation ()) {
+            if(Options.GetInstance().GetWarnExit ()) {
                 DialogResult res = MessageBox.Show(this, "Do you really want to exit the application?", "Question", 
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question,
@@ -1455,7 +1452,7 @@ namespace BririTor.Monitor
 
             // Save X and Y
             try {
-                ApplicationWindowState.saveWindowState(ApplicationsWin32Registry.readApplicationState(), this);
+                MyWindowInfo.Save(Locations.GetWindowFilename(), this);
             } catch ( System.Security.SecurityException ) {
                 
             } catch (System.Exception es){
@@ -1464,7 +1461,7 @@ namespace BririTor.Monitor
             }
 
             if(_oConnectionServer!=null) {
-                _oConnectionServer.disconnect();
+                _oConnectionServer.Shutdown();
             }
         }
 
@@ -1484,7 +1481,7 @@ namespace BririTor.Monitor
             // The mk:@MSITStore: URL opens a topic inside the compiled help file. When help is
             // requested the application shows it and exits without connecting.
             if(_oCommandLineParser.hasHelp()) {
-                String url = "mk:@MSITStore:" + ApplicationsWin32Registry.readHelpFile () + "::/BririTorSite/commandline.html";
+                String url = "mk:@MSITStore:" + Locations.GetMyHelpFilename () + "::/BririTorSite/commandline.html";
                 System.Windows.Forms.Help.ShowHelp(null, url);                     
                 Application.Exit ();
                 return;
@@ -1499,9 +1496,9 @@ namespace BririTor.Monitor
             } else if(_oCommandLineParser.hasParam('n')) { 
                 // The IP settings singleton is loaded before the named set is looked up. An
                 // unknown name falls back to the forced dialog.
-                IPSettings.getInstance().load(ApplicationsWin32Registry.readIPSettingsPlace());
+                IPSettings.getInstance().LoadSettings(Locations.GetSettingsFilename());
                 
-                IPSettings oNetSettings = IPSettings.getSettingsManager().load (_oCommandLineParser.getValue('n'));
+                IPSettings oNetSettings = IPSettings.getSettingsManager().FindByName (_oCommandLineParser.getValue('n'));
                 if(oNetSettings == null) {
                     System.Windows.Forms.MessageBox.Show(this, "Name '" + _oCommandLineParser.getValue('n') + "' not found.", "Command Line Error");
                     showIPSettingsDialog(true);
@@ -1532,7 +1529,7 @@ namespace BririTor.Monitor
         {
         }
 
-        public TextBoxTraceView getTextBoxData()
+        public TextBoxTraceView TCPListener_RichTextBox()
         {
             return _textBoxData;
         }
@@ -1548,16 +1545,16 @@ namespace BririTor.Monitor
                 return ;
             }
 
-            SearchCriteria    loSearchCriteria = null;  
+            SearchParams    loSearchCriteria = null;  
             string            lsSelectedText   = "";
             
             if(getActiveTextBox () != null) {
-                loSearchCriteria = getActiveTextBox().getSearchCriteria ();
+                loSearchCriteria = getActiveTextBox().LastSearchArguments;
                 lsSelectedText   = getActiveTextBox().SelectedText;
             }
 
-            m_oFormFind = new FormFind(loSearchCriteria, lsSelectedText, ApplicationsWin32Registry.readCaseSensitive());
-            m_oFormFind.addSearchListener(new EventHandler(onSearchEvent));
+            m_oFormFind = new DialogFind(loSearchCriteria, lsSelectedText, Locations.GetSearchFilename());
+            m_oFormFind.OnSearch += new EventHandler(onSearchEvent);
 
             m_oFormFind.FormClosed += new System.Windows.Forms.FormClosedEventHandler(m_oFormFind_OnFormClosed);
             m_oFormFind.Show (this);
@@ -1570,10 +1567,10 @@ namespace BririTor.Monitor
         private void onSearchEvent (Object sender, System.EventArgs e)
         {
             if(getActiveTextBox () == null) return;
-            FormFind loFormFind = sender as FormFind;
-            SearchCriteria   loSearchCriteria = loFormFind.getSearchCriteria ();
+            DialogFind loFormFind = sender as DialogFind;
+            SearchParams loSearchCriteria = loFormFind.CurrentSearch;
 
-            getActiveTextBox ().saveSearch (loSearchCriteria);
+            getActiveTextBox ().FindNextWord (loSearchCriteria);
         }
 
         private void m_oFormFind_OnFormClosed(object sender, FormClosedEventArgs e)

@@ -18,30 +18,30 @@ namespace LanvoTia.Receiver
 			this._richTextBoxEULA = new System.Windows.Forms.RichTextBox();
 			this.SuspendLayout();
 			// 
-			// _titleControl
+			// _labelTitle
 			// 
-			this._titleControl.Size = new System.Drawing.Size(536, 56);
+			this._labelTitle.Size = new System.Drawing.Size(536, 56);
 			// 
-			// _separatorTop
+			// _labelSeparatorTop
 			// 
-			this._separatorTop.Size = new System.Drawing.Size(536, 2);
+			this._labelSeparatorTop.Size = new System.Drawing.Size(536, 2);
 			// 
-			// _separatorBottom
+			// _labelSeparatorBottom
 			// 
-			this._separatorBottom.Location = new System.Drawing.Point(0, 334);
-			this._separatorBottom.Size = new System.Drawing.Size(536, 2);
+			this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 334);
+			this._labelSeparatorBottom.Size = new System.Drawing.Size(536, 2);
 			// 
-			// _buttonCancel
+			// _buttonCancelBase
 			// 
-			this._buttonCancel.Location = new System.Drawing.Point(449, 352);
+			this._buttonCancelBase.Location = new System.Drawing.Point(449, 352);
 			// 
-			// _buttonOK
+			// _buttonOKBase
 			// 
-			this._buttonOK.Location = new System.Drawing.Point(368, 352);
+			this._buttonOKBase.Location = new System.Drawing.Point(368, 352);
 			// 
-			// _buttonHelp
+			// _buttonHelpBase
 			// 
-			this._buttonHelp.Location = new System.Drawing.Point(272, 352);
+			this._buttonHelpBase.Location = new System.Drawing.Point(272, 352);
 			// 
 			// _richTextBoxEULA
 			// 
@@ -57,22 +57,22 @@ namespace LanvoTia.Receiver
 			// 
 			// DialogEula
 			// 
-			this.AcceptButton = this._buttonOK;
+			this.AcceptButton = this._buttonOKBase;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.CancelButton = this._buttonCancel;
+			this.CancelButton = this._buttonCancelBase;
 			this.ClientSize = new System.Drawing.Size(536, 387);
 			this.Controls.Add(this._richTextBoxEULA);
 			this.Name = "DialogEula";
 			this.Text = "BririTor";
 			this.Load += new System.EventHandler(this.OnLoad);
 			this.Controls.SetChildIndex(this._richTextBoxEULA, 0);
-			this.Controls.SetChildIndex(this._buttonOK, 0);
-			this.Controls.SetChildIndex(this._buttonHelp, 0);
-			this.Controls.SetChildIndex(this._buttonCancel, 0);
-			this.Controls.SetChildIndex(this._titleControl, 0);
-			this.Controls.SetChildIndex(this._separatorTop, 0);
-			this.Controls.SetChildIndex(this._separatorBottom, 0);
+			this.Controls.SetChildIndex(this._buttonOKBase, 0);
+			this.Controls.SetChildIndex(this._buttonHelpBase, 0);
+			this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+			this.Controls.SetChildIndex(this._labelTitle, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
 			this.ResumeLayout(false);
 		}
 

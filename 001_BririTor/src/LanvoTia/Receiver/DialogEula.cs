@@ -6,7 +6,7 @@ using System.IO;
 
 namespace LanvoTia.Receiver
 {
-	public partial class DialogEula : DialogOKCancel
+	public partial class DialogEula : BririTor.Monitor.DialogBase
 	{
 		public DialogEula()
 		{

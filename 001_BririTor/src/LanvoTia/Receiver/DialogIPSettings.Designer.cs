@@ -29,34 +29,34 @@ namespace LanvoTia.Receiver
 			this._textBoxName = new System.Windows.Forms.TextBox();
 			this.SuspendLayout();
 			// 
-			// _titleControl
+			// _labelTitle
 			// 
-			this._titleControl.Size = new System.Drawing.Size(597, 56);
+			this._labelTitle.Size = new System.Drawing.Size(597, 56);
 			// 
-			// _separatorTop
+			// _labelSeparatorTop
 			// 
-			this._separatorTop.Size = new System.Drawing.Size(598, 2);
+			this._labelSeparatorTop.Size = new System.Drawing.Size(598, 2);
 			// 
-			// _separatorBottom
+			// _labelSeparatorBottom
 			// 
-			this._separatorBottom.Location = new System.Drawing.Point(0, 276);
-			this._separatorBottom.Size = new System.Drawing.Size(598, 2);
+			this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 276);
+			this._labelSeparatorBottom.Size = new System.Drawing.Size(598, 2);
 			// 
-			// _buttonCancel
+			// _buttonCancelBase
 			// 
-			this._buttonCancel.Location = new System.Drawing.Point(511, 288);
-			this._buttonCancel.TabIndex = 12;
+			this._buttonCancelBase.Location = new System.Drawing.Point(511, 288);
+			this._buttonCancelBase.TabIndex = 12;
 			// 
-			// _buttonOK
+			// _buttonOKBase
 			// 
-			this._buttonOK.Location = new System.Drawing.Point(430, 288);
-			this._buttonOK.TabIndex = 11;
+			this._buttonOKBase.Location = new System.Drawing.Point(430, 288);
+			this._buttonOKBase.TabIndex = 11;
 			// 
-			// _buttonHelp
+			// _buttonHelpBase
 			// 
-			this._buttonHelp.Location = new System.Drawing.Point(321, 288);
-			this._buttonHelp.TabIndex = 10;
-			this._buttonHelp.Click += new System.EventHandler(this.OnHelp);
+			this._buttonHelpBase.Location = new System.Drawing.Point(321, 288);
+			this._buttonHelpBase.TabIndex = 10;
+			this._buttonHelpBase.Click += new System.EventHandler(this.OnHelp);
 			// 
 			// label1
 			// 
@@ -159,10 +159,10 @@ namespace LanvoTia.Receiver
 			// 
 			// DialogIPSettings
 			// 
-			this.AcceptButton = this._buttonOK;
+			this.AcceptButton = this._buttonOKBase;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.CancelButton = this._buttonCancel;
+			this.CancelButton = this._buttonCancelBase;
 			this.ClientSize = new System.Drawing.Size(598, 323);
 			this.Controls.Add(this._textBoxName);
 			this.Controls.Add(this.label4);
@@ -178,12 +178,12 @@ namespace LanvoTia.Receiver
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "IP Settings";
 			this.Load += new System.EventHandler(this.DialogIPSettings_Load);
-			this.Controls.SetChildIndex(this._buttonHelp, 0);
-			this.Controls.SetChildIndex(this._titleControl, 0);
-			this.Controls.SetChildIndex(this._separatorTop, 0);
-			this.Controls.SetChildIndex(this._separatorBottom, 0);
-			this.Controls.SetChildIndex(this._buttonCancel, 0);
-			this.Controls.SetChildIndex(this._buttonOK, 0);
+			this.Controls.SetChildIndex(this._buttonHelpBase, 0);
+			this.Controls.SetChildIndex(this._labelTitle, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+			this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+			this.Controls.SetChildIndex(this._buttonOKBase, 0);
 			this.Controls.SetChildIndex(this.label1, 0);
 			this.Controls.SetChildIndex(this._textBoxServerName, 0);
 			this.Controls.SetChildIndex(this.label2, 0);

@@ -6,39 +6,38 @@ using System.Net;
 
 namespace LanvoTia.Receiver
 {
-	public partial class DialogIPSettings : DialogOKCancel
+	public partial class DialogIPSettings : BririTor.Monitor.DialogBase
 	{
 		/// <summary>
 		/// Holds the definition passed in by the caller; SaveChanges writes the edited fields back
 		/// into this same object, so the caller sees them through Definition.
 		/// </summary>
-		ReceiverServerDefinition _definition;
+		IPSettings _definition;
 
-		public DialogIPSettings(ReceiverServerDefinition definition)
+		public DialogIPSettings(IPSettings definition)
 		{
 			InitializeComponent();
 			_definition = definition;
-			// Loads settings before the form is shown, so the fields the base dialog fills are
-			// ready by the time Load runs.
-			this.LoadSettings(true);
-			this.BririTorText = "IP Settings";
+			// Set before the form is shown, because the base dialog reads its flags at Load.
+			this.ShowHelp = true;
+			this.TitleText = "IP Settings";
 		}
 
-		internal ReceiverServerDefinition Definition { get { return _definition; } }
+		internal IPSettings Definition { get { return _definition; } }
 
 		void DialogIPSettings_Load(object sender, EventArgs e)
 		{
 			// load the list view with the history
-			ReceiverDefinitions history = ReceiverServerDefinition.Load();
+			BririTor.Monitor.AllIPSettings history = IPSettings.getSettingsManager();
 
 			// Each row keeps its definition in Tag, so selecting or deleting a row can reach the
 			// stored definition without parsing the cells.
 			for (int i = 0; i < history.Count; i++)
 			{
-				ListViewItem item = new ListViewItem(history.GetAt(i).Name);
-				item.SubItems.Add(history.GetAt(i).ServerName);
-				item.SubItems.Add(history.GetAt(i).PortNumber.ToString());
-				item.Tag = history.GetAt(i);
+				ListViewItem item = new ListViewItem(history.GetIP(i).GetName());
+				item.SubItems.Add(history.GetIP(i).getAddress());
+				item.SubItems.Add(history.GetIP(i).getPort().ToString());
+				item.Tag = history.GetIP(i);
 
 				_listViewHistory.Items.Add(item);
 			}
@@ -50,20 +49,20 @@ namespace LanvoTia.Receiver
 
 		void UpdateObjects()
 		{
-			_textBoxName.Text = _definition.Name;
-			_textBoxServerName.Text = _definition.ServerName;
-			_textBoxPortNumber.Text = _definition.PortNumber.ToString();
-			_checkBoxShowAtStartup.Checked = Definition.ShowAtStartup;
+			_textBoxName.Text = _definition.GetName();
+			_textBoxServerName.Text = _definition.getAddress();
+			_textBoxPortNumber.Text = _definition.getPort().ToString();
+			_checkBoxShowAtStartup.Checked = Definition.isConfigMode();
 		}
 
 		void SaveChanges()
 		{
-			_definition.Name = _textBoxName.Text;
-			_definition.ServerName = _textBoxServerName.Text;
+			_definition.SetName(_textBoxName.Text);
+			_definition.setAddress(_textBoxServerName.Text);
 			// Throws on empty or non-numeric port text; OnClosing catches it, shows the message
 			// and keeps the dialog open.
-			_definition.PortNumber = Convert.ToInt32(_textBoxPortNumber.Text);
-			_definition.ShowAtStartup = _checkBoxShowAtStartup.Checked;
+			_definition.setPort(Convert.ToInt32(_textBoxPortNumber.Text));
+			_definition.setConfigMode(_checkBoxShowAtStartup.Checked);
 
 		}
 
@@ -145,13 +144,13 @@ namespace LanvoTia.Receiver
 						list.Add(address.ToString());
 					}
 
-					DialogSelectIPAddress dialog = new DialogSelectIPAddress();
-					dialog.IPAddresses = list;
-					dialog.ComputerName = _textBoxServerName.Text;
+					DialogSelectIP dialog = new DialogSelectIP();
+					dialog.IPs = list;
+					dialog.HostName = _textBoxServerName.Text;
 
 					if (dialog.ShowDialog(this) == DialogResult.OK)
 					{
-						_textBoxServerName.Text = dialog.IPAddress;
+						_textBoxServerName.Text = dialog.SelectedIP;
 						return true;
 					}
 					else
@@ -176,11 +175,11 @@ namespace LanvoTia.Receiver
 			int index = _listViewHistory.SelectedIndices[0];
 			ListViewItem item = _listViewHistory.Items[index];
 			// Only the fields are copied; ShowAtStartup is left as it was.
-			ReceiverServerDefinition definition = item.Tag as ReceiverServerDefinition;
+			IPSettings definition = item.Tag as IPSettings;
 
-			_textBoxPortNumber.Text = definition.PortNumber.ToString();
-			_textBoxServerName.Text = definition.ServerName;
-			_textBoxName.Text = definition.Name;
+			_textBoxPortNumber.Text = definition.getPort().ToString();
+			_textBoxServerName.Text = definition.getAddress();
+			_textBoxName.Text = definition.GetName();
 
 		}
 
@@ -198,21 +197,21 @@ namespace LanvoTia.Receiver
 				int index = _listViewHistory.SelectedIndices[0];
 				// Read before RemoveAt, because the index no longer points to this row once it is
 				// removed.
-				ReceiverServerDefinition definition = _listViewHistory.Items[index].Tag as ReceiverServerDefinition;
+				IPSettings definition = _listViewHistory.Items[index].Tag as IPSettings;
 
 				// remove matching item from listView
 				_listViewHistory.Items.RemoveAt(index);
 
 				// remove matching definition from history file
-				ReceiverDefinitions history = ReceiverServerDefinition.Load();
-				// Removes from a freshly loaded history, not from the list filled in Load.
-				history.Remove(definition);
+				BririTor.Monitor.AllIPSettings history = IPSettings.getSettingsManager();
+				// Removes from the same history that IPSettings.showDialog saves on OK.
+				history.DeleteSetting(definition);
 			}
 		}
 
 		private void OnHelp(object sender, EventArgs e)
 		{
-			Help.ShowHelp(this, Res.HelpFile, HelpNavigator.TopicId, "2");
+			Help.ShowHelp(this, BririTor.Monitor.Locations.GetMyHelpFilename(), HelpNavigator.TopicId, "2");
 		}
 
 	}

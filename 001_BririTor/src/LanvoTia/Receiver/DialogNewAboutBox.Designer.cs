@@ -25,30 +25,30 @@ namespace LanvoTia.Receiver
 			((System.ComponentModel.ISupportInitialize)(this._pictureBoxLogo)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// _titleControl
+			// _labelTitle
 			// 
-			this._titleControl.Size = new System.Drawing.Size(498, 56);
+			this._labelTitle.Size = new System.Drawing.Size(498, 56);
 			// 
-			// _separatorTop
+			// _labelSeparatorTop
 			// 
-			this._separatorTop.Size = new System.Drawing.Size(499, 2);
+			this._labelSeparatorTop.Size = new System.Drawing.Size(499, 2);
 			// 
-			// _separatorBottom
+			// _labelSeparatorBottom
 			// 
-			this._separatorBottom.Location = new System.Drawing.Point(0, 377);
-			this._separatorBottom.Size = new System.Drawing.Size(499, 2);
+			this._labelSeparatorBottom.Location = new System.Drawing.Point(0, 377);
+			this._labelSeparatorBottom.Size = new System.Drawing.Size(499, 2);
 			// 
-			// _buttonCancel
+			// _buttonCancelBase
 			// 
-			this._buttonCancel.Location = new System.Drawing.Point(412, 389);
+			this._buttonCancelBase.Location = new System.Drawing.Point(412, 389);
 			// 
-			// _buttonOK
+			// _buttonOKBase
 			// 
-			this._buttonOK.Location = new System.Drawing.Point(331, 389);
+			this._buttonOKBase.Location = new System.Drawing.Point(331, 389);
 			// 
-			// _buttonHelp
+			// _buttonHelpBase
 			// 
-			this._buttonHelp.Location = new System.Drawing.Point(235, 389);
+			this._buttonHelpBase.Location = new System.Drawing.Point(235, 389);
 			// 
 			// _pictureBoxLogo
 			// 
@@ -138,12 +138,12 @@ namespace LanvoTia.Receiver
 			this.Controls.SetChildIndex(this._labelAssemblyTitle, 0);
 			this.Controls.SetChildIndex(this._ucLicInfo, 0);
 			this.Controls.SetChildIndex(this._pictureBoxLogo, 0);
-			this.Controls.SetChildIndex(this._titleControl, 0);
-			this.Controls.SetChildIndex(this._separatorTop, 0);
-			this.Controls.SetChildIndex(this._separatorBottom, 0);
-			this.Controls.SetChildIndex(this._buttonCancel, 0);
-			this.Controls.SetChildIndex(this._buttonOK, 0);
-			this.Controls.SetChildIndex(this._buttonHelp, 0);
+			this.Controls.SetChildIndex(this._labelTitle, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorTop, 0);
+			this.Controls.SetChildIndex(this._labelSeparatorBottom, 0);
+			this.Controls.SetChildIndex(this._buttonCancelBase, 0);
+			this.Controls.SetChildIndex(this._buttonOKBase, 0);
+			this.Controls.SetChildIndex(this._buttonHelpBase, 0);
 			this.Controls.SetChildIndex(this._labelAssemblyVersion, 0);
 			this.Controls.SetChildIndex(this._labelAssemblyCopyright, 0);
 			this.Controls.SetChildIndex(this._labelLegal, 0);

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace LanvoTia.Receiver
 {
-	public partial class DialogNewAboutBox : DialogOKCancel
+	public partial class DialogNewAboutBox : BririTor.Monitor.DialogBase
 	{
 		public DialogNewAboutBox()
 		{

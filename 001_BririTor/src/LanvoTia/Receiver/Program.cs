@@ -11,6 +11,7 @@ namespace LanvoTia.Receiver
 		{
 			try
 			{
+				AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(Application_UnhandledException);
 				// Both checks return false when the program should stop, either because help
 				// output was shown or another instance is already running.
 				bool ok = new ApplicationInstance().CheckForHelpFlag();
@@ -35,13 +36,13 @@ namespace LanvoTia.Receiver
 
 				//! The ReceiverForm(receives the logs from the TraceListener object) is launched with the command line arguments.
 
-				Application.Run(new ReceiverForm(args));
+				Application.Run(new BririTor.Monitor.FormMain(args));
 			}
 			catch (SecurityException s)
 			{
 				// A SecurityException from startup is shown in its own form instead of ending the
 				// process without a message.
-				Application.Run(new ReceiverFailureMessageForm(s));
+				Application.Run(new BririTor.Monitor.DialogNetworkError(s));
 			}
 		}
 
