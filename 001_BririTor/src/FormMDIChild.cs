@@ -4,16 +4,17 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading;
+using LanvoTia;
 
 /// <summary>
 /// MDI child showing one trace source. Text arrives on receiver threads, is collected in _buffer
 /// and written to the text box only on the GUI thread.
 /// </summary>
-public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClient {
+public class FormMDIChild : System.Windows.Forms.Form, IProtocol {
 
 	private System.ComponentModel.IContainer components;
 
-	private TraceTextBox _textBoxData;
+	private BririTor.Monitor.TextBoxTraceView _textBoxData;
 
 
 
@@ -24,7 +25,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 	/// </summary>
 	private bool _closing = false;
 	private bool _titleSet = false;
-	private ReceiverConnection _connection = null;
+	private IClientSocket _connection = null;
 
 
 	protected override void Dispose(bool disposing) {
@@ -35,7 +36,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 	}
 
 	private void InitializeComponent() {
-		this._textBoxData = new TraceTextBox();
+		this._textBoxData = new BririTor.Monitor.TextBoxTraceView();
 		this.SuspendLayout();
 		// 
 		// _textBoxData
@@ -74,7 +75,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 	private void FormMDIChild_FormClosing(object sender, FormClosingEventArgs e) {
 		this._closing = true;
 		if (_connection != null) {
-			_connection.Close();
+			_connection.Shutdown();
 			_connection = null;
 		}
 	}
@@ -85,7 +86,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 	}
 
 
-	public void AppendText(String text, string title) {
+	public void SendTCPData(String text, string title) {
 		// Only the first title received is kept. It is applied in FlushBuffer on the GUI thread,
 		// because this method may run on a receiver thread.
 		if (!_titleSet) {
@@ -95,11 +96,11 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 		this.AppendBuffered(text);
 	}
 
-	public void SetConnection(ReceiverConnection connection) {
+	public void Initialize(IClientSocket connection) {
 		this._connection = connection;
 	}
 
-	public void OnDisconnected() {
+	public void ConnectionClosed() {
 		if (!_closing) {
 			this.ShowDisconnected();
 		}
@@ -108,9 +109,10 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 	/// <summary> Called when disconnected from a real remote PC. </summary>
 	private void ShowDisconnected() {
 		// Form.Text may only be changed on the GUI thread, so calls from other threads are
-		// re-posted there with Invoke.
+		// posted there with BeginInvoke; a blocking Invoke would hang while the GUI thread waits
+		// in ConnectionServer.Shutdown for this receiver thread to end.
 		if (InvokeRequired) {
-			Invoke(new SimpleDelegate(this.ShowDisconnected));
+			BeginInvoke(new SimpleDelegate(this.ShowDisconnected));
 		} else {
 			this.Text += " DISCONNECTED";
 		}
@@ -194,7 +196,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 		return child;
 	}
 
-	public TraceTextBox GetTextBox() {
+	public BririTor.Monitor.TextBoxTraceView GetTextBox() {
 		return this._textBoxData;
 	}
 
@@ -208,7 +210,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 
 	public void Clear(bool warn) {
 		if (warn) {
-			if (!TextViewHelper.ConfirmClear(this)) {
+			if (!BririTor.Monitor.SearchDlgUtility.DeleteWindowText(this)) {
 				return;
 			}
 		}
@@ -216,7 +218,7 @@ public class FormMDIChild : System.Windows.Forms.Form, ITraceView, IReceiverClie
 	}
 
 	public void LimitTextSize(long maxSize) {
-		TextViewHelper.LimitTextSize(_textBoxData, maxSize);
+		BririTor.Monitor.SearchDlgUtility.TrimTopFilterText(_textBoxData, maxSize);
 	}
 
 	public void ApplyOptions() {

@@ -8,7 +8,7 @@ public class SearchWhereGroupBox : System.Windows.Forms.GroupBox {
 
 	private System.ComponentModel.IContainer components;
 
-	private TextSearch.SearchArea _searchWhere;
+	private BririTor.Monitor.SearchParams.RANGE _searchWhere;
 	private EventHandler _searchWhereChanged;
 
 	private System.Windows.Forms.RadioButton _radioBeginning;
@@ -32,7 +32,7 @@ public class SearchWhereGroupBox : System.Windows.Forms.GroupBox {
 	/// The setter returns early when the value is unchanged. This stops the loop where
 	/// UpdateRadioButtons checks a button, which raises CheckedChanged and sets SearchWhere again.
 	/// </summary>
-	public TextSearch.SearchArea SearchWhere { 
+	public BririTor.Monitor.SearchParams.RANGE SearchWhere { 
 		get {
 			return _searchWhere;
 		}
@@ -63,7 +63,7 @@ public class SearchWhereGroupBox : System.Windows.Forms.GroupBox {
 	private void UpdateRadioButtons() {
 		// Any value other than Beginning is shown as the whole-text option.
 		switch (SearchWhere) {
-			case TextSearch.SearchArea.Beginning:
+			case BririTor.Monitor.SearchParams.RANGE.DIRECTORY:
 				_radioBeginning.Checked = true;
 				break;
 			default:
@@ -86,10 +86,10 @@ public class SearchWhereGroupBox : System.Windows.Forms.GroupBox {
 	}
 
 	private void RadioBeginning_CheckedChanged(object sender, EventArgs e) {
-		SearchWhere = TextSearch.SearchArea.Beginning;
+		SearchWhere = BririTor.Monitor.SearchParams.RANGE.DIRECTORY;
 	}
 
 	private void RadioWholeText_CheckedChanged(object sender, EventArgs e) {
-		SearchWhere = TextSearch.SearchArea.WholeText;
+		SearchWhere = BririTor.Monitor.SearchParams.RANGE.WINDOW;
 	}
 }

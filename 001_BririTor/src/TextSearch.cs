@@ -1,25 +1,26 @@
 using System.Text.RegularExpressions;
+using BririTor.Monitor;
 
 public class TextSearch
 {
-	private ITextBoxMatch _textControl;
+	private TextBoxTraceView _textControl;
 	private DialogTextFind _searchInfo;
 
-	public TextSearch( ITextBoxMatch tb)
+	public TextSearch( TextBoxTraceView tb)
 	{
 		_textControl = tb ;
 	}
 
-	public TextSearchInfo SearchInfo
+	public SearchParams SearchInfo
 	{
 		get
 		{
 			if( _searchInfo != null)
 			{
-				return DialogTextFind.GetLastSearchInfo().Clone() ;
+				return DialogTextFind.GetLastSearchInfo().CloneInfo() ;
 			}
 
-			return new TextSearchInfo() ;
+			return new SearchParams() ;
 		}
 	}
 
@@ -33,7 +34,7 @@ public class TextSearch
 		return Search( DialogTextFind.GetLastSearchInfo(), forwards, false) ;
 	}
 
-	public TextSearchResult Search(TextSearchInfo searchInfo, bool forwards, bool resetSearch)
+	public TextSearchResult Search(SearchParams searchInfo, bool forwards, bool resetSearch)
 	{
 		bool searchReset = false ;
 		if( _searchInfo == null || resetSearch)
@@ -43,7 +44,7 @@ public class TextSearch
 		}
 		else
 		{
-			if( !DialogTextFind.GetLastSearchInfo().CompareSearchSets( searchInfo) )
+			if( !DialogTextFind.GetLastSearchInfo().IsSameParams( searchInfo) )
 			{
 				_searchInfo = new DialogTextFind( searchInfo) ;
 				searchReset = true ;				
@@ -103,18 +104,18 @@ public class TextSearch
 			}
 		}
 
-		_searchInfo.ResetSearch() ;
+		_searchInfo.Clear() ;
 		if( textFound)
 		{
 			_textControl.SelectionStart = textFoundAt ;
 			_textControl.SelectionLength = textFoundLength ;
 			_textControl.ScrollToCaret(); 
 
-			_searchInfo.SetLastPosition( textFoundAt) ;
+			_searchInfo.SelectedIndex = textFoundAt ;
 
 			return TextSearchResult.Success ;
 		}
-		else if( _searchInfo.GetLastPosition() >= 0 )
+		else if( _searchInfo.SelectedIndex >= 0 )
 		{
 			return TextSearchResult.SearchWrappedAround ;
 		}

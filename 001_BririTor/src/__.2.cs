@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using BririTor.Monitor;
+using LanvoTia;
 using System.Windows.Forms;
 
 
-public class ìæ : TabControl, å
+public class TabbedMDI : TabControl, IMonitorWindow
 {
-    public ìæ()
+    public TabbedMDI()
     {
         Multiline = true;
     }
@@ -29,36 +31,36 @@ public class ìæ : TabControl, å
         return pages;
     }
 
-    public void æ()
+    public void setViewOptions()
     {
         foreach (TabPage page in TabPages)
         {
-            ä r = page as ä;
-            r.ç();
+            SocketWindow r = page as SocketWindow;
+            r.SetupSettings();
         }
     }
 
-    public ìò é()
+    public TextBoxTraceView getActiveTextBox()
     {
         if (è() == null)
             return null;
         else
-            return (è() as ä).ô();
+            return (è() as SocketWindow).MonitorTextBox;
     }
 
-    public void ë()
+    public void clearAll()
     {
         if (è() == null)
             return;
-        (è() as ä).ü(âõ.ÿ().ý());
+        (è() as SocketWindow).Clear(Options.GetInstance().GetWarnClear());
     }
 
-    public î å()
+    public IProtocol getMonitorServerCallback()
     {
-        return global::ó.ò(this);
+        return SocketWindow.ShowSocketWindow(this);
     }
 
-    public void í(ToolStripMenuItem windowItem)
+    public void setupWindowsMenu(ToolStripMenuItem windowItem)
     {
         List<ToolStripMenuItem > toRemove = new List<ToolStripMenuItem>();
         ToolStripMenuItem nextWindow;
@@ -84,7 +86,7 @@ public class ìæ : TabControl, å
                 text = page.Text;
                 item2 = new ToolStripMenuItem("&" + winIndex.ToString() + " " + text);
                 winIndex++;
-                item2.Tag = new âÿ(page);
+                item2.Tag = new TabPageInfo(page);
                 item2.Click += new System.EventHandler(this.OnWindowItemClick);
                 if (page == è())
                 {
@@ -98,36 +100,36 @@ public class ìæ : TabControl, å
         }
 
         ToolStripMenuItem dialog = new ToolStripMenuItem("&Windows...");
-        dialog.Tag = new âÿ();
+        dialog.Tag = new TabPageInfo();
         dialog.Click += new System.EventHandler(this.OnWindowItemClick);
         windowItem.DropDownItems.Add(dialog);
     }
 
-    public string î()
+    public string getActiveText()
     {
         if (è() == null)
             return "";
-        ä r = è() as ä;
-        return r.ú();
+        SocketWindow r = è() as SocketWindow;
+        return r.GetAllText();
     }
 
-    public bool ê()
+    public bool isSaveAsFeatureEnabled()
     {
-        return î().Length > 0;
+        return getActiveText().Length > 0;
     }
 
-    public void ä()
+    public void cleanUp()
     {
         foreach (object page in TabPages)
         {
-            if (page is ó)
+            if (page is SocketWindow)
             {
-                (page as ó).è();
+                (page as SocketWindow).Cancel();
             }
         }
     }
 
-    public void ó()
+    public void closeTab()
     {
         TabPage page = è();
         CloseTab(page);
@@ -137,8 +139,8 @@ public class ìæ : TabControl, å
     {
        if (page != null)
        {
-            if (page is ó)
-                (page as ó).è();
+            if (page is SocketWindow)
+                (page as SocketWindow).Cancel();
 
             TabPages.Remove(page);
             page.Dispose();
@@ -150,31 +152,31 @@ public class ìæ : TabControl, å
     {
         string stats = "{TMDI: ";
         bool isFirst = true;
-        ó w;
+        SocketWindow w;
         foreach (object page in TabPages)
         {
-            if (page is ó)
+            if (page is SocketWindow)
             {
-                w = page as ó;
+                w = page as SocketWindow;
                 if (!isFirst)
                     stats += " | ";
                 isFirst = false;
-                stats += ( w.ú().Length / 1000).ToString();
+                stats += ( w.GetAllText().Length / 1000).ToString();
             }
         }
         stats += " }";
         return stats;
     }
 
-    public void ñ(long maxLength)
+    public void adjustWindowCaption(long maxLength)
     {
-        ó window;
+        SocketWindow window;
         foreach (object page in TabPages)
         {
-            if (page is ó)
+            if (page is SocketWindow)
             {
-                window = page as ó;
-                window.ÿ(maxLength);
+                window = page as SocketWindow;
+                window.SelectText(maxLength);
             }
         }
     }
@@ -190,22 +192,22 @@ public class ìæ : TabControl, å
         if (item == null)
 return;
 
-        âÿ tag = item.Tag as âÿ;
+        TabPageInfo tag = item.Tag as TabPageInfo;
         if (tag == null)
         return;
 
-        if (tag.â() != null)
+        if (tag.TabPage != null)
         {
-            SelectTab(tag.â());
+            SelectTab(tag.TabPage);
             return;
         }
 
-        âò dlg = new âò(this);
-        dlg.å(new âò.âå(OnWindowsClosing));
+        DialogMoreWindows dlg = new DialogMoreWindows(this);
+        dlg._event_DeleteWindow += new DialogMoreWindows.ActionWindows(OnWindowsClosing);
 
         if (DialogResult.OK == dlg.ShowDialog(this))
         {
-            TabPage newPage = dlg.ì();
+            TabPage newPage = dlg.SelectedTabPage;
             if (newPage != null)
             { 
                 SelectTab(newPage);
@@ -214,11 +216,11 @@ return;
 
     }
 
-    private void OnWindowsClosing(object sender, ìö e)
+    private void OnWindowsClosing(object sender, ReferencedFormEventArgs e)
     {
-        foreach (ìñ p in e.è())
+        foreach (ReferencedToForm p in e.Forms)
 	    {
-            CloseTab(p.â());
+            CloseTab(p.ReferenceTabPage);
 	    }
     }
 

@@ -3,40 +3,40 @@ using System.Threading;
 /// <summary>
 /// Summary description for CloseWindowNotification
 /// </summary>
-class ìé : ì
+class MyThread : LanvoTia.IServerThread
 {
     private string name;
     private long id;
     private string text;
 
-    internal ìé(string name, long id, string text)
+    internal MyThread(string name, long id, string text)
     {
         this.name = name;
         this.id = id;
         this.text = text;
     }
 
-    public Thread â()
+    public Thread Thread
     {
-        return null;
+        get { return null; }
     }
 
-    public string ì()
+    public string Alive1
     {
-        return "killed";
+        get { return "killed"; }
     }
 
-    public long ò()
+    public long Bytes
     {
-        return id;
+        get { return id; }
     }
 
-    public string ã()
+    public string Name
     {
-        return name;
+        get { return name; }
     }
-    public string ý()
+    public string Background
     {
-        return text;
+        get { return text; }
     }
 }

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Net;
 using System.Security.Permissions;
 using System.Security.Policy;
+using BririTor.Monitor;
 
 namespace LanvoTia
 {
@@ -12,7 +13,7 @@ namespace LanvoTia
     /// Owns one TCP listener on a background thread and creates one protocol handler per accepted
     /// client.
     /// </summary>
-    public class Receiver : IServerThread
+    public class ConnectionServer : IServerThread
     {
         int port;
 
@@ -42,7 +43,7 @@ namespace LanvoTia
         /// The constructor binds and starts the socket, then starts the thread, so a bind failure
         /// throws before any thread is registered.
         /// </summary>
-        internal Receiver(string name, int port, IProtocolFactory protocolfactory)
+        internal ConnectionServer(string name, int port, IProtocolFactory protocolfactory)
         {
             this.port = port;
             this.receiverName = name;
@@ -87,7 +88,7 @@ namespace LanvoTia
         /// The receiver name is either a literal IP or a host name. A host name must resolve to
         /// exactly one address, otherwise this throws.
         /// </summary>
-        private static IPAddress GetIpAddress(Receiver receiver)
+        private static IPAddress GetIpAddress(ConnectionServer receiver)
         {
             IPAddress localAddress = null;
 
@@ -118,7 +119,7 @@ namespace LanvoTia
         /// </summary>
         private void CreateAndStartMyListenerThread()
         {
-            this.myListenerThread = new Thread(new ParameterizedThreadStart(Receiver.Run));
+            this.myListenerThread = new Thread(new ParameterizedThreadStart(ConnectionServer.Run));
             ThreadMonitor.Instance.AddThread(this);
             this.myListenerThread.IsBackground = true;
             // Names carry a static sequence number starting at 1, for example Server_1, then
@@ -134,7 +135,7 @@ namespace LanvoTia
         /// </summary>
         private static void Run(object receiverObject)
         {
-            Receiver receiver = (Receiver)receiverObject;
+            ConnectionServer receiver = (ConnectionServer)receiverObject;
             try
             {
                 while (true)

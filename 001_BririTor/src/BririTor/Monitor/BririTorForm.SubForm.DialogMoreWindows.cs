@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using LanvoTia;
 
 namespace BririTor.Monitor
 {
@@ -12,7 +13,7 @@ namespace BririTor.Monitor
         /// </summary>
         private static int s_width = 0;
         private static int s_height = 0;
-        internal delegate void ActionWindows(object sender, WindowsEventArgs args);
+        internal delegate void ActionWindows(object sender, ReferencedFormEventArgs args);
 
         protected override void Dispose(bool disposing)
         {
@@ -143,7 +144,7 @@ namespace BririTor.Monitor
         public DialogMoreWindows(Form parentForm)
         {
             _childForm = parentForm;
-            IsClickClosedButton = false;
+            ShowHelp = false;
             _labelTitle.Text = "Select Window";
             InitializeComponent();
         }
@@ -154,7 +155,7 @@ namespace BririTor.Monitor
         public DialogMoreWindows(TabControl tabControl)
         {
             _tabControl = tabControl;
-            IsClickClosedButton = false;
+            ShowHelp = false;
             _labelTitle.Text = "Select Window";
             InitializeComponent();
         }
@@ -165,9 +166,9 @@ namespace BririTor.Monitor
             get
             {
                 if (_childForm == null) return null;
-                MdiWindowInfo window = _listBoxWindows.SelectedItem as MdiWindowInfo;
+                ReferencedToForm window = _listBoxWindows.SelectedItem as ReferencedToForm;
                 if (window == null) return null;
-                return window.ChildWindow;
+                return window.ReferenceForm;
             }
         }
 
@@ -176,9 +177,9 @@ namespace BririTor.Monitor
             get
             {
                 if (_tabControl == null) return null;
-                MdiWindowInfo window = _listBoxWindows.SelectedItem as MdiWindowInfo;
+                ReferencedToForm window = _listBoxWindows.SelectedItem as ReferencedToForm;
                 if (window == null) return null;
-                return window.TPage;
+                return window.ReferenceTabPage;
             }
         }
         #endregion " コンストラクタ及びﾃﾞｽﾄﾗｸﾀ "
@@ -206,10 +207,10 @@ namespace BririTor.Monitor
             _listBoxWindows.Items.Clear();
             if (_childForm != null)
             {
-                MdiWindowInfo window;
+                ReferencedToForm window;
                 foreach (System.Windows.Forms.Form childForm in _childForm.MdiChildren)
                 {
-                    window = new MdiWindowInfo(childForm);
+                    window = new ReferencedToForm(childForm);
                     _listBoxWindows.Items.Add(window);
                     if (ReferenceEquals(childForm, _childForm.ActiveMdiChild))
                     {
@@ -217,12 +218,12 @@ namespace BririTor.Monitor
                     }
                 }
             }
-            MdiWindowInfo window2;
+            ReferencedToForm window2;
             if (_tabControl != null)
             {
                 foreach(TabPage childTPage in _tabControl.TabPages)
                 {
-                    window2 = new MdiWindowInfo(childTPage);
+                    window2 = new ReferencedToForm(childTPage);
                     _listBoxWindows.Items.Add(window2);
                     if (ReferenceEquals(childTPage, _tabControl.SelectedTab))
                     {
@@ -255,12 +256,12 @@ namespace BririTor.Monitor
                 int lastIndex = _listBoxWindows.SelectedIndex;
                 // Copies the selection first, because SetWindows clears the items the handler is
                 // given.
-                List<MdiWindowInfo> targetList = new List<MdiWindowInfo>();
-                foreach (MdiWindowInfo srcItem in _listBoxWindows.SelectedItems)
+                List<ReferencedToForm> targetList = new List<ReferencedToForm>();
+                foreach (ReferencedToForm srcItem in _listBoxWindows.SelectedItems)
                 {
                     targetList.Add(srcItem);
                 }
-                _event_DeleteWindow(this, new WindowsEventArgs(targetList));
+                _event_DeleteWindow(this, new ReferencedFormEventArgs(targetList));
                 SetWindows();
                 // Clamps to the new last item; if the list is now empty this gives -1, which
                 // leaves nothing selected.

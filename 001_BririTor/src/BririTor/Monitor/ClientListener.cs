@@ -2,14 +2,15 @@ using System;
 using System.Text;
 using System.Net.Sockets;
 using System.Threading;
+using LanvoTia;
 
 namespace BririTor.Monitor
 {
 	/// <summary>
 	/// Reads one TCP client on its own background thread and forwards the decoded text to a
-	/// receiver screen. It is listed in ListenerRegistry until the thread ends.
+	/// receiver screen. It is listed in ThreadMonitor until the thread ends.
 	/// </summary>
-	public class ClientListener : IClientListener, IThreadInfo
+	public class ClientSocket : IClientSocket, IServerThread
 	{
 		// Fields
 		private const int DATA_BUFFER_SIZE = 0x6400;
@@ -19,14 +20,14 @@ namespace BririTor.Monitor
 		private byte[] _dataBuffer = new byte[DATA_BUFFER_SIZE];
 		private TcpClient _client;
 		private string _ipAddress;
-		private IReceiverScreen _backgroundReader;
+		private IProtocol _backgroundReader;
 		private int _clientNo;
 		private Thread _thread;
 		private long _dataReadCount;
 		private bool _isFinished = false;
 		private bool _csGet = false;
 
-		internal ClientListener(TcpClient client, IReceiverScreen srv, int clientNo, string ipAddress)
+		internal ClientSocket(TcpClient client, IProtocol srv, int clientNo, string ipAddress)
 		{
 			_clientNo = clientNo;
 			_ipAddress = ipAddress;
@@ -45,7 +46,7 @@ namespace BririTor.Monitor
 			_thread = new Thread(new ParameterizedThreadStart(ThreadHandler_Worker));
 			// Registration happens before the thread starts, so the Unregister in the finally
 			// block always has an entry to remove.
-			ListenerRegistry.GetInstance().Register(this);
+			ThreadMonitor.Instance.AddThread(this);
 			_thread.IsBackground = true;
 			_thread.Name = "LanvoTia.Receiver.Listener_" + _clientNo;
 			_thread.Start(this);
@@ -56,14 +57,15 @@ namespace BririTor.Monitor
 			NetworkStream stream = null;
 			try
 			{
-				ClientListener traceListener = (ClientListener)tcoor;
+				ClientSocket traceListener = (ClientSocket)tcoor;
 				stream = _client.GetStream();
 				while (true)
 				{
 					if (!stream.DataAvailable)
 					{
 						//A client disconnect cannot be detected via DataAvailable alone.
-						//Therefore an empty write is issued before the Connected state is checked.
+						//Therefore an empty write is issued before the Connected state is checked,
+						//and a socket that is readable with nothing to read has been closed by the peer.
 						try
 						{
 							stream.Write(_dataBuffer, 0, 0);
@@ -71,7 +73,7 @@ namespace BririTor.Monitor
 						catch (ThreadAbortException) { throw; }
 						catch (Exception) { }
 
-						if (!_client.Connected)
+						if (!_client.Connected || (_client.Client.Poll(0, SelectMode.SelectRead) && _client.Client.Available == 0))
 						{
 							_isFinished = true;
 							return;
@@ -109,7 +111,7 @@ namespace BririTor.Monitor
 							mode = "";
 							msg = str;
 						}
-						traceListener._backgroundReader.AppendToScreen(msg, mode);
+						traceListener._backgroundReader.SendTCPData(msg, mode);
 					}
 				}
 			}
@@ -124,8 +126,8 @@ namespace BririTor.Monitor
 				if (stream != null)
 					stream.Close();
 				_client.Close();
-				_backgroundReader.Clear();
-				ListenerRegistry.GetInstance().Unregister(this);
+				_backgroundReader.ConnectionClosed();
+				ThreadMonitor.Instance.RemoveServerThread(this);
 			}
 		}
 
@@ -156,7 +158,7 @@ namespace BririTor.Monitor
 		/// Stops the thread. There is always a race condition,
 		/// so don't be surprice if you see an exception (caught).
 		/// </summary>
-		public void Stop()
+		public void Shutdown()
 		{
 			if (_thread != null)
 			{
@@ -172,7 +174,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// Gets the Trace Data Thread
 		/// </summary>
-		public Thread TraceDataThread
+		public Thread Thread
 		{
 			get { return _thread; }
 		}
@@ -180,7 +182,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// Gets the number of bytes read
 		/// </summary>
-		public long ByteCount
+		public long Bytes
 		{
 			get { return _dataReadCount; }
 		}
@@ -188,7 +190,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// Gets the thread alive state
 		/// </summary>
-		public string ThreadAlive
+		public string Alive1
 		{
 			get { return _thread.IsAlive.ToString(); }
 		}
@@ -196,7 +198,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// Gets the thread name
 		/// </summary>
-		public string ThreadName
+		public string Name
 		{
 			get { return _ipAddress + ":" + _thread.Name; }
 		}

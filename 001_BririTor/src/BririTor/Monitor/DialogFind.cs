@@ -29,8 +29,8 @@ namespace BririTor.Monitor
 		private CheckBox _checkBoxUseRegularExpressions;
 		private RadioButton _radioButtonAllDocuments;
 		private RadioButton _radioButtonActiveDocument;
-		private SearchGroupBox _lookInGroupBox;
-		private SearchControl sc;
+		private SearchWhereGroupBox _lookInGroupBox;
+		private SearchParams sc;
 		private string fname;
 		private EventHandler searchDelegate;
 		#region Visual Studio Designer Code
@@ -53,7 +53,7 @@ namespace BririTor.Monitor
 			this._checkBoxUseRegularExpressions = new System.Windows.Forms.CheckBox();
 			this._radioButtonAllDocuments = new System.Windows.Forms.RadioButton();
 			this._radioButtonActiveDocument = new System.Windows.Forms.RadioButton();
-			this._lookInGroupBox = new BririTor.Monitor.SearchGroupBox();
+			this._lookInGroupBox = new SearchWhereGroupBox();
 			this._lookInGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -144,7 +144,7 @@ namespace BririTor.Monitor
 			this._lookInGroupBox.Controls.Add(this._radioButtonActiveDocument);
 			this._lookInGroupBox.Location = new System.Drawing.Point(153, 116);
 			this._lookInGroupBox.Name = "_lookInGroupBox";
-			this._lookInGroupBox.SearchWhere = BririTor.Monitor.SearchControl.SearchWhereEnum.Selection;
+			this._lookInGroupBox.SearchWhere = BririTor.Monitor.SearchParams.RANGE.WINDOW;
 			this._lookInGroupBox.Size = new System.Drawing.Size(233, 42);
 			this._lookInGroupBox.TabIndex = 4;
 			this._lookInGroupBox.TabStop = false;
@@ -187,7 +187,7 @@ namespace BririTor.Monitor
 
 		#endregion
 		
-		public DialogFind(SearchControl _sc, string _text, string _fname)
+		public DialogFind(SearchParams _sc, string _text, string _fname)
 		{
 			fname = _fname;
 
@@ -197,7 +197,7 @@ namespace BririTor.Monitor
 			}
 			else
 			{
-				sc = new SearchControl();
+				sc = new SearchParams();
 			}
 
 			InitializeComponent();
@@ -218,9 +218,9 @@ namespace BririTor.Monitor
 
 			_labelTitle.Text = "Find";
 
-			_lookInGroupBox.GetLookInButtons(_radioButtonAllDocuments, _radioButtonActiveDocument);
+			_lookInGroupBox.SetRadioButtons(_radioButtonAllDocuments, _radioButtonActiveDocument);
 
-			/******  initialize controls with data from SearchControl  *****/
+			/******  initialize controls with data from SearchParams  *****/
 			_comboBoxFindWhat.DataBindings.Add("Text", sc, "SearchText");
 			_checkBoxMatchCase.DataBindings.Add("Checked", sc, "MatchCase");
 			_checkBoxUseRegularExpressions.DataBindings.Add("Checked", sc, "UseRegExp");
@@ -287,7 +287,7 @@ namespace BririTor.Monitor
 		/// Writes the current text from the sc field, not from the parameter; write failures are
 		/// ignored and the file may be left partly written.
 		/// </summary>
-		private void SaveSearchStrings(SearchControl _sc)
+		private void SaveSearchStrings(SearchParams _sc)
 		{
 			try
 			{
@@ -389,7 +389,7 @@ namespace BririTor.Monitor
 		}
 
 		// after OK button clicked this property has needed data from dialog panel with find or replace parameters
-		public SearchControl CurrentSearch
+		public SearchParams CurrentSearch
 		{
 			get { return sc; }
 		}
@@ -443,7 +443,7 @@ namespace BririTor.Monitor
 
 		private void _buttonHelp_Click(object sender, EventArgs e)
 		{
-			Help.ShowHelp(this, MonitorHelp.GetHelpFileName(), HelpNavigator.TopicId, "4");
+			Help.ShowHelp(this, Locations.GetMyHelpFilename(), HelpNavigator.TopicId, "4");
 		}
 	}
 }

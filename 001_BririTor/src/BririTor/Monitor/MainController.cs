@@ -1,28 +1,29 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using LanvoTia;
 
 namespace BririTor.Monitor
 {
 	/// <summary>
-	/// Mediates between the main form and its MDI children. Every child is treated as an
-	/// ITracerPage, and the size members also treat each child as a LogFileFilter.
+	/// Mediates between the main form and its MDI children. Every child is treated as a
+	/// FormMDIChild.
 	/// </summary>
-	public class MainController : IMainController
+	public class MainController : IMonitorWindow
 	{
-        private MainForm _mainForm;
+        private FormMain _mainForm;
 
-        public MainController(MainForm form)
+        public MainController(FormMain form)
         {
             _mainForm = form;
         }
 
-        public void CloseAllPages()
+        public void cleanUp()
         {
-            ITracerPage tracerPage;
+            FormMDIChild tracerPage;
             foreach (Form f in _mainForm.MdiChildren)
             {
-                tracerPage = f as ITracerPage;
+                tracerPage = f as FormMDIChild;
                 tracerPage.Close();
             }
         }
@@ -30,29 +31,28 @@ namespace BririTor.Monitor
         /// <summary>
         /// Null when no page is active.
         /// </summary>
-        public TraceController CurrentController
+        public TextBoxTraceView getActiveTextBox()
         {
-            get
             {
                 if (_mainForm.ActiveMdiChild == null)
                     return null;
-                return ((ITracerPage)_mainForm.ActiveMdiChild).Controller;
+                return ((FormMDIChild)_mainForm.ActiveMdiChild).GetTextBox();
             }
         }
 
         /// <summary>
-        /// Does nothing when no page is active. The configuration is read fresh on each call.
+        /// Does nothing when no page is active. The warn-before-clearing option is read fresh on each call.
         /// </summary>
-        public void RecreateController()
+        public void clearAll()
         {
             if (_mainForm.ActiveMdiChild == null)
                 return;
-            ((ITracerPage)_mainForm.ActiveMdiChild).RecreateController(TraceReader.Read().Configuration);
+            ((FormMDIChild)_mainForm.ActiveMdiChild).Clear(Options.GetInstance().GetWarnClear());
         }
 
-        public ILogFileFilter CreateLogFileFilter()
+        public IProtocol getMonitorServerCallback()
         {
-            LogFileFilter filter = LogFileFilter.NewInstance(_mainForm);
+            FormMDIChild filter = FormMDIChild.CreateChild(_mainForm);
             return filter;
         }
 
@@ -60,7 +60,7 @@ namespace BririTor.Monitor
         /// Rebuilds the numbered window list at the end of the given menu. Only items tagged with
         /// MdiWindowListItem are replaced, so the menu's other entries stay.
         /// </summary>
-        public void FillWindowList(ToolStripMenuItem toolStripMenuItem)
+        public void setupWindowsMenu(ToolStripMenuItem toolStripMenuItem)
         {
             List<ToolStripMenuItem> itemlist = new List<ToolStripMenuItem>();
 
@@ -124,33 +124,32 @@ namespace BririTor.Monitor
         /// <summary>
         /// Empty string when no page is active.
         /// </summary>
-        public string CurrentTitle
+        public string getActiveText()
         {
-            get
             {
                 if (_mainForm.ActiveMdiChild == null)
                     return "";
-                ITracerPage p = _mainForm.ActiveMdiChild as ITracerPage;
-                return p.MdiTitle;
+                FormMDIChild p = _mainForm.ActiveMdiChild as FormMDIChild;
+                return p.GetText();
             }
         }
 
-        public bool HasCurrentTipOfDay
+        public bool isSaveAsFeatureEnabled()
         {
-            get
             {
                 if (_mainForm.ActiveMdiChild == null)
                     return false;
-                ITracerPage p = _mainForm.ActiveMdiChild as ITracerPage;
-                return p.CurrentTip > 0;
+                FormMDIChild p = _mainForm.ActiveMdiChild as FormMDIChild;
+                return p.GetLineCount() > 0;
             }
         }
 
-        public void BeginUpdate()
+        public void setViewOptions()
         {
+            foreach (Form f in _mainForm.MdiChildren) ((FormMDIChild)f).ApplyOptions();
         }
 
-        public void EndUpdate()
+        public void closeTab()
         {
         }
 
@@ -164,27 +163,27 @@ namespace BririTor.Monitor
             {
                 string info = "{MDI: ";
                 bool first = true;
-                LogFileFilter page;
+                FormMDIChild page;
                 foreach (Form f in _mainForm.MdiChildren)
                 {
-                    page = (LogFileFilter)f;
+                    page = (FormMDIChild)f;
                     if (!first)
                         info += " | ";
                     first = false;
-                    info += (page.Content.Length / 1000).ToString();
+                    info += (page.GetText().Length / 1000).ToString();
                 }
                 info += " }";
                 return info;
             }
         }
 
-        public void LimitContentSize(long maxSize)
+        public void adjustWindowCaption(long maxSize)
         {
-            LogFileFilter page;
+            FormMDIChild page;
             foreach (Form f in _mainForm.MdiChildren)
             {
-                page = (LogFileFilter)f;
-                page.LimitContentSize(maxSize);
+                page = (FormMDIChild)f;
+                page.LimitTextSize(maxSize);
             }
         }
  
@@ -212,13 +211,13 @@ namespace BririTor.Monitor
                 return;
             }
 
-            SelectWindowsForm dlg = new SelectWindowsForm(_mainForm);
+            DialogMoreWindows dlg = new DialogMoreWindows(_mainForm);
             // Pages that the dialog asks to close are closed here, even if the dialog is then
             // cancelled.
-            dlg.ClosedPages += new SelectWindowsForm.TracerPageHandler(CloseSelectedPagesHandler);
+            dlg._event_DeleteWindow += new DialogMoreWindows.ActionWindows(CloseSelectedPagesHandler);
             if (DialogResult.OK == dlg.ShowDialog(_mainForm))
             {
-                Form f = dlg.SelectedPage;
+                Form f = dlg.SelectedChildForm;
                 if (f != null)
                 {
                     f.Activate();
@@ -226,11 +225,11 @@ namespace BririTor.Monitor
             }
         }
 
-        void CloseSelectedPagesHandler(object sender, TracerPageEventArgs e)
+        void CloseSelectedPagesHandler(object sender, ReferencedFormEventArgs e)
         {
-            foreach (TracerPageListItem titem in e.TracePages)
+            foreach (ReferencedToForm titem in e.Forms)
             {
-                titem.MdiChild.Close();
+                titem.ReferenceForm.Close();
             }
         }
 

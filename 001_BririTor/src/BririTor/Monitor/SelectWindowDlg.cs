@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace BririTor.Monitor
 {
-    class SelectWindow
+    class DialogTextFind
     {
         private static SearchParams s_searchParams;
         private int _selectedIndex = -1;
@@ -10,7 +10,7 @@ namespace BririTor.Monitor
         /// <summary>
         /// Takes a copy so later edits to the caller's object do not change the stored settings.
         /// </summary>
-        internal SelectWindow(SearchParams searchParams)
+        internal DialogTextFind(SearchParams searchParams)
         {
             // The field is static, so each new instance replaces the settings every instance and
             // LastSearchParams see.
@@ -21,6 +21,8 @@ namespace BririTor.Monitor
         {
             get { return s_searchParams; }
         }
+
+        internal static SearchParams GetLastSearchInfo() { return s_searchParams; }
 
         /// <summary>
         /// -1 means nothing is selected.

@@ -1,16 +1,17 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
+using LanvoTia;
 
 namespace BririTor.Monitor
 {
-	public class SocketWindow : TabPage, IMessager, IMonitorWindow
+	public class SocketWindow : TabPage, IProtocol
 	{
-		private TextBoxMonitor textbox;
+		private TextBoxTraceView textbox;
 		private int tabNumber;
 		private bool disconnected;
 		private bool connected;
-		private Monitor monitor;
+		private IClientSocket monitor;
 		private string monitorName = "";
 
 		/// <summary>
@@ -20,14 +21,14 @@ namespace BririTor.Monitor
 		private StringBuilder staticBuffer = new StringBuilder();
 		private object socketThreadLock = new object();
 
-		private static SocketWindowResources resources = new SocketWindowResources();
+		private static WindowTitleProvider resources = new WindowTitleProvider();
 
 		delegate void EventDelegate();
 
 		public SocketWindow(int _tabNumber)
 		{
 			tabNumber = _tabNumber;
-			textbox = new TextBoxMonitor();
+			textbox = new TextBoxTraceView();
 			textbox.WordWrap = false;
 			textbox.Multiline = true;
 			textbox.Dock = DockStyle.Fill;
@@ -41,17 +42,17 @@ namespace BririTor.Monitor
 			disconnected = true;
 			if(monitor != null)
 			{
-				monitor.Cancel();
+				monitor.Shutdown();
 				monitor = null;
 			}
 		}
 
-		public IMessager GetSocketMessager()
+		public IProtocol GetSocketMessager()
 		{
 			throw new Exception("The method or operation is not implemented.");
 		}
 
-		public void SetMonitorName(string monitorAddress, string monitorName)
+		public void SendTCPData(string monitorAddress, string monitorName)
 		{
 			// The name is set only the first time; the address text is appended on every call.
 			if(!connected)
@@ -62,7 +63,7 @@ namespace BririTor.Monitor
 			AppendText(monitorAddress);
 		}
 
-		public void SetMonitor(Monitor _monitor)
+		public void Initialize(IClientSocket _monitor)
 		{
 			this.monitor = _monitor;
 		}
@@ -70,7 +71,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// The tab is marked DISCONNECTED only when Cancel has not already run.
 		/// </summary>
-		public void VerifyConnected()
+		public void ConnectionClosed()
 		{
 			// after excution of socket job this method is called to verify if connection still alive
 			if(!disconnected)
@@ -82,12 +83,12 @@ namespace BririTor.Monitor
 
 		private void FinishConnection()
 		{
-			// Invoke blocks the calling socket thread until the title has been changed on the UI
-			// thread.
+			// Posted, not sent: the UI thread may itself be waiting for this socket thread to end
+			// (ConnectionServer.Shutdown joins it), so a blocking Invoke would hang both.
 			if(this.InvokeRequired)
 			{
 				EventDelegate deleg = new EventDelegate(FinishConnection);
-				this.Invoke(deleg);
+				this.BeginInvoke(deleg);
 			}
 			else
 			{
@@ -132,14 +133,14 @@ namespace BririTor.Monitor
 
 			if(monitorName.Length > 0)
 			{
-				Text = resources.GetTitleFromIPAndName(tabNumber, monitorName);
+				Text = resources.GetTitle(tabNumber, monitorName);
 				// Cleared so the title is rebuilt only once per connection.
 				monitorName = "";
 			}
 		}
 
-		// creates SocketWindow inside SocketBar(_dockContent)
-		internal static SocketWindow ShowSocketWindow(SocketBar _dockContent)
+		// creates SocketWindow inside TabbedMDI(_dockContent)
+		internal static SocketWindow ShowSocketWindow(TabbedMDI _dockContent)
 		{
 			object[] parents = new object[1];
 			parents[0] = _dockContent;
@@ -159,12 +160,12 @@ namespace BririTor.Monitor
 			return sock;
 		}
 
-		private delegate SocketWindow MakeSocketWindow(SocketBar parent);
+		private delegate SocketWindow MakeSocketWindow(TabbedMDI parent);
 
-		private static SocketWindow MakeNewSocketWindow(SocketBar parent)
+		private static SocketWindow MakeNewSocketWindow(TabbedMDI parent)
 		{
-			int nxt = resources.GetNextTabNumber();
-			string title = resources.GetCompleteTitle(nxt);
+			int nxt = resources.NextNumber();
+			string title = resources.GetTitle(nxt);
 
 			SocketWindow window = new SocketWindow(nxt);
 			parent.TabPages.Add((TabPage)window);
@@ -174,7 +175,7 @@ namespace BririTor.Monitor
 			return window;
 		}
 
-		public TextBoxMonitor MonitorTextBox
+		public TextBoxTraceView MonitorTextBox
 		{
 			get { return textbox; }
 		}
@@ -191,23 +192,23 @@ namespace BririTor.Monitor
 
 		public void Clear(bool ask)
 		{
-			if(ask && !SearchUtils.IsForm(this.TopLevelControl as Form)) return;
+			if(ask && !SearchDlgUtility.DeleteWindowText(this.TopLevelControl as Form)) return;
 
 			textbox.Clear();
 		}
 
 		public void SelectText(long selectionLength)
 		{
-			SearchUtils.DoSelectText(textbox, selectionLength);
+			SearchDlgUtility.TrimTopFilterText(textbox, selectionLength);
 		}
 
 		// change settings of host controls
 		public void SetupSettings()
 		{
-			textbox.BackColor = Settings.GetSettings().MonitorBackColor;
-			textbox.ForeColor = Settings.GetSettings().MonitorForeColor;
-			textbox.Font = Settings.GetSettings().MonitorFont;
-			textbox.WordWrap = Settings.GetSettings().MonitorWordWrap;
+			textbox.BackColor = Options.GetInstance().GetBackColor();
+			textbox.ForeColor = Options.GetInstance().GetForeColor();
+			textbox.Font = Options.GetInstance().GetFont();
+			textbox.WordWrap = Options.GetInstance().GetWordWrap();
 		}
 	}
 }

@@ -1,70 +1,68 @@
 using System.Windows.Forms;
-
+using LanvoTia;
 namespace BririTor.Monitor
 {
 	/// <summary>
-	/// Adapts a TcpListenerControl to IOutputAdapter. Display settings come from the current values
-	/// in Mod.
+	/// Adapts FormMain's single text box (SDI) to IMonitorWindow. Display settings come from the
+	/// current values in Options.
 	/// </summary>
-	public class TcpListenerAdapter : IOutputAdapter
+	public class TcpListenerAdapter : IMonitorWindow
 	{
 		// Fields
-		private TcpListenerControl _control;
+		private FormMain _control;
 
-		public TcpListenerAdapter(TcpListenerControl instance)
+		public TcpListenerAdapter(FormMain instance)
 		{
 			_control = instance;
 		}
 
-		public void InitializeControl()
+		public void setViewOptions()
 		{
-			_control.TCPListener_RichTextBox().BackColor = Mod.GetInstance().CurrentBackColor;
-			_control.TCPListener_RichTextBox().ForeColor = Mod.GetInstance().CurrentForeColor;
-			_control.TCPListener_RichTextBox().Font = Mod.GetInstance().CurrentFont;
-			_control.TCPListener_RichTextBox().WordWrap = Mod.GetInstance().CurrentWordWrap;
+			_control.TCPListener_RichTextBox().BackColor = Options.GetInstance().GetBackColor();
+			_control.TCPListener_RichTextBox().ForeColor = Options.GetInstance().GetForeColor();
+			_control.TCPListener_RichTextBox().Font = Options.GetInstance().GetFont();
+			_control.TCPListener_RichTextBox().WordWrap = Options.GetInstance().GetWordWrap();
 		}
 
-		// Properties
-		public TraceRichTextBox _richTextBox
+		public TextBoxTraceView getActiveTextBox()
 		{
-			get { return _control.TCPListener_RichTextBox(); }
+			return _control.TCPListener_RichTextBox();
 		}
 
-		public void clearMessageBox()
+		public void clearAll()
 		{
-			// In scrolling mode the text is cleared only while auto-scroll is active for this
-			// control. Otherwise the call does nothing.
-			if (Mod.GetInstance().ScrollingMode)
+			// With warn-before-clearing set, the text is cleared only once the user confirms.
+			// Otherwise it is cleared at once.
+			if (Options.GetInstance().GetWarnClear())
 			{
-				if (! Toolbar.IsAutoScrollActive(_control))
+				if (! SearchDlgUtility.DeleteWindowText(_control))
 					return;
 			}
 			_control.TCPListener_RichTextBox().Clear();
 		}
 
-		public IReceiverScreen getSourceControl()
+		public IProtocol getMonitorServerCallback()
 		{
 			return _control;
 		}
 
-		public void notifyException(ToolStripMenuItem worker)
+		public void setupWindowsMenu(ToolStripMenuItem worker)
 		{ }
 
-		// Properties
-		public bool TextIncluded
+		public bool isSaveAsFeatureEnabled()
 		{
-			get { return (_control.TCPListener_RichTextBox().Text.Length > 0); }
+			return (_control.TCPListener_RichTextBox().Text.Length > 0);
 		}
 
-		public string TrackingText
+		public string getActiveText()
 		{
-			get { return _control.TCPListener_RichTextBox().Text; }
+			return _control.TCPListener_RichTextBox().Text;
 		}
 
-		public void OnConfigDataChanged()
+		public void cleanUp()
 		{ }
 
-		public void VariableBind()
+		public void closeTab()
 		{
 
 		}
@@ -75,13 +73,13 @@ namespace BririTor.Monitor
 			{
 				// Text length in whole thousands of characters, truncated. For example, 2500
 				// characters gives "{SDI: 2 }".
-				return "{SDI: " + (_richTextBox.Text.Length / 1000).ToString() + " }";
+				return "{SDI: " + (getActiveTextBox().Text.Length / 1000).ToString() + " }";
 			}
 		}
 
-		public void VariableUnbind(long CpuTime)
+		public void adjustWindowCaption(long CpuTime)
 		{
-			Toolbar.SaveAutoScrollState(_control.TCPListener_RichTextBox(), CpuTime);
+			SearchDlgUtility.TrimTopFilterText(_control.TCPListener_RichTextBox(), CpuTime);
 		}
 	}
 }

@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Forms;
 
-namespace LanvoTia.Receiver
+namespace BririTor.Monitor
 {
-    public class BririTorRichTextBox : TextBox
+    public class TextBoxTraceView : TextBox
     {
         /// <summary>
         /// Constructor
         /// </summary>
-        public BririTorRichTextBox()
+        public TextBoxTraceView()
             : base()
         {
             this.ScrollBars = ScrollBars.Both;
@@ -18,7 +18,7 @@ namespace LanvoTia.Receiver
             // while a dialog is open.
             this.HideSelection = false;
 
-			_search = new SearchState(this);
+			_search = new TextSearch(this);
 
 			// here we track when the text changes
 			//  either way we have to invalidate the count
@@ -77,7 +77,7 @@ namespace LanvoTia.Receiver
         bool _updateCount = true;// all time this is true we will get a new 
                                  // line count, other wise we use the stored _lineCount
 
-        SearchState _search;
+        TextSearch _search;
 
         #endregion
 
@@ -138,11 +138,11 @@ namespace LanvoTia.Receiver
         void FindNextWord()
         {
             // wrap to beginning of edit window
-            if (_search.FindNextWord(false) == SearchState.State.Complete && WrapToBeginningOfEditWindow())
+            if (_search.Search(true) == TextSearch.TextSearchResult.SearchWrappedAround && WrapToBeginningOfEditWindow())
             {
-                // The true argument makes the search restart from the start of the text; it runs
+                // The reset argument makes the search restart from the start of the text; it runs
                 // only when the first pass reached the end and the user agreed to wrap.
-                _search.FindNextWord(true);
+                _search.Search(DialogTextFind.GetLastSearchInfo(), true, true);
             }
         }
 
@@ -150,12 +150,12 @@ namespace LanvoTia.Receiver
         /// Find the next matching word
         /// </summary>
         /// <param name="eventAction"></param>
-        public void FindNextWord(EventAction eventAction)
+        public void FindNextWord(SearchParams eventAction)
         {
-			if (_search.FindNextWord(eventAction, false) == SearchState.State.Complete && WrapToBeginningOfEditWindow())
+			if (_search.Search(eventAction, true, false) == TextSearch.TextSearchResult.SearchWrappedAround && WrapToBeginningOfEditWindow())
 			{
 
-				_search.FindNextWord(eventAction, true);
+				_search.Search(eventAction, true, true);
 			}
         }
 
@@ -173,6 +173,6 @@ namespace LanvoTia.Receiver
             return (result == DialogResult.Yes) ? true : false;
         }
 
-        public EventAction LastSearchArguments { get { return _search.LastEventAction; } }
+        public SearchParams LastSearchArguments { get { return _search.SearchInfo; } }
     }
 }
