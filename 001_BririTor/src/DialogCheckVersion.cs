@@ -148,8 +148,7 @@ public class DialogCheckVersion : BririTor.Monitor.DialogBase
 	{
 		this.InitializeComponent();
 
-		this.ShowHelpButton(false);
-		this.ShowCopyrightText(false) ;
+		this.ShowHelp = false;
 
 		this.Text = "Check for Newer Version" ;
 	}
@@ -160,6 +159,7 @@ public class DialogCheckVersion : BririTor.Monitor.DialogBase
 		backgroundWorker1.DoWork += new System.ComponentModel.DoWorkEventHandler( this.backgroundWorker1_DoWork );
 		backgroundWorker1.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker1_RunWorkerCompleted);
 		backgroundWorker1.WorkerSupportsCancellation = true;
+		_buttonCancelBase.Click += new EventHandler(this._buttonCancel_Click);
 
 		// timer
         _timer.Enabled = false;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.IO;
+using BririTor.Monitor;
 
 public class DialogGetFile : DialogBase {
 
@@ -20,8 +21,8 @@ public class DialogGetFile : DialogBase {
 	/// </summary>
 	public DialogGetFile() {
 		this.InitializeComponent();
-		this.SetHeaderText("Import License File");
-		this.SetHelpButtonVisible(true);
+		this.TitleText = "Import License File";
+		this.ShowHelp = true;
 	}
 
 	private void ButtonOpenFile_Click(object sender, EventArgs e) {
@@ -60,7 +61,7 @@ public class DialogGetFile : DialogBase {
 			return;
 		}
 		try {
-			File.Copy(_textBoxLicenseFile.Text, ApplicationPaths.GetLicenseFilePath(), true);
+			File.Copy(_textBoxLicenseFile.Text, Locations.GetLicenseFilename(), true);
 		} catch (Exception ex) {
 			MessageBox.Show(this, "Error copying file" + Environment.NewLine
 							+ ex.Message, "Error",
@@ -70,7 +71,7 @@ public class DialogGetFile : DialogBase {
 	}
 
 	private void ButtonHelp_Click(object sender, EventArgs e) {
-		Help.ShowHelp(this, ApplicationPaths.GetHelpFilePath(), HelpNavigator.TopicId, "3");
+		Help.ShowHelp(this, Locations.GetMyHelpFilename(), HelpNavigator.TopicId, "3");
 	}
 
 	protected override void Dispose(bool disposing) {

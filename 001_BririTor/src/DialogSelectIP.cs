@@ -17,7 +17,6 @@ public class DialogSelectIP : BririTor.Monitor.DialogBase
         this.InitializeComponent();
 		this.Text = "Select IP-Address";
 
-		this.ShowCopyrightText(false);
     }
 
 	public List<string> IPs

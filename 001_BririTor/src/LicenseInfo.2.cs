@@ -5,7 +5,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
 
-public class LicenseInfo {
+public partial class LicenseInfo {
   private string licensee;
   private string email;
   private bool hasExpiry;
@@ -30,8 +30,8 @@ public class LicenseInfo {
       return hasExpiry;
     }
   }
-  public bool IsExpired {
-    get {
+  public bool isExpired() {
+    {
       DateTime date = System.DateTime.Now;
       // The time of day is dropped, so a license expiring on a given day stays valid through that
       // whole day and reports expired from the next day on.
@@ -66,8 +66,8 @@ public class LicenseInfo {
   }
   internal LicenseInfo() {
     try {
-      this.ReadLicense(âç.ã());
-      bool is_valid = VerifyLicenseFile(âç.ã());
+      this.ReadLicense(BririTor.Monitor.Locations.GetLicenseFilename());
+      bool is_valid = VerifyLicenseFile(BririTor.Monitor.Locations.GetLicenseFilename());
       if (!is_valid) {
         throw new System.ArgumentException("this is an unlicensed copy");
       }

@@ -5,7 +5,7 @@ using System.IO;
 /// <summary>
 /// Holds the license type codes and reads the data embedded in this assembly.
 /// </summary>
-static public class LicenseInfo {
+public partial class LicenseInfo {
 
 	public const int LicenseTypeStandard = 1;
 	public const int LicenseTypeExtended = 2;

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Text;
 
-public class ìî
+public class VersionInfo
 {
     private XmlDocument document;
     bool noVersionInfo = false;
 
-    public bool è()
+    public bool IsNewerVersionAvailable()
     {
         return noVersionInfo;
     }
 
-    public ìî(string xml)
+    public VersionInfo(string xml)
     {
         if (xml.IndexOf("<VersionInfo>") < 0 && xml.IndexOf("</Released>")<0 )
         {
@@ -243,7 +243,7 @@ public class ìî
         return arr.ToHtml();
     }
 
-    public string é(int[] versionNumbers)
+    public string GetLocalizedHTML(int[] versionNumbers)
     {
         string result = "<html><head></head><body>";
         if (versions.Count == 0)
@@ -275,7 +275,7 @@ public class ìî
         return result;
     }
 
-    public void ë(int[] versionNumbers)
+    public void ParseApplicationVersion(int[] versionNumbers)
     {
     }
     public override string ToString()

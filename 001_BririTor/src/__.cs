@@ -4,15 +4,15 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 
-public class ìå
+public class UnlicensedCopyNotification
 {
     private static string passphrase = "there are too many strings in this window";
 
     DateTime expiryDate = DateTime.Now;
 
-    internal ìå()
+    internal UnlicensedCopyNotification()
     {
-        string path = âç.æ();
+        string path = BririTor.Monitor.Locations.GetCommonPath();
 
         //if infos exists read it.
         if (File.Exists(path))
@@ -93,7 +93,7 @@ public class ìå
         }
     }
 
-    public int è()
+    public int getType()
     {
         TimeSpan sp = expiryDate - DateTime.Now;
         return sp.Days + 1;

@@ -42,7 +42,7 @@ namespace LanvoTia
 
         public bool IsNotDebugged
         {
-            get { return !Debugger.IsAttached && !IntegrityNative.IsDebuggerPresent(); }
+            get { return !Debugger.IsAttached && !BririTor.Monitor.NativeMethods.IsDebuggerAttached(); }
         }
 
         public bool IsSecurityEnabled
@@ -124,7 +124,7 @@ namespace LanvoTia
             // The path is built from the base directory plus the domain's friendly name, which
             // assumes that name is the file name.
             string fname = AppDomain.CurrentDomain.BaseDirectory + AppDomain.CurrentDomain.FriendlyName;
-            return IntegrityNative.CheckIsSigned(fname, Yes, ref No);
+            return BririTor.Monitor.NativeMethods.VerifyStrongNameSignature(fname, Yes, ref No);
         }
 
         private static bool IsMySigntureMatched(byte[] theKey)

@@ -367,7 +367,6 @@ namespace BririTor.Monitor
 		public DialogOptions() 
 		{
 			InitializeComponent();
-            InitializeHelp("Options");
         }
 
 		internal Options Options
@@ -387,27 +386,27 @@ namespace BririTor.Monitor
 			}
 			// Remembers the style the dialog opened with so closing can tell whether the user
 			// switched it and warn that a restart is needed.
-			_previousUIStyle = _options.UserInterfaceStyle;
+			_previousUIStyle = _options.GetUIStyle();
 			LoadOptions();
 		}
 
 		private void LoadOptions()
 		{
-			_textBoxDefaultFilename.Text = _options.DefaultFilename;
-			_checkBoxAlwaysOnTop.Checked = _options.AlwaysOnTop;
-			_checkBoxWordWrap.Checked = _options.WordWrap;
+			_textBoxDefaultFilename.Text = _options.GetDefaultFilename();
+			_checkBoxAlwaysOnTop.Checked = _options.GetTopMost();
+			_checkBoxWordWrap.Checked = _options.GetWordWrap();
 		
 			// Any UIStyle value other than MDI, SDI or TabbedMDI is rejected here rather than
 			// leaving every radio button unchecked.
-			if (_options.UserInterfaceStyle == Options.UIStyle.MDI)
+			if (_options.GetUIStyle() == Options.UIStyle.MDI)
 			{
 				_radioButtonMDI.Checked = true;
 			}
-			else if (_options.UserInterfaceStyle == Options.UIStyle.SDI)
+			else if (_options.GetUIStyle() == Options.UIStyle.SDI)
 			{
 				_radioButtonSDI.Checked = true;
 			}
-			else if (_options.UserInterfaceStyle == Options.UIStyle.TabbedMDI)
+			else if (_options.GetUIStyle() == Options.UIStyle.Tab)
 			{
 				_radioButtonTabbedMDI.Checked = true;
 			}
@@ -416,12 +415,12 @@ namespace BririTor.Monitor
 				throw new ArgumentException("error with _options.UIStyle");
 			}
 
-			_checkBoxStatusbarVisible.Checked = _options.StatusbarVisible;
-			_checkBoxToolbarVisible.Checked = _options.ToolbarVisible;
-			_checkBoxWarnBeforeClear.Checked = _options.WarnBeforeClearingText;
-            _checkBoxWarnBeforeExit.Checked = _options.WarnBeforeExit;
+			_checkBoxStatusbarVisible.Checked = _options.GetShowStatusbar();
+			_checkBoxToolbarVisible.Checked = _options.GetShowToolbar();
+			_checkBoxWarnBeforeClear.Checked = _options.GetWarnClear();
+            _checkBoxWarnBeforeExit.Checked = _options.GetWarnExit();
 
-			_textBoxMaxTextSize.Text = _options.MaximumTextSize.ToString();
+			_textBoxMaxTextSize.Text = _options.GetMaxTextSize().ToString();
 
 			LoadFont();
 		}
@@ -468,42 +467,42 @@ namespace BririTor.Monitor
 		/// </summary>
 		private void StoreOptions()
 		{
-			_options.DefaultFilename = _textBoxDefaultFilename.Text;
-			_options.AlwaysOnTop = _checkBoxAlwaysOnTop.Checked;
+			_options.SetDefaultFilename(_textBoxDefaultFilename.Text);
+			_options.SetTopMost(_checkBoxAlwaysOnTop.Checked);
 			// Font and colours are read from the sample label, which acts as the working copy that
 			// the font and colour dialogs edit.
-			_options.DisplayFont = _labelSampleText.Font;
-			_options.DisplayForeColor = _labelSampleText.ForeColor;
-			_options.DisplayBackColor = _labelSampleText.BackColor;
-			_options.WordWrap = _checkBoxWordWrap.Checked;
-			_options.ToolbarVisible = _checkBoxToolbarVisible.Checked;
-			_options.StatusbarVisible = _checkBoxStatusbarVisible.Checked;
+			_options.SetFont(_labelSampleText.Font);
+			_options.SetForeColor(_labelSampleText.ForeColor);
+			_options.SetBackColor(_labelSampleText.BackColor);
+			_options.SetWordWrap(_checkBoxWordWrap.Checked);
+			_options.SetShowToolbar(_checkBoxToolbarVisible.Checked);
+			_options.SetShowStatusbar(_checkBoxStatusbarVisible.Checked);
 
 			if (_radioButtonMDI.Checked)
 			{
-				_options.UserInterfaceStyle = Options.UIStyle.MDI;
+				_options.SetUIStyle(Options.UIStyle.MDI);
 			}
 			else if (_radioButtonSDI.Checked)
 			{
-				_options.UserInterfaceStyle = Options.UIStyle.SDI;
+				_options.SetUIStyle(Options.UIStyle.SDI);
 			}
 			else if (_radioButtonTabbedMDI.Checked)
 			{
-				_options.UserInterfaceStyle = Options.UIStyle.TabbedMDI;
+				_options.SetUIStyle(Options.UIStyle.Tab);
 			}
 			else
 			{
 				throw new ArgumentException("Error with UI Style radio buttons");
 			}
 
-			_options.WarnBeforeExit = _checkBoxWarnBeforeExit.Checked;
-			_options.WarnBeforeClearingText = _checkBoxWarnBeforeClear.Checked;
+			_options.SetWarnExit(_checkBoxWarnBeforeExit.Checked);
+			_options.SetWarnClear(_checkBoxWarnBeforeClear.Checked);
 
 			// VerifyConditions has already proven the text parses, so an exception is not expected
 			// here; if one occurs the previous value is kept.
 			try
 			{
-				_options.MaximumTextSize = Convert.ToInt64(_textBoxMaxTextSize.Text);
+				_options.SetMaxTextSize(Convert.ToInt64(_textBoxMaxTextSize.Text));
 			}
 			catch (Exception)
 			{
@@ -512,9 +511,9 @@ namespace BririTor.Monitor
 
 		private void LoadFont()
 		{
-			_labelSampleText.Font = _options.DisplayFont;
-			_labelSampleText.ForeColor = _options.DisplayForeColor;
-			_labelSampleText.BackColor = _options.DisplayBackColor;
+			_labelSampleText.Font = _options.GetFont();
+			_labelSampleText.ForeColor = _options.GetForeColor();
+			_labelSampleText.BackColor = _options.GetBackColor();
 		}
 
 		private void buttonBackgroundColor_Click(object sender, System.EventArgs e)
@@ -592,7 +591,7 @@ namespace BririTor.Monitor
 
             // A changed UI style is saved now but only takes effect after the application
             // restarts, so the user is told.
-            if (_previousUIStyle != _options.UserInterfaceStyle)
+            if (_previousUIStyle != _options.GetUIStyle())
 		    {
                 string messageText = "You changed the option for the user interface from " + Environment.NewLine + Environment.NewLine;
                 switch (_previousUIStyle)
@@ -603,12 +602,12 @@ namespace BririTor.Monitor
                     case Options.UIStyle.SDI:
                         messageText += "'SDI'";
                         break;
-                    case Options.UIStyle.TabbedMDI:
+                    case Options.UIStyle.Tab:
                         messageText += "'Tabbed MDI'";
                         break;
                 }
                 messageText += "  to  ";
-                switch (_options.UserInterfaceStyle)
+                switch (_options.GetUIStyle())
                 {
                     case Options.UIStyle.MDI:
                         messageText += "'MDI'";
@@ -616,7 +615,7 @@ namespace BririTor.Monitor
                     case Options.UIStyle.SDI:
                         messageText += "'SDI'";
                         break;
-                    case Options.UIStyle.TabbedMDI:
+                    case Options.UIStyle.Tab:
                         messageText += "'Tabbed MDI'";
                         break;
                 }

@@ -14,7 +14,7 @@ namespace BririTor.Monitor
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private UcUnlicensed _ucUnlicensed;
+		private UCUnlicensed _ucUnlicensed;
 		/// <summary>
 		/// Starts at -1 until SetPurchaseOrderNumber stores a licence type.
 		/// </summary>
@@ -39,7 +39,7 @@ namespace BririTor.Monitor
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this._ucUnlicensed = new BririTor.Monitor.UcUnlicensed();
+            this._ucUnlicensed = new BririTor.Monitor.UCUnlicensed();
             this.SuspendLayout();
             // 
             // _labelTitle
@@ -107,7 +107,7 @@ namespace BririTor.Monitor
 	    public void SetPurchaseOrderNumber(int earlierLicenseType)
 	    {
             _underlineLicenseRestricted = earlierLicenseType;
-            _ucUnlicensed.SetLicenseType(earlierLicenseType);
+            _ucUnlicensed.SetTrialDayOf(earlierLicenseType);
 	    }
 
         /// <summary>
@@ -116,14 +116,14 @@ namespace BririTor.Monitor
         /// <param name="date"></param>
 	    public void SetPurchaseDate(System.DateTime date)
         {
-            _ucUnlicensed.SetPurchaseDate(date);
-            _ucUnlicensed.IsTrial = true;
+            _ucUnlicensed.ExpirationDate = date;
+            _ucUnlicensed.Expired = true;
 	    }
 
         private void DialogPassword_Load(object sender, EventArgs e)
         {
-            // Redraws the panel on load so that values set through the setters above are shown.
-            _ucUnlicensed.Refresh();
+            // Sets the panel up on load so that values set through the setters above are shown.
+            _ucUnlicensed.Setup();
         }
 	}
 }

@@ -76,8 +76,8 @@ namespace BririTor.Monitor
 			// 
 			// _ucUnlicensed
 			// 
-			this._ucUnlicensed.TrialExpirationDate = new System.DateTime(2008, 3, 22, 17, 26, 9, 826);
-			this._ucUnlicensed.IsTrialExpired = false;
+			this._ucUnlicensed.ExpirationDate = new System.DateTime(2008, 3, 22, 17, 26, 9, 826);
+			this._ucUnlicensed.Expired = false;
 			this._ucUnlicensed.Location = new System.Drawing.Point(185, 26);
 			this._ucUnlicensed.Name = "_ucUnlicensed";
 			this._ucUnlicensed.Size = new System.Drawing.Size(108, 137);
@@ -124,7 +124,7 @@ namespace BririTor.Monitor
 			InitializeComponent();
 			// Buy-now clicks on the trial panel are raised again from this control, with this
 			// control as the sender.
-			_ucUnlicensed.OnBuyNowClicked +=new EventHandler(OnBuyNowClicked_EH);
+			_ucUnlicensed.ChangedHandler +=new EventHandler(OnBuyNowClicked_EH);
 		}
 
 		#region OnBuyNowClicked
@@ -228,16 +228,16 @@ namespace BririTor.Monitor
 
 					// Only the licensed panel receives the support hotline, e-mail and buy-now URL
 					// here. The trial panel never gets them from this control.
-					_ucLicensed.SupportHotlineNo = _supportHotlineNo;
-					_ucLicensed.BuyNowUrl = _buyNowUrl;
-					_ucLicensed.SupportEmail = _supportEmail;
+					_ucLicensed.SetUsers(_supportHotlineNo);
+					_ucLicensed.SetLicenseNo(_buyNowUrl);
+					_ucLicensed.SetCompany(_supportEmail);
 
 					// With a subscription, the value set through TrialExpirationDate is passed to
 					// the licensed panel as its subscription date.
 					if (_hasSubscription)
-						_ucLicensed.SetSubscriptionDates(_orderCode, _productName, _licensedTo, _trialExpirationDate);
+						_ucLicensed.SetTimeLimitedLicense(_licensedTo, _orderCode, _productName, _trialExpirationDate);
 					else
-						_ucLicensed.SetRegistered(_orderCode, _productName, _licensedTo);
+						_ucLicensed.SetLicense(_licensedTo, _orderCode, _productName);
 				}
 					//This is a trial version
 				else
@@ -248,8 +248,8 @@ namespace BririTor.Monitor
 					_ucUnlicensed.Dock = DockStyle.Fill;
 					_ucUnlicensed.Visible = true;
 
-					_ucUnlicensed.SetNoOfUnlicensedDaysLeft(_numberOfUnlicensedDaysLeft);
-					_ucUnlicensed.SetMode();
+					_ucUnlicensed.SetTrialDayOf(_numberOfUnlicensedDaysLeft);
+					_ucUnlicensed.Setup();
 				}
 			}
 			catch (Exception)

@@ -68,7 +68,7 @@ namespace BririTor.Monitor
         private void OnShowEula_Click(object sender, EventArgs e)
         {
 
-            LicensePage page = new LicensePage();
+            LanvoTia.Receiver.DialogEula page = new LanvoTia.Receiver.DialogEula();
             page.ShowDialog(this);
         }
 
@@ -84,7 +84,7 @@ namespace BririTor.Monitor
         /// </summary>
         private void OnImportLicenseFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            ImportForm form = new ImportForm();
+            DialogGetFile form = new DialogGetFile();
             form.ShowDialog(ParentForm);
             if (ChangedHandler != null)
             {

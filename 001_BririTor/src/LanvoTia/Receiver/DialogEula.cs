@@ -12,11 +12,11 @@ namespace LanvoTia.Receiver
 		{
 			InitializeComponent();
 
-			this.BririTorText = "End-User License Agreement";
+			this.TitleText = "End-User License Agreement";
 
 			// the license agreement is only shown, so OK and Cancel are hidden
-			this.OKButtonVisible = false;
-			this.CancelButtonVisible = false;
+			this._buttonOKBase.Visible = false;
+			this.ShowCancel = false;
 
 		}
 

@@ -16,7 +16,7 @@ namespace LanvoTia.Receiver
 		private void InitializeComponent()
 		{
 			this._pictureBoxLogo = new System.Windows.Forms.PictureBox();
-			this._ucLicInfo = new ucLicenseInfo();
+			this._ucLicInfo = new BririTor.Monitor.UCLicInfo();
 			this._labelAssemblyTitle = new System.Windows.Forms.Label();
 			this._labelAssemblyVersion = new System.Windows.Forms.Label();
 			this._labelAssemblyCopyright = new System.Windows.Forms.Label();
@@ -64,11 +64,11 @@ namespace LanvoTia.Receiver
 			// 
 			// _ucLicInfo
 			// 
-			this._ucLicInfo.Site = "";
-			this._ucLicInfo.DaysLeft = "";
+			this._ucLicInfo.SupportEmail = "";
+			this._ucLicInfo.BuyNowUrl = "";
 			this._ucLicInfo.Location = new System.Drawing.Point(188, 176);
 			this._ucLicInfo.Name = "_ucLicInfo";
-			this._ucLicInfo.LicenseType = "";
+			this._ucLicInfo.SupportHotlineNo = "";
 			this._ucLicInfo.Size = new System.Drawing.Size(299, 196);
 			this._ucLicInfo.TabIndex = 7;
 			// 
@@ -154,7 +154,7 @@ namespace LanvoTia.Receiver
 		}
 
 		private System.Windows.Forms.PictureBox _pictureBoxLogo;
-		private ucLicenseInfo _ucLicInfo;
+		private BririTor.Monitor.UCLicInfo _ucLicInfo;
 		private System.Windows.Forms.Label _labelAssemblyTitle;
 		private System.Windows.Forms.Label _labelAssemblyVersion;
 		private System.Windows.Forms.Label _labelAssemblyCopyright;

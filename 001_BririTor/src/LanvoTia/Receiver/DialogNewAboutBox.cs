@@ -12,11 +12,11 @@ namespace LanvoTia.Receiver
 		{
 			InitializeComponent();
 
-			this.BririTorText = "About BririTor";
+			this.TitleText = "About BririTor";
 
 			// BririTorAboutBox dialog only has the Help button
-			this.OKButtonVisible = false;
-			this.CancelButtonVisible = false;
+			this._buttonOKBase.Visible = false;
+			this.ShowCancel = false;
 
 			// The labels are filled in the constructor, so they are set even before Load runs.
 			_labelAssemblyTitle.Text = AssemblyTitle;
@@ -25,8 +25,8 @@ namespace LanvoTia.Receiver
 			_labelLegal.Text = "This computer program is protected by copyright law and international treaties.";
 
 			// bug: when first using the ucLicenseInfo control
-			// the control uses the BririTorText (we do not want it to use BririTorText)
-			_ucLicInfo.UsesBririTorText(new EventHandler(this.OnMakeControlIndependant));
+			// the control uses the title text (we do not want it to use the title text)
+			_ucLicInfo.OnBuyNowClicked += new EventHandler(this.OnMakeControlIndependant);
 
 		}
 
@@ -185,30 +185,30 @@ namespace LanvoTia.Receiver
 		{
 			try
 			{
-				BririTorLicense license = new BririTorLicense();
+				LicenseInfo license = new LicenseInfo();
 
-				_ucLicInfo.BririTorEnabled = true;
+				_ucLicInfo.IsLicensed = true;
 
 				// fill in the labels with the correct info
-				_ucLicInfo.CustomerName = license.CustomerName;
-				_ucLicInfo.ApplicationName = license.ApplicationName;
-				_ucLicInfo.EnabledFeatures = license.EnabledFeatures;
-				_ucLicInfo.ERN = license.ERN;
-				_ucLicInfo.LicenseKey = license.LicenseKey;
-				_ucLicInfo.LicenseType = license.LicenseType;
-				_ucLicInfo.Site = license.Site;
-				_ucLicInfo.DaysLeft = license.DaysLeftString;
+				_ucLicInfo.LicensedTo = license.Licensee;
+				_ucLicInfo.ProductName = license.Info;
+				_ucLicInfo.HasSubscription = license.HasExpiry;
+				_ucLicInfo.OrderCode = license.Email;
+				_ucLicInfo.TrialExpirationDate = license.Expires;
+				_ucLicInfo.SupportHotlineNo = license.NumberOfLicenses;
+				_ucLicInfo.SupportEmail = license.Company;
+				_ucLicInfo.BuyNowUrl = license.Id;
 			}
 			catch (Exception)
 			{
 				// either no license or expired license
-				_ucLicInfo.BririTorEnabled = false;
+				_ucLicInfo.IsLicensed = false;
 
-				LicenseExpired info = new LicenseExpired();
-				_ucLicInfo.ExpiredMessage = info.ExpiredMessage1;
+				UnlicensedCopyNotification info = new UnlicensedCopyNotification();
+				_ucLicInfo.NoOfUnlicensedDaysLeft = info.getType();
 			}
 
-			_ucLicInfo.UpdateLabels();
+			_ucLicInfo.SetMode();
 
 
 		}

@@ -106,7 +106,7 @@ public class UCLicensed : System.Windows.Forms.UserControl {
 	}
 
 	private void ButtonShowEula_Click(object sender, EventArgs e) {
-		new DialogEula().ShowDialog(this);
+		new LanvoTia.Receiver.DialogEula().ShowDialog(this);
 	}
 
 	private void LabelLicensee_Click(object sender, EventArgs e) {
