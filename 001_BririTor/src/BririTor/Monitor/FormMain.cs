@@ -108,6 +108,8 @@ namespace BririTor.Monitor
             _args = foArgs;
 
             InitializeComponent();
+            // Mono sizes the top tool strip panel for one row only; this keeps room for the menu and the toolbar.
+            _toolStripContainer.TopToolStripPanel.MinimumSize = new Size(0, _menuStrip.Height + _toolStrip.Height);
 
             _toolStripStatusLabelServerInfo.Text    = "";            
             _toolStripStatusLabelLineCount.Text     = "";
@@ -1471,6 +1473,8 @@ namespace BririTor.Monitor
         /// </summary>
         private void handleLoad(object sender, System.EventArgs e)
         {
+            // Mono lays the toolbar's row out first; the menu goes back above it.
+            _menuStrip.Location = new Point(0, 0);
             try {
                 _oCommandLineParser = new CommandLineParser(_args);
             } catch(Exception oEx) { 
