@@ -705,10 +705,11 @@ namespace BririTor.Monitor
             }
 
 
-            // Paste is enabled only when the clipboard holds text.
+            // Paste is enabled only when the clipboard holds text. An empty clipboard gives null
+            // under Mono.
             IDataObject iData = Clipboard.GetDataObject();
 
-            if(iData.GetDataPresent(System.Windows.Forms.DataFormats.Text) == true) {
+            if(iData != null && iData.GetDataPresent(System.Windows.Forms.DataFormats.Text) == true) {
                 _pasteToolStripMenuItem.Enabled = true;
             }
 
