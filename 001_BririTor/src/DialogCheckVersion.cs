@@ -150,7 +150,7 @@ public class DialogCheckVersion : BririTor.Monitor.DialogBase
 
 		this.ShowHelp = false;
 
-		this.Text = "Check for Newer Version" ;
+		this.TitleText = "Check for Newer Version" ;
 	}
 
 	private void DialogCheckVersion_Load(object sender, EventArgs e)

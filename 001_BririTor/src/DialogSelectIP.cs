@@ -15,7 +15,7 @@ public class DialogSelectIP : BririTor.Monitor.DialogBase
     {
         // This call is required by the Windows Form Designer.
         this.InitializeComponent();
-		this.Text = "Select IP-Address";
+		this.TitleText = "Select IP-Address";
 
     }
 

@@ -367,6 +367,7 @@ namespace BririTor.Monitor
 		public DialogOptions() 
 		{
 			InitializeComponent();
+            TitleText = "Options";
         }
 
 		internal Options Options
