@@ -1,0 +1,275 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using BririTor.Monitor;
+using Xunit;
+
+public class ReceiveTests
+{
+	public ReceiveTests()
+	{
+		Ui.Init();
+	}
+
+	/// <summary>Starts the main window in the given style, listening where the arguments say.</summary>
+	static FormMain Start(Options.UIStyle style, params string[] args)
+	{
+		File.Delete(Locations.GetOptionsFilename());
+		Options.GetInstance().SetUIStyle(style);
+		FormMain form = new FormMain(args);
+		form.Show();
+		Assert.True(Ui.Pump(() => Status(form).StartsWith("Server: ") && !Status(form).Contains("Not Connected")));
+		return form;
+	}
+
+	static string Status(FormMain form)
+	{
+		return Ui.All(form).OfType<StatusStrip>().Single().Items[0].Text;
+	}
+
+	static ToolStripItem Menu(FormMain form, string menu, string item)
+	{
+		ToolStripMenuItem top = Ui.All(form).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu);
+		return top.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item);
+	}
+
+	[Fact]
+	public void SdiShowsEveryTracerInOneBoxAndTheLostConnection()
+	{
+		int port = Ui.FreePort();
+		using (new Watch())
+		using (FormMain form = Start(Options.UIStyle.SDI, "-i", "127.0.0.1", "-p", port.ToString()))
+		{
+			Ui.Trace(port, "SdiApp", "from the listener");
+			Ui.TraceAndEnd(port, "Other", "from a socket\r\n");
+			TextBoxTraceView box = form.TCPListener_RichTextBox();
+			Assert.True(Ui.Pump(() => box.Text.Contains("from the listener") && box.Text.Contains("* Connection Lost")), box.Text);
+			Assert.Contains("from a socket", box.Text);
+			Assert.DoesNotContain(":::", box.Text);
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void TabbedOpensATabPerConnectionAndItsCloserEndsTheActiveOne()
+	{
+		int port = Ui.FreePort();
+		using (new Watch())
+		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		{
+			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
+			Ui.Trace(port, "TabApp", "first line", "second line");
+			Assert.True(Ui.Pump(() => tabs.TabCount == 1 && tabs.getActiveText().Contains("second line")));
+			Assert.Matches(@"^\[\d+\] TabApp$", tabs.TabPages[0].Text);
+			Ui.TraceAndEnd(port, "Gone", "bye");
+			Assert.True(Ui.Pump(() => tabs.TabCount == 2 && tabs.TabPages[1].Text.EndsWith("] Gone DISCONNECTED")), tabs.TabPages[tabs.TabCount - 1].Text);
+
+			tabs.SelectedIndex = 0;
+			Ui.All(form).OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "x").PerformClick();
+			Assert.Single(tabs.TabPages.Cast<TabPage>());
+			Assert.EndsWith("] Gone DISCONNECTED", tabs.TabPages[0].Text);
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void MdiOpensAChildPerConnectionAndViewOptionsReachIt()
+	{
+		int port = Ui.FreePort();
+		using (new Watch())
+		using (FormMain form = Start(Options.UIStyle.MDI, "-i", "127.0.0.1", "-p", port.ToString()))
+		{
+			Ui.Trace(port, "MdiApp", "mdi text");
+			Assert.True(Ui.Pump(() => form.MdiChildren.Length == 1 && ((FormMDIChild)form.MdiChildren[0]).GetText().Contains("mdi text")));
+			FormMDIChild child = (FormMDIChild)form.MdiChildren[0];
+			Assert.Matches(@"^\[\d+\] MdiApp$", child.Text);
+			Ui.TraceAndEnd(port, "Gone", "bye");
+			Assert.True(Ui.Pump(() => form.MdiChildren.Any(c => c.Text.EndsWith("] Gone DISCONNECTED"))));
+
+			bool wrap = child.GetTextBox().WordWrap;
+			Ui.All(form).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Word Wrap").PerformClick();
+			Assert.NotEqual(wrap, child.GetTextBox().WordWrap);
+			Options.GetInstance().SetWordWrap(wrap);
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void WindowMenuAndWindowListActivateAndCloseTabs()
+	{
+		int port = Ui.FreePort();
+		using (Watch watch = new Watch())
+		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		{
+			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
+			Ui.Trace(port, "One", "1");
+			Assert.True(Ui.Pump(() => tabs.TabCount == 1));
+			Ui.Trace(port, "Two", "2");
+			Assert.True(Ui.Pump(() => tabs.TabCount == 2 && tabs.TabPages[1].Text.EndsWith("Two")));
+
+			ToolStripMenuItem window = new ToolStripMenuItem();
+			tabs.setupWindowsMenu(window);
+			ToolStripMenuItem[] items = window.DropDownItems.OfType<ToolStripMenuItem>().ToArray();
+			Assert.Equal(new[] { "&1 " + tabs.TabPages[0].Text, "&2 " + tabs.TabPages[1].Text, "&Windows..." }, items.Select(i => i.Text));
+			Assert.True(items[1].Checked);
+			items[0].PerformClick();
+			Assert.Equal(0, tabs.SelectedIndex);
+
+			// In the list, "Close Windows" closes the chosen tab and OK activates the one left.
+			watch.OnForm = f =>
+			{
+				DialogMoreWindows list = f as DialogMoreWindows;
+				if (list == null) return;
+				ListBox box = Ui.Field<ListBox>(list, "_listBoxWindows");
+				if (box.Items.Count == 2)
+				{
+					box.ClearSelected();
+					box.SelectedIndex = 0;
+					Ui.Field<Button>(list, "_buttonClosedWindows").PerformClick();
+				}
+				else
+				{
+					box.SelectedIndex = 0;
+					Ui.Field<Button>(list, "_buttonOKBase").PerformClick();
+				}
+			};
+			items[2].PerformClick();
+			Assert.Single(tabs.TabPages.Cast<TabPage>());
+			Assert.EndsWith("Two", tabs.SelectedTab.Text);
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void ClearSaveLinesAndTheSizeLimitWorkOnTheActiveView()
+	{
+		int port = Ui.FreePort();
+		using (new Watch())
+		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		{
+			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
+			Ui.Trace(port, "Big", Enumerable.Range(0, 700).Select(i => new string('x', 30) + i).ToArray());
+			Assert.True(Ui.Pump(() => tabs.TabCount == 1 && tabs.getActiveText().Contains("x699")));
+			Assert.True(tabs.isSaveAsFeatureEnabled());
+			Assert.True(Ui.Pump(() => Ui.All(form).OfType<StatusStrip>().Single().Items[1].Text == "Lines : 701"));
+
+			// 23 KB of text is over 10 KB by more than a tenth, so the oldest text goes and 11 KB stays.
+			tabs.adjustWindowCaption(10);
+			Assert.Equal(11 * 1024, tabs.getActiveText().Length);
+			Assert.EndsWith("x699" + Environment.NewLine, tabs.getActiveText());
+			tabs.adjustWindowCaption(0);
+			Assert.Equal(11 * 1024, tabs.getActiveText().Length);
+
+			Menu(form, "&Edit", "Clear All").PerformClick();
+			Assert.Equal("", tabs.getActiveText());
+			Assert.False(tabs.isSaveAsFeatureEnabled());
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void IpSettingsOkSavesTheSettingAndHistoryAndMovesTheListenerWhileTracersAreConnected()
+	{
+		BririTor.Monitor.AllIPSettings history = IPSettings.getSettingsManager();
+		foreach (string name in new[] { "kept", "doomed" })
+		{
+			IPSettings setting = new IPSettings();
+			setting.SetName(name);
+			setting.setPort(name == "kept" ? 4711 : 4712);
+			setting.SetSettingsID(history.MaxID);
+			history.AddAsLast(setting);
+		}
+		int port = Ui.FreePort();
+		int newPort = Ui.FreePort();
+		using (Ui.Deadline(90))
+		using (Watch watch = new Watch())
+		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		{
+			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
+			Ui.Trace(port, "Live", "connected");
+			Assert.True(Ui.Pump(() => tabs.TabCount == 1));
+
+			string chosenPort = null;
+			watch.OnForm = f =>
+			{
+				LanvoTia.Receiver.DialogIPSettings dialog = f as LanvoTia.Receiver.DialogIPSettings;
+				if (dialog == null || !dialog.Visible) return;
+				ListView rows = Ui.Field<ListView>(dialog, "_listViewHistory");
+				TextBox portBox = Ui.Field<TextBox>(dialog, "_textBoxPortNumber");
+				if (chosenPort == null)
+				{
+					rows.Items.Cast<ListViewItem>().Single(r => r.Text == "kept").Selected = true;
+					chosenPort = portBox.Text;
+					rows.SelectedItems.Clear();
+					rows.Items.Cast<ListViewItem>().Single(r => r.Text == "doomed").Selected = true;
+					dialog.GetType().GetMethod("_listViewHistory_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(dialog, new object[] { rows, new KeyEventArgs(Keys.Delete) });
+					Ui.Field<TextBox>(dialog, "_textBoxServerName").Text = "127.0.0.1";
+					portBox.Text = "not a port";
+				}
+				else
+				{
+					Ui.Field<TextBox>(dialog, "_textBoxName").Text = "moved";
+					Ui.Field<TextBox>(dialog, "_textBoxServerName").Text = "127.0.0.1";
+					portBox.Text = newPort.ToString();
+				}
+				Ui.Field<Button>(dialog, "_buttonOKBase").PerformClick();
+			};
+			Menu(form, "&File", "IP Settings ...").PerformClick();
+
+			Assert.Equal("4711", chosenPort);
+			Assert.Contains(watch.Seen, s => s.Contains("Input string was not in a correct format"));
+			Assert.True(Ui.Pump(() => Status(form) == "Server: 127.0.0.1 Port: " + newPort));
+			Assert.True(Ui.Pump(() => tabs.TabPages[0].Text.EndsWith(" DISCONNECTED")));
+
+			BririTor.Monitor.AllIPSettings saved = new BririTor.Monitor.AllIPSettings();
+			saved.LoadSettings(Locations.GetAllSettingsFilename());
+			Assert.NotNull(saved.FindByName("kept"));
+			Assert.Null(saved.FindByName("doomed"));
+			Assert.Equal(newPort, saved.FindByName("moved").getPort());
+			IPSettings active = new IPSettings();
+			active.LoadSettings(Locations.GetSettingsFilename());
+			Assert.Equal("moved", active.GetName());
+			Assert.Equal(newPort, active.getPort());
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void ANamedSettingIsUsedAtStartAndAnUnknownNameAsksForOne()
+	{
+		IPSettings named = new IPSettings();
+		named.SetName("Named");
+		named.setAddress("127.0.0.1");
+		named.setPort(Ui.FreePort());
+		named.SetSettingsID(IPSettings.getSettingsManager().MaxID);
+		IPSettings.getSettingsManager().AddAsLast(named);
+		using (new Watch())
+		using (FormMain form = Start(Options.UIStyle.SDI, "-n", " named "))
+		{
+			Assert.Equal("Server: 127.0.0.1 Port: " + named.getPort(), Status(form));
+			form.Close();
+		}
+		int port = Ui.FreePort();
+		using (Watch watch = new Watch())
+		{
+			watch.OnForm = f =>
+			{
+				LanvoTia.Receiver.DialogIPSettings dialog = f as LanvoTia.Receiver.DialogIPSettings;
+				if (dialog == null || !dialog.Visible) return;
+				Ui.Field<TextBox>(dialog, "_textBoxServerName").Text = "127.0.0.1";
+				Ui.Field<TextBox>(dialog, "_textBoxPortNumber").Text = port.ToString();
+				Ui.Field<Button>(dialog, "_buttonOKBase").PerformClick();
+			};
+			using (FormMain form = Start(Options.UIStyle.SDI, "-n", "nobody"))
+			{
+				Assert.Contains(watch.Seen, s => s.Contains("Name 'nobody' not found."));
+				Assert.Equal("Server: 127.0.0.1 Port: " + port, Status(form));
+				form.Close();
+			}
+		}
+	}
+}
