@@ -108,9 +108,6 @@ namespace BririTor.Monitor
             _args = foArgs;
 
             InitializeComponent();
-            // Mono sizes the top tool strip panel for one row only; this keeps room for the menu and the toolbar.
-            _toolStripContainer.TopToolStripPanel.MinimumSize = new Size(0, _menuStrip.Height + _toolStrip.Height);
-
             _toolStripStatusLabelServerInfo.Text    = "";            
             _toolStripStatusLabelLineCount.Text     = "";
             _toolStripStatusSearchInfo.Text         = "";
@@ -1025,6 +1022,8 @@ namespace BririTor.Monitor
         {
             _statusStrip.Visible = Options.GetInstance().GetShowStatusbar ();
             _toolStrip.Visible   = Options.GetInstance().GetShowToolbar ();
+            // Mono sizes the top tool strip panel for one row only; this keeps room for the menu and the toolbar.
+            _toolStripContainer.TopToolStripPanel.MinimumSize = new Size(0, _menuStrip.Height + (Options.GetInstance().GetShowToolbar() ? _toolStrip.Height : 0));
 
             this.TopMost = Options.GetInstance().GetTopMost();
 
