@@ -139,6 +139,12 @@ public class SearchTests
 			edit.HideDropDown();
 			Assert.Equal("copy mecopy", box.Text);
 
+			box.Select(4, 3);
+			edit.ShowDropDown();
+			item("Delete").PerformClick();
+			edit.HideDropDown();
+			Assert.Equal("copycopy", box.Text);
+
 			item("Find ...").PerformClick();
 			item("Find ...").PerformClick();
 			Assert.Single(Application.OpenForms.OfType<DialogFind>());

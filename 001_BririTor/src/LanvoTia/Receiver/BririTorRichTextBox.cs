@@ -125,11 +125,12 @@ namespace BririTor.Monitor
         }
 
 		/// <summary>
-		/// Old way of deleting text in window
+		/// Old way of deleting text in window: removes the selection as the Delete key does. The
+		/// key itself is not sent, because SendKeys reaches no window under Mono.
 		/// </summary>
 		public void DeleteOldWay()
 		{
-			SendKeys.Send("{DEL}");
+			SelectedText = "";
 		}
 
         /// <summary>
