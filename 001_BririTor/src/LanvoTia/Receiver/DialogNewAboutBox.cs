@@ -24,7 +24,7 @@ namespace LanvoTia.Receiver
 			_labelAssemblyCopyright.Text = AssemblyCopyright;
 			_labelLegal.Text = "This computer program is protected by copyright law and international treaties.";
 
-			// bug: when first using the ucLicenseInfo control
+			// bug: when first using the UCLicInfo control
 			// the control uses the title text (we do not want it to use the title text)
 			_ucLicInfo.OnBuyNowClicked += new EventHandler(this.OnMakeControlIndependant);
 

@@ -34,7 +34,7 @@ namespace LanvoTia.Receiver
 
 				ReceiverApplication.Instance.UpdateApplicationName(Res.AppName);
 
-				//! The ReceiverForm(receives the logs from the TraceListener object) is launched with the command line arguments.
+				//! The FormMain(receives the logs from the TraceListener object) is launched with the command line arguments.
 
 				Application.Run(new BririTor.Monitor.FormMain(args));
 			}
