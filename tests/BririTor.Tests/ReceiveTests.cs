@@ -66,10 +66,14 @@ public class ReceiveTests
 			Assert.Matches(@"^\[\d+\] TabApp$", tabs.TabPages[0].Text);
 			Ui.TraceAndEnd(port, "Gone", "bye");
 			Assert.True(Ui.Pump(() => tabs.TabCount == 2 && tabs.TabPages[1].Text.EndsWith("] Gone DISCONNECTED")), tabs.TabPages[tabs.TabCount - 1].Text);
+			// Without the ":::name:::" identifier the tab keeps its number title and all the text.
+			Ui.TraceAndEnd(port, "", "no name");
+			Assert.True(Ui.Pump(() => tabs.TabCount == 3 && Regex.IsMatch(tabs.TabPages[2].Text, @"^Window No\.-\d+- DISCONNECTED$")));
+			Assert.Equal("no name", tabs.getActiveText());
 
 			tabs.SelectedIndex = 0;
 			Ui.All(form).OfType<MenuStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "x").PerformClick();
-			Assert.Single(tabs.TabPages.Cast<TabPage>());
+			Assert.Equal(2, tabs.TabCount);
 			Assert.EndsWith("] Gone DISCONNECTED", tabs.TabPages[0].Text);
 			form.Close();
 		}

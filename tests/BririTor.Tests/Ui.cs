@@ -69,12 +69,12 @@ static class Ui
 		}
 	}
 
-	/// <summary>A tracer that sends its identifier and text, then ends.</summary>
+	/// <summary>A tracer that sends its identifier (none for an empty name) and text, then ends.</summary>
 	internal static void TraceAndEnd(int port, string appName, string text)
 	{
 		using (TcpClient client = new TcpClient("127.0.0.1", port))
 		{
-			byte[] data = Encoding.BigEndianUnicode.GetBytes(":::" + appName + ":::" + text);
+			byte[] data = Encoding.BigEndianUnicode.GetBytes((appName.Length > 0 ? ":::" + appName + ":::" : "") + text);
 			client.GetStream().Write(data, 0, data.Length);
 			Thread.Sleep(300);
 		}
