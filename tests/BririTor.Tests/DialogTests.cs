@@ -50,6 +50,7 @@ public class DialogTests
 			Tuple.Create<Form, string>(new DialogEula(), "End-User License Agreement"),
 			Tuple.Create<Form, string>(new DialogCheckVersion(), "Check for Newer Version"),
 			Tuple.Create<Form, string>(new DialogNetworkError(new SecurityException()), "Security Error") };
+		string securityText = null;
 		foreach (var entry in dialogs)
 		{
 			using (Form dialog = Shown(entry.Item1))
@@ -60,10 +61,13 @@ public class DialogTests
 				Assert.True(!help.Visible || help.Bounds.Bottom <= dialog.ClientSize.Height, entry.Item2);
 				Assert.Contains(Ui.All(dialog), c => c.Visible && !(c is Label) && !(c is Button));
 				Finished(dialog as DialogCheckVersion);
+				if (dialog is DialogNetworkError) securityText = Ui.Field<RichTextBox>(dialog, "_richTextBox").Text;
 				dialog.Close();
 			}
 		}
 		Assert.Equal(2, Ui.Field<ListBox>(select, "_listBoxIPs").Items.Count);
+		Assert.StartsWith("Security Error", securityText);
+		Assert.Contains("After closing this dialog, the application will terminate.", securityText);
 	}
 
 	[Fact]
@@ -201,18 +205,6 @@ public class DialogTests
 			{
 				WebRequest.DefaultWebProxy = before;
 			}
-		}
-	}
-
-	[Fact]
-	public void TheSecurityErrorDialogShowsItsText()
-	{
-		using (DialogNetworkError dialog = Shown(new DialogNetworkError(new SecurityException())))
-		{
-			string text = Ui.Field<RichTextBox>(dialog, "_richTextBox").Text;
-			Assert.StartsWith("Security Error", text);
-			Assert.Contains("After closing this dialog, the application will terminate.", text);
-			dialog.Close();
 		}
 	}
 }
