@@ -51,6 +51,9 @@ public class DialogTests
 			Tuple.Create<Form, string>(new DialogCheckVersion(), "Check for Newer Version"),
 			Tuple.Create<Form, string>(new DialogNetworkError(new SecurityException()), "Security Error") };
 		string securityText = null;
+		IWebProxy before = WebRequest.DefaultWebProxy;
+		// Check for New Version asks a closed port on this machine, not the vendor.
+		WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + Ui.FreePort());
 		foreach (var entry in dialogs)
 		{
 			using (Form dialog = Shown(entry.Item1))
@@ -65,6 +68,7 @@ public class DialogTests
 				dialog.Close();
 			}
 		}
+		WebRequest.DefaultWebProxy = before;
 		Assert.Equal(2, Ui.Field<ListBox>(select, "_listBoxIPs").Items.Count);
 		Assert.StartsWith("Security Error", securityText);
 		Assert.Contains("After closing this dialog, the application will terminate.", securityText);
