@@ -97,6 +97,13 @@ public class ReceiveTests
 			Ui.All(form).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Word Wrap").PerformClick();
 			Assert.NotEqual(wrap, child.GetTextBox().WordWrap);
 			Options.GetInstance().SetWordWrap(wrap);
+
+			// File > IP Settings > OK ends in connect, which stops the listener while this child is connected.
+			using (Ui.Deadline(60))
+			{
+				typeof(FormMain).GetMethod("connect", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { "127.0.0.1", Ui.FreePort() });
+			}
+			Assert.True(Ui.Pump(() => child.Text.EndsWith("] MdiApp DISCONNECTED")));
 			form.Close();
 		}
 	}
