@@ -14,22 +14,6 @@ public class ReceiveTests
 		Ui.Init();
 	}
 
-	/// <summary>Starts the main window in the given style, listening where the arguments say.</summary>
-	static FormMain Start(Options.UIStyle style, params string[] args)
-	{
-		File.Delete(Locations.GetOptionsFilename());
-		Options.GetInstance().SetUIStyle(style);
-		FormMain form = new FormMain(args);
-		form.Show();
-		Assert.True(Ui.Pump(() => Status(form).StartsWith("Server: ") && !Status(form).Contains("Not Connected")));
-		return form;
-	}
-
-	static string Status(FormMain form)
-	{
-		return Ui.All(form).OfType<StatusStrip>().Single().Items[0].Text;
-	}
-
 	static ToolStripItem Menu(FormMain form, string menu, string item)
 	{
 		ToolStripMenuItem top = Ui.All(form).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().Single(i => i.Text == menu);
@@ -41,7 +25,7 @@ public class ReceiveTests
 	{
 		int port = Ui.FreePort();
 		using (new Watch())
-		using (FormMain form = Start(Options.UIStyle.SDI, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (FormMain form = Ui.Start(Options.UIStyle.SDI, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			Ui.Trace(port, "SdiApp", "from the listener");
 			Ui.TraceAndEnd(port, "Other", "from a socket\r\n");
@@ -58,7 +42,7 @@ public class ReceiveTests
 	{
 		int port = Ui.FreePort();
 		using (new Watch())
-		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
 			Ui.Trace(port, "TabApp", "first line", "second line");
@@ -84,7 +68,7 @@ public class ReceiveTests
 	{
 		int port = Ui.FreePort();
 		using (new Watch())
-		using (FormMain form = Start(Options.UIStyle.MDI, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (FormMain form = Ui.Start(Options.UIStyle.MDI, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			Ui.Trace(port, "MdiApp", "mdi text");
 			Assert.True(Ui.Pump(() => form.MdiChildren.Length == 1 && ((FormMDIChild)form.MdiChildren[0]).GetText().Contains("mdi text")));
@@ -113,7 +97,7 @@ public class ReceiveTests
 	{
 		int port = Ui.FreePort();
 		using (Watch watch = new Watch())
-		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
 			Ui.Trace(port, "One", "1");
@@ -159,7 +143,7 @@ public class ReceiveTests
 	{
 		int port = Ui.FreePort();
 		using (new Watch())
-		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
 			Ui.Trace(port, "Big", Enumerable.Range(0, 700).Select(i => new string('x', 30) + i).ToArray());
@@ -197,7 +181,7 @@ public class ReceiveTests
 		int newPort = Ui.FreePort();
 		using (Ui.Deadline(90))
 		using (Watch watch = new Watch())
-		using (FormMain form = Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
 			Ui.Trace(port, "Live", "connected");
@@ -218,22 +202,21 @@ public class ReceiveTests
 					rows.Items.Cast<ListViewItem>().Single(r => r.Text == "doomed").Selected = true;
 					dialog.GetType().GetMethod("_listViewHistory_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
 						.Invoke(dialog, new object[] { rows, new KeyEventArgs(Keys.Delete) });
-					Ui.Field<TextBox>(dialog, "_textBoxServerName").Text = "127.0.0.1";
 					portBox.Text = "not a port";
 				}
 				else
 				{
 					Ui.Field<TextBox>(dialog, "_textBoxName").Text = "moved";
-					Ui.Field<TextBox>(dialog, "_textBoxServerName").Text = "127.0.0.1";
 					portBox.Text = newPort.ToString();
 				}
+				Ui.Field<TextBox>(dialog, "_textBoxServerName").Text = "127.0.0.1";
 				Ui.Field<Button>(dialog, "_buttonOKBase").PerformClick();
 			};
 			Menu(form, "&File", "IP Settings ...").PerformClick();
 
 			Assert.Equal("4711", chosenPort);
 			Assert.Contains(watch.Seen, s => s.Contains("Input string was not in a correct format"));
-			Assert.True(Ui.Pump(() => Status(form) == "Server: 127.0.0.1 Port: " + newPort));
+			Assert.True(Ui.Pump(() => Ui.Status(form) == "Server: 127.0.0.1 Port: " + newPort));
 			Assert.True(Ui.Pump(() => tabs.TabPages[0].Text.EndsWith(" DISCONNECTED")));
 
 			BririTor.Monitor.AllIPSettings saved = new BririTor.Monitor.AllIPSettings();
@@ -259,9 +242,9 @@ public class ReceiveTests
 		named.SetSettingsID(IPSettings.getSettingsManager().MaxID);
 		IPSettings.getSettingsManager().AddAsLast(named);
 		using (new Watch())
-		using (FormMain form = Start(Options.UIStyle.SDI, "-n", " named "))
+		using (FormMain form = Ui.Start(Options.UIStyle.SDI, "-n", " named "))
 		{
-			Assert.Equal("Server: 127.0.0.1 Port: " + named.getPort(), Status(form));
+			Assert.Equal("Server: 127.0.0.1 Port: " + named.getPort(), Ui.Status(form));
 			form.Close();
 		}
 		int port = Ui.FreePort();
@@ -275,10 +258,10 @@ public class ReceiveTests
 				Ui.Field<TextBox>(dialog, "_textBoxPortNumber").Text = port.ToString();
 				Ui.Field<Button>(dialog, "_buttonOKBase").PerformClick();
 			};
-			using (FormMain form = Start(Options.UIStyle.SDI, "-n", "nobody"))
+			using (FormMain form = Ui.Start(Options.UIStyle.SDI, "-n", "nobody"))
 			{
 				Assert.Contains(watch.Seen, s => s.Contains("Name 'nobody' not found."));
-				Assert.Equal("Server: 127.0.0.1 Port: " + port, Status(form));
+				Assert.Equal("Server: 127.0.0.1 Port: " + port, Ui.Status(form));
 				form.Close();
 			}
 		}

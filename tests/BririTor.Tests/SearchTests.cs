@@ -112,11 +112,8 @@ public class SearchTests
 	public void EditCommandsFollowTheSelectionAndTheClipboardAndFindOpensOnce()
 	{
 		using (new Watch())
-		using (FormMain form = new FormMain(new[] { "-i", "127.0.0.1", "-p", Ui.FreePort().ToString() }))
+		using (FormMain form = Ui.Start(Options.UIStyle.SDI, "-i", "127.0.0.1", "-p", Ui.FreePort().ToString()))
 		{
-			File.Delete(Locations.GetOptionsFilename());
-			Options.GetInstance().SetUIStyle(Options.UIStyle.SDI);
-			form.Show();
 			TextBoxTraceView box = form.TCPListener_RichTextBox();
 			box.Text = "copy me";
 			ToolStripMenuItem edit = Ui.All(form).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Edit");

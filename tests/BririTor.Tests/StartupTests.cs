@@ -115,9 +115,8 @@ public class StartupTests
 		string[] args = { "-i", "127.0.0.1", "-p", Ui.FreePort().ToString() };
 		Rectangle saved;
 		using (new Watch())
-		using (FormMain form = new FormMain(args))
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, args))
 		{
-			form.Show();
 			form.Bounds = new Rectangle(40, 50, 600, 400);
 			Ui.Pump(() => false, 300);
 			saved = form.Bounds;
@@ -125,10 +124,8 @@ public class StartupTests
 		}
 		boundWindow.SetValue(null, null);
 		using (new Watch())
-		using (FormMain form = new FormMain(args))
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, args))
 		{
-			form.Show();
-			Ui.Pump(() => false, 300);
 			Assert.Equal(saved, form.Bounds);
 			form.Close();
 		}

@@ -28,6 +28,22 @@ static class Ui
 
 	internal static void Init() { }
 
+	/// <summary>Starts the main window in the given style, listening where the arguments say.</summary>
+	internal static BririTor.Monitor.FormMain Start(Options.UIStyle style, params string[] args)
+	{
+		File.Delete(BririTor.Monitor.Locations.GetOptionsFilename());
+		Options.GetInstance().SetUIStyle(style);
+		BririTor.Monitor.FormMain form = new BririTor.Monitor.FormMain(args);
+		form.Show();
+		Assert.True(Pump(() => Status(form).StartsWith("Server: ") && !Status(form).Contains("Not Connected")));
+		return form;
+	}
+
+	internal static string Status(Form form)
+	{
+		return All(form).OfType<StatusStrip>().Single().Items[0].Text;
+	}
+
 	internal static bool Pump(Func<bool> done, int milliseconds = 8000)
 	{
 		Stopwatch watch = Stopwatch.StartNew();
