@@ -66,6 +66,8 @@ public class SearchTests
 			box.Press(Keys.F3);
 			Assert.Equal(6, box.SelectionStart);
 
+			// Ctrl+A selects all the text, also with the caret on the empty last line.
+			box.Select(box.TextLength, 0);
 			box.Press(Keys.Control | Keys.A);
 			Assert.Equal(box.Text, box.SelectedText);
 		}
