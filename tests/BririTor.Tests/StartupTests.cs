@@ -130,4 +130,30 @@ public class StartupTests
 			form.Close();
 		}
 	}
+
+	[Fact]
+	public void TheMenuStaysAboveTheToolbarAfterAResizeAndTheStatusBarShowsWhenChecked()
+	{
+		using (new Watch())
+		using (FormMain form = Ui.Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", Ui.FreePort().ToString()))
+		{
+			MenuStrip menu = Ui.All(form).OfType<MenuStrip>().Single();
+			ToolStrip toolbar = Ui.Field<ToolStrip>(form, "_toolStrip");
+			StatusStrip status = Ui.All(form).OfType<StatusStrip>().Single();
+			form.Size = new Size(900, 600);
+			Ui.Pump(() => false, 300);
+			Assert.True(menu.Bottom <= toolbar.Top, menu.Bounds + " " + toolbar.Bounds);
+
+			// The status bar hidden, the toolbar hidden and shown, then the status bar shown again.
+			ToolStripMenuItem view = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&View");
+			foreach (string item in new[] { "Status Bar", "Toolbar", "Toolbar", "Status Bar" })
+			{
+				view.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+				Ui.Pump(() => false, 200);
+			}
+			Rectangle shown = form.RectangleToClient(status.RectangleToScreen(status.ClientRectangle));
+			Assert.True(status.Visible && form.ClientRectangle.Contains(shown), shown.ToString());
+			form.Close();
+		}
+	}
 }

@@ -727,6 +727,15 @@ namespace BririTor.Monitor
 
                 m_oMonitorMode = Options.GetInstance().GetUIStyle();
 
+                // Keeps the menu strip ahead of the toolbar in tab order, and above it in every view:
+                // Mono's tool strip panel orders its rows by tab index. With the designer values
+                // (menu 4, toolbar 3) they swap to menu 3, toolbar 4.
+                if(_toolStrip.TabIndex < _menuStrip.TabIndex) {
+                    int nTabIndex = _toolStrip.TabIndex;
+                    _toolStrip.TabIndex = _menuStrip.TabIndex;
+                    _menuStrip.TabIndex = nTabIndex;
+                }
+
                 switch(m_oMonitorMode) {
                     case Options.UIStyle.MDI: changeModeToMDI ();
                         break;
@@ -807,14 +816,6 @@ namespace BririTor.Monitor
             _menuStrip.Size = new Size(284, 24);
             _toolStrip.Location = new Point(0, 24);
             _toolStrip.Size = new Size(284, 25);
-
-            // Keeps the menu strip ahead of the toolbar in tab order. With the designer values
-            // (menu 4, toolbar 3) they swap to menu 3, toolbar 4.
-            if(_toolStrip.TabIndex < _menuStrip.TabIndex) {
-                int nTabIndex = _toolStrip.TabIndex;
-                _toolStrip.TabIndex = _menuStrip.TabIndex;
-                _menuStrip.TabIndex = nTabIndex;
-            }
 
             _toolStripContainer.Visible = false;
             _statusStrip.Dock = DockStyle.Bottom;
@@ -1022,8 +1023,10 @@ namespace BririTor.Monitor
         {
             _statusStrip.Visible = Options.GetInstance().GetShowStatusbar ();
             _toolStrip.Visible   = Options.GetInstance().GetShowToolbar ();
-            // Mono sizes the top tool strip panel for one row only; this keeps room for the menu and the toolbar.
+            // Mono sizes the top tool strip panel for one row only, and makes no room again for the
+            // bottom one once it has collapsed; this keeps room for the menu, the toolbar and the status bar.
             _toolStripContainer.TopToolStripPanel.MinimumSize = new Size(0, _menuStrip.Height + (Options.GetInstance().GetShowToolbar() ? _toolStrip.Height : 0));
+            _toolStripContainer.BottomToolStripPanel.MinimumSize = new Size(0, _statusStrip.Visible ? _statusStrip.Height : 0);
 
             this.TopMost = Options.GetInstance().GetTopMost();
 
@@ -1473,8 +1476,6 @@ namespace BririTor.Monitor
         /// </summary>
         private void handleLoad(object sender, System.EventArgs e)
         {
-            // Mono lays the toolbar's row out first; the menu goes back above it.
-            _menuStrip.Location = new Point(0, 0);
             try {
                 _oCommandLineParser = new CommandLineParser(_args);
             } catch(Exception oEx) { 
