@@ -81,6 +81,17 @@ public class FormMDIChild : System.Windows.Forms.Form, IProtocol {
 	}
 
 
+	/// <summary>
+	/// Closes the window as Close() does, also while a modal dialog is open, where Mono drops
+	/// Close(): FormClosing ends the connection, Closed lets Mono's MDI client take the window out
+	/// and activate the next one, and Dispose does that on Windows.
+	/// </summary>
+	internal void CloseWhileDialogOpen() {
+		OnFormClosing(new FormClosingEventArgs(CloseReason.UserClosing, false));
+		OnClosed(EventArgs.Empty);
+		Dispose();
+	}
+
 	public ITraceView GetMainView() {
 		throw new Exception("Must never be called for MDI child.");
 	}

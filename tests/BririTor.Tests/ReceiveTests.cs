@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BririTor.Monitor;
@@ -134,6 +136,44 @@ public class ReceiveTests
 			items[2].PerformClick();
 			Assert.Single(tabs.TabPages.Cast<TabPage>());
 			Assert.EndsWith("Two", tabs.SelectedTab.Text);
+			form.Close();
+		}
+	}
+
+	[Fact]
+	public void MdiWindowListClosesTheChosenChildAtOnceAndEndsItsConnection()
+	{
+		int port = Ui.FreePort();
+		using (Watch watch = new Watch())
+		using (FormMain form = Ui.Start(Options.UIStyle.MDI, "-i", "127.0.0.1", "-p", port.ToString()))
+		using (TcpClient doomed = new TcpClient("127.0.0.1", port))
+		{
+			byte[] name = Encoding.BigEndianUnicode.GetBytes(":::Doomed:::");
+			doomed.GetStream().Write(name, 0, name.Length);
+			Assert.True(Ui.Pump(() => form.MdiChildren.Length == 1 && form.MdiChildren[0].Text.EndsWith("Doomed")));
+			Ui.Trace(port, "Kept", "stays");
+			Assert.True(Ui.Pump(() => form.MdiChildren.Length == 2));
+
+			// "Close Windows" closes the chosen child while the list is open; the list then shows the other.
+			string[] listed = null;
+			watch.OnForm = f =>
+			{
+				DialogMoreWindows list = f as DialogMoreWindows;
+				if (list == null || listed != null) return;
+				ListBox box = Ui.Field<ListBox>(list, "_listBoxWindows");
+				box.ClearSelected();
+				box.SelectedIndex = 0;
+				Ui.Field<Button>(list, "_buttonClosedWindows").PerformClick();
+				listed = box.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+				Ui.Field<Button>(list, "_buttonCancelBase").PerformClick();
+			};
+			ToolStripMenuItem window = new ToolStripMenuItem();
+			Ui.Field<IMonitorWindow>(form, "_oWindow").setupWindowsMenu(window);
+			window.DropDownItems.Cast<ToolStripItem>().Last().PerformClick();
+			Assert.EndsWith("] Kept", Assert.Single(listed));
+			Assert.EndsWith("] Kept", Assert.Single(form.MdiChildren).Text);
+			doomed.ReceiveTimeout = 5000;
+			Assert.Equal(0, doomed.GetStream().Read(new byte[2], 0, 2));
 			form.Close();
 		}
 	}

@@ -229,7 +229,7 @@ namespace BririTor.Monitor
         {
             foreach (ReferencedToForm titem in e.Forms)
             {
-                titem.ReferenceForm.Close();
+                ((FormMDIChild)titem.ReferenceForm).CloseWhileDialogOpen();
             }
         }
 
