@@ -1026,7 +1026,7 @@ namespace BririTor.Monitor
             // Mono sizes the top tool strip panel for one row only, and makes no room again for the
             // bottom one once it has collapsed; this keeps room for the menu, the toolbar and the status bar.
             _toolStripContainer.TopToolStripPanel.MinimumSize = new Size(0, _menuStrip.Height + (Options.GetInstance().GetShowToolbar() ? _toolStrip.Height : 0));
-            _toolStripContainer.BottomToolStripPanel.MinimumSize = new Size(0, _statusStrip.Visible ? _statusStrip.Height : 0);
+            _toolStripContainer.BottomToolStripPanel.MinimumSize = new Size(0, Options.GetInstance().GetShowStatusbar() ? _statusStrip.Height : 0);
 
             this.TopMost = Options.GetInstance().GetTopMost();
 
