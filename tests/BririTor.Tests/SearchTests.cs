@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -19,6 +20,13 @@ public class SearchTests
 		{
 			OnKeyDown(new KeyEventArgs(keys));
 		}
+
+		internal void ClickAt(int index)
+		{
+			Point point = GetPositionFromCharIndex(index);
+			OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, point.X + 1, point.Y + 1, 0));
+			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, point.X + 1, point.Y + 1, 0));
+		}
 	}
 
 	static SearchParams Find(string text, bool matchCase = false, bool regex = false)
@@ -34,8 +42,13 @@ public class SearchTests
 	public void FindSelectsTheNextPlainCaseOrRegexMatchAndWrapsOnYes()
 	{
 		using (Watch watch = new Watch())
+		using (Form form = new Form())
 		using (KeyedBox box = new KeyedBox())
 		{
+			// A click reaches the box only while it is shown, multiline as in the program.
+			box.Multiline = true;
+			form.Controls.Add(box);
+			form.Show();
 			box.Text = "Alpha one\nALPHA two\nalpha 42\n";
 			SearchParams plain = Find("alpha");
 			box.FindNextWord(plain);
@@ -66,8 +79,12 @@ public class SearchTests
 			box.Press(Keys.F3);
 			Assert.Equal(6, box.SelectionStart);
 
-			// Ctrl+A selects all the text, also with the caret on the empty last line.
+			// Ctrl+A selects all the text, also with the caret on the empty last line, and again
+			// after a click has moved the caret.
 			box.Select(box.TextLength, 0);
+			box.Press(Keys.Control | Keys.A);
+			Assert.Equal(box.Text, box.SelectedText);
+			box.ClickAt(12);
 			box.Press(Keys.Control | Keys.A);
 			Assert.Equal(box.Text, box.SelectedText);
 		}

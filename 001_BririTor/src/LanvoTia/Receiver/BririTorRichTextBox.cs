@@ -103,9 +103,10 @@ namespace BririTor.Monitor
             // If user hits Ctrl-A, then select all text in box
             if (e.KeyCode == Keys.A && e.Modifiers == Keys.Control)
             {
-                // This selects all text in box; Mono's SelectAll does nothing while the caret is
-                // on the empty line after a closing newline.
-                this.Select(0, this.TextLength);
+                // This selects all text in box. The caret goes to the start first: Mono's SelectAll
+                // selects nothing while the caret is on the empty line after a closing newline.
+                this.Select(0, 0);
+                this.SelectAll();
                 // Stops the key from also reaching the native control, which would otherwise beep.
                 e.SuppressKeyPress = true;
                 e.Handled = true;
