@@ -24,8 +24,9 @@ public class SearchTests
 		internal void ClickAt(int index)
 		{
 			Point point = GetPositionFromCharIndex(index);
-			OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, point.X + 1, point.Y + 1, 0));
-			OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, point.X + 1, point.Y + 1, 0));
+			MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, point.X + 1, point.Y + 1, 0);
+			OnMouseDown(click);
+			OnMouseUp(click);
 		}
 	}
 
