@@ -35,6 +35,17 @@ public class ReceiveTests
 			Assert.True(Ui.Pump(() => box.Text.Contains("from the listener") && box.Text.Contains("* Connection Lost")), box.Text);
 			Assert.Contains("from a socket", box.Text);
 			Assert.DoesNotContain(":::", box.Text);
+
+			// Sent a byte at a time, every character is split between two reads and still arrives whole.
+			using (TcpClient client = new TcpClient("127.0.0.1", port) { NoDelay = true })
+			{
+				foreach (byte b in Encoding.BigEndianUnicode.GetBytes("Gr\u00fc\u00dfe"))
+				{
+					client.GetStream().WriteByte(b);
+					System.Threading.Thread.Sleep(40);
+				}
+				Assert.True(Ui.Pump(() => box.Text.Contains("Gr\u00fc\u00dfe")), box.Text);
+			}
 			form.Close();
 		}
 	}

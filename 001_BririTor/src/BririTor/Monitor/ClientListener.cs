@@ -18,6 +18,11 @@ namespace BririTor.Monitor
 		/// 0x6400 is 25600 bytes, which holds at most 12800 UTF-16 characters per read.
 		/// </summary>
 		private byte[] _dataBuffer = new byte[DATA_BUFFER_SIZE];
+		/// <summary>
+		/// Keeps a byte or a surrogate that a read splits off until the next read completes it.
+		/// </summary>
+		private Decoder _decoder = Encoding.BigEndianUnicode.GetDecoder();
+		private char[] _charBuffer = new char[DATA_BUFFER_SIZE / 2 + 2];
 		private TcpClient _client;
 		private string _ipAddress;
 		private IProtocol _backgroundReader;
@@ -86,7 +91,8 @@ namespace BririTor.Monitor
 					}
 					else
 					{
-						// Each read is decoded on its own as big-endian UTF-16.
+						// Reads are decoded as one big-endian UTF-16 stream, so a character split
+						// between two reads is joined again.
 						int bytesRead = stream.Read(_dataBuffer, 0, _dataBuffer.Length);
 						if (bytesRead == 0)
 							continue;
@@ -95,7 +101,7 @@ namespace BririTor.Monitor
 						traceListener._dataReadCount += bytesRead;
 						//-- Update data read counter --
 
-						string str = Encoding.BigEndianUnicode.GetString(_dataBuffer, 0, bytesRead);
+						string str = new string(_charBuffer, 0, _decoder.GetChars(_dataBuffer, 0, bytesRead, _charBuffer, 0));
 						string mode = "";
 						string msg = "";
 
