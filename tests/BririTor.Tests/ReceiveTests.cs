@@ -279,6 +279,17 @@ public class ReceiveTests
 			active.LoadSettings(Locations.GetSettingsFilename());
 			Assert.Equal("moved", active.GetName());
 			Assert.Equal(newPort, active.getPort());
+
+			// Cancel leaves the setting as it was.
+			watch.OnForm = f =>
+			{
+				LanvoTia.Receiver.DialogIPSettings dialog = f as LanvoTia.Receiver.DialogIPSettings;
+				if (dialog == null || !dialog.Visible) return;
+				Ui.Field<TextBox>(dialog, "_textBoxName").Text = "cancelled";
+				Ui.Field<Button>(dialog, "_buttonCancelBase").PerformClick();
+			};
+			Menu(form, "&File", "IP Settings ...").PerformClick();
+			Assert.Equal("moved", IPSettings.getInstance().GetName());
 			form.Close();
 		}
 	}

@@ -67,8 +67,8 @@ namespace LanvoTia.Receiver
 		}
 
 		/// <summary>
-		/// Only OK is validated, but SaveChanges also runs on Cancel, so the definition always
-		/// takes the text box values when the dialog closes without error.
+		/// Only OK validates and saves the text box values into the definition; Cancel leaves
+		/// the definition as it was.
 		/// </summary>
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
 		{
@@ -83,9 +83,9 @@ namespace LanvoTia.Receiver
 						e.Cancel = true;
 						return;
 					}
-				}
 
-				SaveChanges();
+					SaveChanges();
+				}
 			}
 			catch (Exception ex)
 			{
