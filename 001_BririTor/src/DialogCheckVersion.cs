@@ -297,7 +297,7 @@ public class DialogCheckVersion : BririTor.Monitor.DialogBase
 		}
 		catch(Exception)
 		{
-			_httpDocument = "";
+			// The document is kept, so the completed handler parses it again and shows the error page.
 		}
 	}
 

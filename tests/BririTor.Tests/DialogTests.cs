@@ -180,6 +180,7 @@ public class DialogTests
 		using (DialogCheckVersion found = new DialogCheckVersion())
 		using (DialogCheckVersion failed = new DialogCheckVersion())
 		using (DialogCheckVersion cancelled = new DialogCheckVersion())
+		using (DialogCheckVersion unreadable = new DialogCheckVersion())
 		{
 			try
 			{
@@ -196,6 +197,23 @@ public class DialogTests
 				Finished(Shown(failed));
 				Assert.NotEqual("", Ui.Field<string>(failed, "_error"));
 				Assert.Null(Ui.Field<VersionInfo>(failed, "_versionInfo"));
+
+				// A history that cannot be read is kept, so the completed handler shows its error page.
+				TcpListener broken = new TcpListener(IPAddress.Loopback, port);
+				broken.Start();
+				System.Threading.Tasks.Task.Run(() =>
+				{
+					using (TcpClient client = broken.AcceptTcpClient())
+					{
+						client.GetStream().Read(new byte[4096], 0, 4096);
+						byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\n\r\n<VersionInfo><Version value=\"1.x.0.0\" /></VersionInfo>");
+						client.GetStream().Write(answer, 0, answer.Length);
+					}
+				});
+				Finished(Shown(unreadable));
+				Assert.NotEqual("", Ui.Field<string>(unreadable, "_httpDocument"));
+				Assert.Null(Ui.Field<VersionInfo>(unreadable, "_versionInfo"));
+				broken.Stop();
 
 				TcpListener silent = new TcpListener(IPAddress.Loopback, port);
 				silent.Start();
