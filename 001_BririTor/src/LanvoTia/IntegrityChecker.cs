@@ -150,12 +150,12 @@ namespace LanvoTia
         }
 
         /// <summary>
-        /// Reads the executable file at fixed header offsets. The file is opened relative to the
-        /// current directory, not the base directory.
+        /// Reads the executable file at fixed header offsets. The file is opened in the base
+        /// directory, as IsSignedByMe1 does, whatever the current directory is.
         /// </summary>
         private bool IsToolAttached1()
         {
-            string fname = AppDomain.CurrentDomain.FriendlyName;
+            string fname = AppDomain.CurrentDomain.BaseDirectory + AppDomain.CurrentDomain.FriendlyName;
             using (this.myFileStream = System.IO.File.Open(fname, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 int iIndex = GetWord(60);
