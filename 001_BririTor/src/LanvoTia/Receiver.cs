@@ -181,17 +181,17 @@ namespace LanvoTia
         }
 
         /// <summary>
-        /// Closes the clients first, then aborts the listener thread and waits for its finally
-        /// block to complete.
+        /// Aborts the listener thread and waits for its finally block to complete first, so no
+        /// client is added while the clients are closed.
         /// </summary>
         public void Shutdown()
         {
+            this.myListenerThread.Abort();
+            this.myListenerThread.Join();
             foreach (ClientSocket cs in this.clientSockets)
             {
                 cs.Shutdown();
             }
-            this.myListenerThread.Abort();
-            this.myListenerThread.Join();
         }
 
         public string ErrorMessage

@@ -108,8 +108,8 @@ namespace LanvoTia
         }
 
         /// <summary>
-        /// Builds a text report with finished threads first, then live ones. Only the live part is
-        /// read under the lock.
+        /// Builds a text report with finished threads first, then live ones. Both parts are read
+        /// under the lock.
         /// </summary>
         internal string Dump
         {
@@ -120,11 +120,14 @@ namespace LanvoTia
 
                 fileContents.AppendLine("   ---- Historical Threads(those killed some time ago --- Start");
 
-                foreach (IServerThread thread in this.myListOfDeadThreads)
+                lock (syncObject)
                 {
-                    fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.Alive1, thread.Background);
-                    fileContents.AppendFormat(" \tBytes: {0}", thread.Bytes);
-                    fileContents.AppendLine();
+                    foreach (IServerThread thread in this.myListOfDeadThreads)
+                    {
+                        fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.Alive1, thread.Background);
+                        fileContents.AppendFormat(" \tBytes: {0}", thread.Bytes);
+                        fileContents.AppendLine();
+                    }
                 }
                 fileContents.AppendLine("   ---- Historical Threads(those killed some time ago --- End");
 
