@@ -137,10 +137,11 @@ internal class Options : BririTor.Monitor.BaseSettings {
 	/// Returns true only when the dialog is closed with OK.
 	/// </summary>
 	internal bool Edit(Form owner) {
-		BririTor.Monitor.DialogOptions dialog = new BririTor.Monitor.DialogOptions();
-		dialog.Options = this;
-		if (dialog.ShowDialog(owner) == DialogResult.OK) {
-			return true;
+		using (BririTor.Monitor.DialogOptions dialog = new BririTor.Monitor.DialogOptions()) {
+			dialog.Options = this;
+			if (dialog.ShowDialog(owner) == DialogResult.OK) {
+				return true;
+			}
 		}
 		return false;
 	}

@@ -211,16 +211,18 @@ namespace BririTor.Monitor
                 return;
             }
 
-            DialogMoreWindows dlg = new DialogMoreWindows(_mainForm);
-            // Pages that the dialog asks to close are closed here, even if the dialog is then
-            // cancelled.
-            dlg._event_DeleteWindow += new DialogMoreWindows.ActionWindows(CloseSelectedPagesHandler);
-            if (DialogResult.OK == dlg.ShowDialog(_mainForm))
+            using (DialogMoreWindows dlg = new DialogMoreWindows(_mainForm))
             {
-                Form f = dlg.SelectedChildForm;
-                if (f != null)
+                // Pages that the dialog asks to close are closed here, even if the dialog is then
+                // cancelled.
+                dlg._event_DeleteWindow += new DialogMoreWindows.ActionWindows(CloseSelectedPagesHandler);
+                if (DialogResult.OK == dlg.ShowDialog(_mainForm))
                 {
-                    f.Activate();
+                    Form f = dlg.SelectedChildForm;
+                    if (f != null)
+                    {
+                        f.Activate();
+                    }
                 }
             }
         }
