@@ -193,7 +193,7 @@ public class ReceiveTests
 	public void ClearSaveLinesAndTheSizeLimitWorkOnTheActiveView()
 	{
 		int port = Ui.FreePort();
-		using (new Watch())
+		using (Watch watch = new Watch())
 		using (FormMain form = Ui.Start(Options.UIStyle.Tab, "-i", "127.0.0.1", "-p", port.ToString()))
 		{
 			TabbedMDI tabs = Ui.All(form).OfType<TabbedMDI>().Single();
@@ -208,6 +208,14 @@ public class ReceiveTests
 			Assert.EndsWith("x699" + Environment.NewLine, tabs.getActiveText());
 			tabs.adjustWindowCaption(0);
 			Assert.Equal(11 * 1024, tabs.getActiveText().Length);
+
+			// With warn-before-clearing set, No keeps the text.
+			Options.GetInstance().SetWarnClear(true);
+			watch.Answer = "No";
+			Menu(form, "&Edit", "Clear All").PerformClick();
+			Options.GetInstance().SetWarnClear(false);
+			Assert.Contains(watch.Seen, s => s.Contains("Do you really want to delete all text"));
+			Assert.EndsWith("x699" + Environment.NewLine, tabs.getActiveText());
 
 			Menu(form, "&Edit", "Clear All").PerformClick();
 			Assert.Equal("", tabs.getActiveText());
