@@ -109,7 +109,7 @@ namespace LanvoTia
 
         /// <summary>
         /// Builds a text report with finished threads first, then live ones. Both parts are read
-        /// under the lock.
+        /// under one lock, so a thread that ends meanwhile is listed once.
         /// </summary>
         internal string Dump
         {
@@ -128,11 +128,8 @@ namespace LanvoTia
                         fileContents.AppendFormat(" \tBytes: {0}", thread.Bytes);
                         fileContents.AppendLine();
                     }
-                }
-                fileContents.AppendLine("   ---- Historical Threads(those killed some time ago --- End");
+                    fileContents.AppendLine("   ---- Historical Threads(those killed some time ago --- End");
 
-                lock (syncObject)
-                {
                     foreach (IServerThread thread in this.myListOfLiveThreads)
                     {
                         fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.Alive1, thread.Background);
