@@ -13,7 +13,7 @@ public class TabbedMDI : TabControl, IMonitorWindow
 
 
 
-    internal TabPage è()
+    internal TabPage GetActivePage()
     {
         if (TabPages.Count == 0)
             return null;
@@ -21,7 +21,7 @@ public class TabbedMDI : TabControl, IMonitorWindow
             return SelectedTab;
     }
 
-    public List<TabPage > â()
+    public List<TabPage > GetPages()
     {
         List<TabPage > pages = new List<TabPage>();
         foreach (TabPage page in TabPages)
@@ -42,17 +42,17 @@ public class TabbedMDI : TabControl, IMonitorWindow
 
     public TextBoxTraceView getActiveTextBox()
     {
-        if (è() == null)
+        if (GetActivePage() == null)
             return null;
         else
-            return (è() as SocketWindow).MonitorTextBox;
+            return (GetActivePage() as SocketWindow).MonitorTextBox;
     }
 
     public void clearAll()
     {
-        if (è() == null)
+        if (GetActivePage() == null)
             return;
-        (è() as SocketWindow).Clear(Options.GetInstance().GetWarnClear());
+        (GetActivePage() as SocketWindow).Clear(Options.GetInstance().GetWarnClear());
     }
 
     public IProtocol getMonitorServerCallback()
@@ -81,20 +81,20 @@ public class TabbedMDI : TabControl, IMonitorWindow
         bool foundChecked = false;
         foreach (TabPage page in TabPages)
         {
-            if (winIndex != 9 || foundChecked || page == è())
+            if (winIndex != MainController.MaxMdiWindowsInList || foundChecked || page == GetActivePage())
             {
                 text = page.Text;
                 item2 = new ToolStripMenuItem("&" + winIndex.ToString() + " " + text);
                 winIndex++;
                 item2.Tag = new TabPageInfo(page);
                 item2.Click += new System.EventHandler(this.OnWindowItemClick);
-                if (page == è())
+                if (page == GetActivePage())
                 {
                     item2.Checked = true;
                     foundChecked = true;
                 }
                 windowItem.DropDownItems.Add(item2);
-                if (winIndex == 10)
+                if (winIndex == MainController.MaxMdiWindowsInList + 1)
                     break;
             }
         }
@@ -107,9 +107,9 @@ public class TabbedMDI : TabControl, IMonitorWindow
 
     public string getActiveText()
     {
-        if (è() == null)
+        if (GetActivePage() == null)
             return "";
-        SocketWindow r = è() as SocketWindow;
+        SocketWindow r = GetActivePage() as SocketWindow;
         return r.GetAllText();
     }
 
@@ -131,7 +131,7 @@ public class TabbedMDI : TabControl, IMonitorWindow
 
     public void closeTab()
     {
-        TabPage page = è();
+        TabPage page = GetActivePage();
         CloseTab(page);
     }
 

@@ -238,7 +238,7 @@ namespace BririTor.Monitor
         /// <summary>
         /// Keeps mnemonics to single digits 1 to 9.
         /// </summary>
-        const byte MaxMdiWindowsInList = 9;
+        internal const byte MaxMdiWindowsInList = 9;
     }
 
     /// <summary>
