@@ -265,7 +265,7 @@ public class DialogCheckVersion : BririTor.Monitor.DialogBase
 
 				_versionInfo.ParseApplicationVersion( this.ApplicationVersion ) ;
 
-				if( _versionInfo.IsNewerVersionAvailable() )
+				if( _versionInfo.HasNoVersionInfo() )
 				{
 					_webBrowser.DocumentText = html ;
 				}

@@ -8,7 +8,7 @@ public class VersionInfo
     private XmlDocument document;
     bool noVersionInfo = false;
 
-    public bool IsNewerVersionAvailable()
+    public bool HasNoVersionInfo()
     {
         return noVersionInfo;
     }
@@ -179,7 +179,7 @@ public class VersionInfo
 
     VersionList versions = new VersionList();
 
-    public string â(int a, int b, int c, int d)
+    public string GetNewerVersionsText(int a, int b, int c, int d)
     {
         VersionList list = SelectNewer(a, b, c, d);
         string res = "";
@@ -190,13 +190,13 @@ public class VersionInfo
         return res;
     }
 
-    public string ì(int[] versionNumbers)
+    public string GetNewerVersionsText(int[] versionNumbers)
     {
         if (versionNumbers.Length != 4)
         {
             throw new ArgumentException("invalid versionNumbers");
         }
-        return â(versionNumbers[0], versionNumbers[1], versionNumbers[2], versionNumbers[3]);
+        return GetNewerVersionsText(versionNumbers[0], versionNumbers[1], versionNumbers[2], versionNumbers[3]);
     }
 
 
@@ -218,12 +218,12 @@ public class VersionInfo
         return SelectNewer(versionNumbers[0], versionNumbers[1], versionNumbers[2], versionNumbers[3]);
     }
 
-    public bool ò(int[] versionNumbers)
+    public bool IsNewerVersionAvailable(int[] versionNumbers)
     {
         return SelectNewer(versionNumbers).Count > 0;
     }
 
-    public string å(int[] versionNumbers)
+    public string GetNewerVersionsPlainText(int[] versionNumbers)
     {
         if (versionNumbers.Length != 4)
         {

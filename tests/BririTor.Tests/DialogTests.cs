@@ -153,14 +153,14 @@ public class DialogTests
 			+ "<Version value=\"1.0.0.5\"><Title>Patch 5</Title><Released>2026-1-2</Released><Text><p>Fixed A</p><p>Fixed B</p></Text></Version>"
 			+ "<Version value=\"0.9.0.0\"><Title>Old one</Title><Released>2025-1-2</Released><Text><p>Old</p></Text></Version></VersionInfo>";
 		VersionInfo info = new VersionInfo(history);
-		Assert.False(info.IsNewerVersionAvailable());
+		Assert.False(info.HasNoVersionInfo());
 		string html = info.GetLocalizedHTML(new[] { 1, 0, 0, 0 });
 		Assert.Contains("There is a newer version available", html);
 		Assert.Contains("Patch 5", html);
 		Assert.Contains("Fixed B", html);
 		Assert.DoesNotContain("Old one", html);
 		Assert.Contains("Your version is up to date.", info.GetLocalizedHTML(new[] { 1, 0, 0, 5 }));
-		Assert.True(new VersionInfo("<html><body>Service unavailable</body></html>").IsNewerVersionAvailable());
+		Assert.True(new VersionInfo("<html><body>Service unavailable</body></html>").HasNoVersionInfo());
 		Assert.Throws<FormatException>(() => new VersionInfo("<VersionInfo><Version value=\"1.x.0.0\"><Title>t</Title><Released>2026-1-1</Released><Text /></Version></VersionInfo>"));
 	}
 
