@@ -148,7 +148,7 @@ public class TabbedMDI : TabControl, IMonitorWindow
        }
     }
 
-    public string õ()
+    public string TabSizeInfo()
     {
         string stats = "{TMDI: ";
         bool isFirst = true;
@@ -168,7 +168,7 @@ public class TabbedMDI : TabControl, IMonitorWindow
         return stats;
     }
 
-    public void adjustWindowCaption(long maxLength)
+    public void limitTextSize(long maxLength)
     {
         SocketWindow window;
         foreach (object page in TabPages)
@@ -176,7 +176,7 @@ public class TabbedMDI : TabControl, IMonitorWindow
             if (page is SocketWindow)
             {
                 window = page as SocketWindow;
-                window.SelectText(maxLength);
+                window.LimitTextSize(maxLength);
             }
         }
     }

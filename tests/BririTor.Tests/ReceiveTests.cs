@@ -203,10 +203,10 @@ public class ReceiveTests
 			Assert.True(Ui.Pump(() => Ui.All(form).OfType<StatusStrip>().Single().Items[1].Text == "Lines : 701"));
 
 			// 23 KB of text is over 10 KB by more than a tenth, so the oldest text goes and 11 KB stays.
-			tabs.adjustWindowCaption(10);
+			tabs.limitTextSize(10);
 			Assert.Equal(11 * 1024, tabs.getActiveText().Length);
 			Assert.EndsWith("x699" + Environment.NewLine, tabs.getActiveText());
-			tabs.adjustWindowCaption(0);
+			tabs.limitTextSize(0);
 			Assert.Equal(11 * 1024, tabs.getActiveText().Length);
 
 			// With warn-before-clearing set, No keeps the text.

@@ -1013,7 +1013,7 @@ namespace BririTor.Monitor
             if(getActiveTextBox ()!=null ) {
                 _toolStripStatusLabelLineCount.Text     = "Lines : " + getActiveTextBox ().LinesCount.ToString();
 
-                _oWindow.adjustWindowCaption (Options.GetInstance().GetMaxTextSize ());
+                _oWindow.limitTextSize (Options.GetInstance().GetMaxTextSize ());
             } else {
                 _toolStripStatusLabelLineCount.Text     = "        ";
             }

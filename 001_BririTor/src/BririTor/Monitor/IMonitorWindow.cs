@@ -14,7 +14,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// Trims the oldest text of each view above this many kilobytes; zero turns trimming off.
 		/// </summary>
-		void adjustWindowCaption(long maxTextSizeKB);
+		void limitTextSize(long maxTextSizeKB);
 		void setViewOptions();
 		TextBoxTraceView getActiveTextBox();
 		bool isSaveAsFeatureEnabled();

@@ -177,7 +177,7 @@ namespace BririTor.Monitor
             }
         }
 
-        public void adjustWindowCaption(long maxSize)
+        public void limitTextSize(long maxSize)
         {
             FormMDIChild page;
             foreach (Form f in _mainForm.MdiChildren)

@@ -197,9 +197,9 @@ namespace BririTor.Monitor
 			textbox.Clear();
 		}
 
-		public void SelectText(long selectionLength)
+		public void LimitTextSize(long maxSize)
 		{
-			SearchDlgUtility.TrimTopFilterText(textbox, selectionLength);
+			SearchDlgUtility.TrimTopFilterText(textbox, maxSize);
 		}
 
 		// change settings of host controls

@@ -46,7 +46,7 @@ namespace BririTor.Monitor
 			return _control;
 		}
 
-		public void setupWindowsMenu(ToolStripMenuItem worker)
+		public void setupWindowsMenu(ToolStripMenuItem windowMenu)
 		{ }
 
 		public bool isSaveAsFeatureEnabled()
@@ -67,7 +67,7 @@ namespace BririTor.Monitor
 
 		}
 
-		public string VariableLedIndicate
+		public string SdiSizeInfo
 		{
 			get
 			{
@@ -77,9 +77,9 @@ namespace BririTor.Monitor
 			}
 		}
 
-		public void adjustWindowCaption(long CpuTime)
+		public void limitTextSize(long maxTextSizeKB)
 		{
-			SearchDlgUtility.TrimTopFilterText(_control.TCPListener_RichTextBox(), CpuTime);
+			SearchDlgUtility.TrimTopFilterText(_control.TCPListener_RichTextBox(), maxTextSizeKB);
 		}
 	}
 }
