@@ -1,19 +1,19 @@
 using System.Threading;
 
 /// <summary>
-/// Summary description for CloseWindowNotification
+/// What ThreadMonitor keeps of a thread once it has finished
 /// </summary>
 class MyThread : LanvoTia.IServerThread
 {
     private string name;
-    private long id;
-    private string text;
+    private long bytes;
+    private string background;
 
-    internal MyThread(string name, long id, string text)
+    internal MyThread(string name, long bytes, string background)
     {
         this.name = name;
-        this.id = id;
-        this.text = text;
+        this.bytes = bytes;
+        this.background = background;
     }
 
     public Thread Thread
@@ -21,14 +21,14 @@ class MyThread : LanvoTia.IServerThread
         get { return null; }
     }
 
-    public string Alive1
+    public string AliveText
     {
         get { return "killed"; }
     }
 
     public long Bytes
     {
-        get { return id; }
+        get { return bytes; }
     }
 
     public string Name
@@ -37,6 +37,6 @@ class MyThread : LanvoTia.IServerThread
     }
     public string Background
     {
-        get { return text; }
+        get { return background; }
     }
 }

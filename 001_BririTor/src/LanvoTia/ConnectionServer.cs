@@ -212,7 +212,7 @@ namespace LanvoTia
             get { return 0; }
         }
 
-        public string Alive1
+        public string AliveText
         {
             get { return this.myListenerThread.IsAlive.ToString(); }
         }

@@ -8,7 +8,7 @@ namespace LanvoTia
     interface IServerThread
     {
         Thread Thread { get; }
-        string Alive1 { get; }
+        string AliveText { get; }
         string Name { get; }
         string Background { get; }
         long Bytes { get; }

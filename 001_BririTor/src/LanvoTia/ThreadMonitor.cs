@@ -124,7 +124,7 @@ namespace LanvoTia
                 {
                     foreach (IServerThread thread in this.myListOfDeadThreads)
                     {
-                        fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.Alive1, thread.Background);
+                        fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.AliveText, thread.Background);
                         fileContents.AppendFormat(" \tBytes: {0}", thread.Bytes);
                         fileContents.AppendLine();
                     }
@@ -132,7 +132,7 @@ namespace LanvoTia
 
                     foreach (IServerThread thread in this.myListOfLiveThreads)
                     {
-                        fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.Alive1, thread.Background);
+                        fileContents.AppendFormat("Name: {0} \t Alive: {1} \t BackGround={2}", thread.Name, thread.AliveText, thread.Background);
                         fileContents.AppendFormat(" \tBytes: {0}", thread.Bytes);
                         fileContents.AppendLine();
                     }

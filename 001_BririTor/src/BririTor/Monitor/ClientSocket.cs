@@ -196,7 +196,7 @@ namespace BririTor.Monitor
 		/// <summary>
 		/// Gets the thread alive state
 		/// </summary>
-		public string Alive1
+		public string AliveText
 		{
 			get { return _thread.IsAlive.ToString(); }
 		}
