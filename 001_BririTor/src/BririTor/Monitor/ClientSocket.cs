@@ -25,19 +25,19 @@ namespace BririTor.Monitor
 		private char[] _charBuffer = new char[DATA_BUFFER_SIZE / 2 + 2];
 		private TcpClient _client;
 		private string _ipAddress;
-		private IProtocol _backgroundReader;
+		private IProtocol _protocol;
 		private int _clientNo;
 		private Thread _thread;
 		private long _dataReadCount;
 		private bool _isFinished = false;
-		private bool _csGet = false;
+		private bool _clientInfoRead = false;
 
-		internal ClientSocket(TcpClient client, IProtocol srv, int clientNo, string ipAddress)
+		internal ClientSocket(TcpClient client, IProtocol protocol, int clientNo, string ipAddress)
 		{
 			_clientNo = clientNo;
 			_ipAddress = ipAddress;
 			_client = client;
-			_backgroundReader = srv;
+			_protocol = protocol;
 			Init();
 		}
 
@@ -57,12 +57,11 @@ namespace BririTor.Monitor
 			_thread.Start(this);
 		}
 
-		private void ThreadHandler_Worker(object tcoor)
+		private void ThreadHandler_Worker(object state)
 		{
 			NetworkStream stream = null;
 			try
 			{
-				ClientSocket traceListener = (ClientSocket)tcoor;
 				stream = _client.GetStream();
 				while (true)
 				{
@@ -98,7 +97,7 @@ namespace BririTor.Monitor
 							continue;
 
 						//++ Update data read counter ++
-						traceListener._dataReadCount += bytesRead;
+						_dataReadCount += bytesRead;
 						//-- Update data read counter --
 
 						string str = new string(_charBuffer, 0, _decoder.GetChars(_dataBuffer, 0, bytesRead, _charBuffer, 0));
@@ -107,17 +106,17 @@ namespace BririTor.Monitor
 
 						// Only the first non-empty read is parsed for a mode between ":::"
 						// markers. Every later read is shown as it is, with an empty mode.
-						if (_csGet == false)	//this is the client info package
+						if (_clientInfoRead == false)	//this is the client info package
 						{
-							SplitInMessageBox(str, out mode, out msg);
-							_csGet = true;
+							SplitClientInfo(str, out mode, out msg);
+							_clientInfoRead = true;
 						}
 						else					//this is a normal trace-output package
 						{
 							mode = "";
 							msg = str;
 						}
-						traceListener._backgroundReader.SendTCPData(msg, mode);
+						_protocol.SendTCPData(msg, mode);
 					}
 				}
 			}
@@ -132,12 +131,12 @@ namespace BririTor.Monitor
 				if (stream != null)
 					stream.Close();
 				_client.Close();
-				_backgroundReader.ConnectionClosed();
+				_protocol.ConnectionClosed();
 				ThreadMonitor.Instance.RemoveServerThread(this);
 			}
 		}
 
-		private void SplitInMessageBox(string text, out string mode, out string msg)
+		private void SplitClientInfo(string text, out string mode, out string msg)
 		{
 			// Example: "x:::Info:::hello" gives mode "Info" and msg "hello", and the text before
 			// the first marker is dropped. Without two markers the whole text becomes the message.
