@@ -18,10 +18,10 @@ namespace BririTor.Monitor
 		/// Filled by socket threads and emptied on the UI thread; every access takes
 		/// socketThreadLock.
 		/// </summary>
-		private StringBuilder staticBuffer = new StringBuilder();
+		private StringBuilder buffer = new StringBuilder();
 		private object socketThreadLock = new object();
 
-		private static WindowTitleProvider resources = new WindowTitleProvider();
+		private static WindowTitleProvider titles = new WindowTitleProvider();
 
 		delegate void EventDelegate();
 
@@ -52,15 +52,15 @@ namespace BririTor.Monitor
 			throw new Exception("The method or operation is not implemented.");
 		}
 
-		public void SendTCPData(string monitorAddress, string monitorName)
+		public void SendTCPData(string data, string monitorName)
 		{
-			// The name is set only the first time; the address text is appended on every call.
+			// The name is set only the first time; the text is appended on every call.
 			if(!connected)
 			{
 				this.monitorName = monitorName;
 				connected = true;
 			}
-			AppendText(monitorAddress);
+			AppendText(data);
 		}
 
 		public void Initialize(IClientSocket _monitor)
@@ -100,7 +100,7 @@ namespace BririTor.Monitor
 		{
 			lock (socketThreadLock)
 			{
-				staticBuffer.Append(_s);
+				buffer.Append(_s);
 			}
 			// invoke InvokeAppendText using AppendTextDelegate
 			textbox.BeginInvoke(new AppendTextDelegate(InvokeAppendText));
@@ -113,10 +113,10 @@ namespace BririTor.Monitor
 			string s = "";
 			lock (socketThreadLock)
 			{
-				s = staticBuffer.ToString();
+				s = buffer.ToString();
 				// The buffer is swapped out under the lock so appends arriving during UI work land
 				// in the fresh buffer.
-				staticBuffer = new StringBuilder();
+				buffer = new StringBuilder();
 			}
 
 			int start = textbox.SelectionStart;
@@ -133,43 +133,41 @@ namespace BririTor.Monitor
 
 			if(monitorName.Length > 0)
 			{
-				Text = resources.GetTitle(tabNumber, monitorName);
+				Text = titles.GetTitle(tabNumber, monitorName);
 				// Cleared so the title is rebuilt only once per connection.
 				monitorName = "";
 			}
 		}
 
-		// creates SocketWindow inside TabbedMDI(_dockContent)
-		internal static SocketWindow ShowSocketWindow(TabbedMDI _dockContent)
+		// creates SocketWindow inside TabbedMDI(parent)
+		internal static SocketWindow ShowSocketWindow(TabbedMDI parent)
 		{
 			object[] parents = new object[1];
-			parents[0] = _dockContent;
+			parents[0] = parent;
 
 			MakeSocketWindow s = new MakeSocketWindow(MakeNewSocketWindow);
-			IAsyncResult ars = _dockContent.BeginInvoke(s, parents);
+			IAsyncResult ars = parent.BeginInvoke(s, parents);
 			// Polls instead of calling EndInvoke directly; a call from the UI thread of
-			// _dockContent would never finish.
+			// parent would never finish.
 			while (!ars.IsCompleted)
 			{
 				System.Threading.Thread.Sleep(20);
 			}
 
-			object obj = _dockContent.EndInvoke(ars);
-			SocketWindow sock = obj as SocketWindow;
-
-			return sock;
+			object obj = parent.EndInvoke(ars);
+			return obj as SocketWindow;
 		}
 
 		private delegate SocketWindow MakeSocketWindow(TabbedMDI parent);
 
 		private static SocketWindow MakeNewSocketWindow(TabbedMDI parent)
 		{
-			int nxt = resources.NextNumber();
-			string title = resources.GetTitle(nxt);
+			int nxt = titles.NextNumber();
+			string title = titles.GetTitle(nxt);
 
 			SocketWindow window = new SocketWindow(nxt);
-			parent.TabPages.Add((TabPage)window);
-			parent.SelectedTab = (TabPage)window;
+			parent.TabPages.Add(window);
+			parent.SelectedTab = window;
 
 			window.Text = title;
 			return window;
