@@ -13,12 +13,12 @@ public class IPSettings : BririTor.Monitor.BaseSettings
     static BririTor.Monitor.AllIPSettings settingsXml;
     static int instanceCount;
 
-    internal bool isConfigMode()
+    internal bool isShowAtStartup()
     {
         return showAtStartup ;
     }
 
-    internal void setConfigMode(bool value)
+    internal void setShowAtStartup(bool value)
     {
         showAtStartup = value;
     }

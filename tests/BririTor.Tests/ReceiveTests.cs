@@ -31,7 +31,7 @@ public class ReceiveTests
 		{
 			Ui.Trace(port, "SdiApp", "from the listener");
 			Ui.TraceAndEnd(port, "Other", "from a socket\r\n");
-			TextBoxTraceView box = form.TCPListener_RichTextBox();
+			TextBoxTraceView box = form.GetTextBox();
 			Assert.True(Ui.Pump(() => box.Text.Contains("from the listener") && box.Text.Contains("* Connection Lost")), box.Text);
 			Assert.Contains("from a socket", box.Text);
 			Assert.DoesNotContain(":::", box.Text);

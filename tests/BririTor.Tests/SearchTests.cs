@@ -134,7 +134,7 @@ public class SearchTests
 		using (new Watch())
 		using (FormMain form = Ui.Start(Options.UIStyle.SDI, "-i", "127.0.0.1", "-p", Ui.FreePort().ToString()))
 		{
-			TextBoxTraceView box = form.TCPListener_RichTextBox();
+			TextBoxTraceView box = form.GetTextBox();
 			box.Text = "copy me";
 			ToolStripMenuItem edit = Ui.All(form).OfType<MenuStrip>().Single().Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "&Edit");
 			Func<string, ToolStripItem> item = text => edit.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == text);

@@ -1116,7 +1116,7 @@ namespace BririTor.Monitor
 
             IPSettings.getInstance().LoadSettings(Locations.GetSettingsFilename());
 
-            if(IPSettings.getInstance().isConfigMode() || !pblForce) {
+            if(IPSettings.getInstance().isShowAtStartup() || !pblForce) {
 
                 
                 DialogResult loResult = IPSettings.showDialog(this);
@@ -1534,7 +1534,7 @@ namespace BririTor.Monitor
         {
         }
 
-        public TextBoxTraceView TCPListener_RichTextBox()
+        public TextBoxTraceView GetTextBox()
         {
             return _textBoxData;
         }

@@ -18,15 +18,15 @@ namespace BririTor.Monitor
 
 		public void setViewOptions()
 		{
-			_control.TCPListener_RichTextBox().BackColor = Options.GetInstance().GetBackColor();
-			_control.TCPListener_RichTextBox().ForeColor = Options.GetInstance().GetForeColor();
-			_control.TCPListener_RichTextBox().Font = Options.GetInstance().GetFont();
-			_control.TCPListener_RichTextBox().WordWrap = Options.GetInstance().GetWordWrap();
+			_control.GetTextBox().BackColor = Options.GetInstance().GetBackColor();
+			_control.GetTextBox().ForeColor = Options.GetInstance().GetForeColor();
+			_control.GetTextBox().Font = Options.GetInstance().GetFont();
+			_control.GetTextBox().WordWrap = Options.GetInstance().GetWordWrap();
 		}
 
 		public TextBoxTraceView getActiveTextBox()
 		{
-			return _control.TCPListener_RichTextBox();
+			return _control.GetTextBox();
 		}
 
 		public void clearAll()
@@ -38,7 +38,7 @@ namespace BririTor.Monitor
 				if (! SearchDlgUtility.DeleteWindowText(_control))
 					return;
 			}
-			_control.TCPListener_RichTextBox().Clear();
+			_control.GetTextBox().Clear();
 		}
 
 		public IProtocol getMonitorServerCallback()
@@ -51,12 +51,12 @@ namespace BririTor.Monitor
 
 		public bool isSaveAsFeatureEnabled()
 		{
-			return (_control.TCPListener_RichTextBox().Text.Length > 0);
+			return (_control.GetTextBox().Text.Length > 0);
 		}
 
 		public string getActiveText()
 		{
-			return _control.TCPListener_RichTextBox().Text;
+			return _control.GetTextBox().Text;
 		}
 
 		public void cleanUp()
@@ -79,7 +79,7 @@ namespace BririTor.Monitor
 
 		public void limitTextSize(long maxTextSizeKB)
 		{
-			SearchDlgUtility.TrimTopFilterText(_control.TCPListener_RichTextBox(), maxTextSizeKB);
+			SearchDlgUtility.TrimTopFilterText(_control.GetTextBox(), maxTextSizeKB);
 		}
 	}
 }

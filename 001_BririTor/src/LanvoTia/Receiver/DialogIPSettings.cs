@@ -52,7 +52,7 @@ namespace LanvoTia.Receiver
 			_textBoxName.Text = _definition.GetName();
 			_textBoxServerName.Text = _definition.getAddress();
 			_textBoxPortNumber.Text = _definition.getPort().ToString();
-			_checkBoxShowAtStartup.Checked = Definition.isConfigMode();
+			_checkBoxShowAtStartup.Checked = Definition.isShowAtStartup();
 		}
 
 		void SaveChanges()
@@ -62,7 +62,7 @@ namespace LanvoTia.Receiver
 			// Throws on empty or non-numeric port text; OnClosing catches it, shows the message
 			// and keeps the dialog open.
 			_definition.setPort(Convert.ToInt32(_textBoxPortNumber.Text));
-			_definition.setConfigMode(_checkBoxShowAtStartup.Checked);
+			_definition.setShowAtStartup(_checkBoxShowAtStartup.Checked);
 
 		}
 
