@@ -104,10 +104,10 @@ namespace BririTor.Monitor
 				float sizeInPoints = System.Convert.ToSingle(n.Attributes["sizeInPoints"].Value, nff);
 				// A missing style attribute throws inside the try, so the whole font falls back to
 				// the default.
-				bool italic = CutBool(n.Attributes["italic"]);
-				bool bold = CutBool(n.Attributes["bold"]);
-				bool underline = CutBool(n.Attributes["underline"]);
-				bool strikeout = CutBool(n.Attributes["strikeout"]);
+				bool italic = ReadBoolAttribute(n.Attributes["italic"]);
+				bool bold = ReadBoolAttribute(n.Attributes["bold"]);
+				bool underline = ReadBoolAttribute(n.Attributes["underline"]);
+				bool strikeout = ReadBoolAttribute(n.Attributes["strikeout"]);
 				FontStyle st = FontStyle.Regular;
 				if(bold) st = st | FontStyle.Bold;
 				if(italic) st = st | FontStyle.Italic;
@@ -122,7 +122,7 @@ namespace BririTor.Monitor
 			}
 		}
 
-		protected bool CutBool(XmlAttribute xmlAttribute)
+		protected bool ReadBoolAttribute(XmlAttribute xmlAttribute)
 		{
 			string data = xmlAttribute.Value.Trim();
 			if(data == "true") return true;
@@ -136,7 +136,7 @@ namespace BririTor.Monitor
 			writer.WriteStartElement(elem);
 			writer.WriteAttributeString("family", f.Name);
 			writer.WriteAttributeString("sizeInPoints", f.SizeInPoints.ToString(culture));
-			// The "style" attribute is written but never read; CutFont rebuilds the style from the
+			// The "style" attribute is written but never read; ReadFont rebuilds the style from the
 			// four booleans.
 			writer.WriteAttributeString("style", f.Style.ToString());
 			writer.WriteAttributeString("italic", (f.Italic ? "true" : "false"));
