@@ -178,8 +178,7 @@ public class FormMDIChild : System.Windows.Forms.Form, IProtocol {
 			System.Threading.Thread.Sleep(20);
 		}
 		Object created = parent.EndInvoke(result);
-		FormMDIChild child = created as FormMDIChild;
-		return child;
+		return created as FormMDIChild;
 	}
 
 	private delegate FormMDIChild CreateChildDelegate(Form parent);

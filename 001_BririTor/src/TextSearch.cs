@@ -59,7 +59,7 @@ public class TextSearch
 		int start = _textControl.SelectionStart + 1 ;
 		if( start >= _textControl.Text.Length )
 		{
-			start = (int)_textControl.Text.Length ;
+			start = _textControl.Text.Length ;
 		}
 
 		if( searchReset)

@@ -102,7 +102,7 @@ namespace LanvoTia
                 IPHostEntry hostEntry = Dns.Resolve(receiver.receiverName);
                 if (hostEntry.AddressList.Length == 0)
                 {
-                    throw new Exception("no ip found for '" + receiver.receiverName + "'"); ;
+                    throw new Exception("no ip found for '" + receiver.receiverName + "'");
                 }
                 if (hostEntry.AddressList.Length > 1)
                 {
@@ -158,9 +158,8 @@ namespace LanvoTia
                     }
                 }
             }
-            catch (ThreadAbortException threadAbort)
+            catch (ThreadAbortException)
             {
-                string s = threadAbort.Message;
             }
             catch (Exception ex)
             {

@@ -1404,7 +1404,7 @@ namespace BririTor.Monitor
         private void handleDelete (object sender, EventArgs e)
         {
             TextBoxTraceView oTextBox = getActiveTextBox ();
-            if(oTextBox != null && oTextBox != null) {
+            if(oTextBox != null) {
                 oTextBox.DeleteOldWay ();
             }
         }

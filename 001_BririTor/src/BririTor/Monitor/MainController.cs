@@ -52,8 +52,7 @@ namespace BririTor.Monitor
 
         public IProtocol getMonitorServerCallback()
         {
-            FormMDIChild filter = FormMDIChild.CreateChild(_mainForm);
-            return filter;
+            return FormMDIChild.CreateChild(_mainForm);
         }
 
         /// <summary>

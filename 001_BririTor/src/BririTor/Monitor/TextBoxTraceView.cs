@@ -152,13 +152,13 @@ namespace BririTor.Monitor
         /// <summary>
         /// Find the next matching word
         /// </summary>
-        /// <param name="eventAction"></param>
-        public void FindNextWord(SearchParams eventAction)
+        /// <param name="searchParams"></param>
+        public void FindNextWord(SearchParams searchParams)
         {
-			if (_search.Search(eventAction, true, false) == TextSearch.TextSearchResult.SearchWrappedAround && WrapToBeginningOfEditWindow())
+			if (_search.Search(searchParams, true, false) == TextSearch.TextSearchResult.SearchWrappedAround && WrapToBeginningOfEditWindow())
 			{
 
-				_search.Search(eventAction, true, true);
+				_search.Search(searchParams, true, true);
 			}
         }
 
@@ -173,7 +173,7 @@ namespace BririTor.Monitor
                                                 MessageBoxDefaultButton.Button2);
             // No is the default button, so pressing Enter does not start the search again from the
             // top.
-            return (result == DialogResult.Yes) ? true : false;
+            return result == DialogResult.Yes;
         }
 
         public SearchParams LastSearchArguments { get { return _search.SearchInfo; } }

@@ -36,8 +36,6 @@ namespace BririTor.Monitor
 
                 TraceListener tl = obj as TraceListener;
 
-                string asmname = tl.GetType().AssemblyQualifiedName;
-
                 Trace.Listeners.Add(tl);
                 tl.IndentSize = 8;
             }
