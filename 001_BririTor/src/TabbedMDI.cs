@@ -203,7 +203,7 @@ return;
         }
 
         DialogMoreWindows dlg = new DialogMoreWindows(this);
-        dlg._event_DeleteWindow += new DialogMoreWindows.ActionWindows(OnWindowsClosing);
+        dlg.DeleteWindows += new DialogMoreWindows.ActionWindows(OnWindowsClosing);
 
         if (DialogResult.OK == dlg.ShowDialog(this))
         {

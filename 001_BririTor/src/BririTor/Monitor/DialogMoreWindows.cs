@@ -135,7 +135,7 @@ namespace BririTor.Monitor
 
         #region " コンストラクタ及びﾃﾞｽﾄﾗｸﾀ "
 
-        private Form _childForm;
+        private Form _parentForm;
         private TabControl _tabControl;
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace BririTor.Monitor
         /// </summary>
         public DialogMoreWindows(Form parentForm)
         {
-            _childForm = parentForm;
+            _parentForm = parentForm;
             ShowHelp = false;
             _labelTitle.Text = "Select Window";
             InitializeComponent();
@@ -165,7 +165,7 @@ namespace BririTor.Monitor
         {
             get
             {
-                if (_childForm == null) return null;
+                if (_parentForm == null) return null;
                 ReferencedToForm window = _listBoxWindows.SelectedItem as ReferencedToForm;
                 if (window == null) return null;
                 return window.ReferenceForm;
@@ -205,14 +205,14 @@ namespace BririTor.Monitor
         {
             _listBoxWindows.ClearSelected();
             _listBoxWindows.Items.Clear();
-            if (_childForm != null)
+            if (_parentForm != null)
             {
                 ReferencedToForm window;
-                foreach (System.Windows.Forms.Form childForm in _childForm.MdiChildren)
+                foreach (System.Windows.Forms.Form childForm in _parentForm.MdiChildren)
                 {
                     window = new ReferencedToForm(childForm);
                     _listBoxWindows.Items.Add(window);
-                    if (ReferenceEquals(childForm, _childForm.ActiveMdiChild))
+                    if (ReferenceEquals(childForm, _parentForm.ActiveMdiChild))
                     {
                         _listBoxWindows.SelectedItem = window;
                     }
@@ -244,13 +244,13 @@ namespace BririTor.Monitor
             this.Close();
         }
 
-        internal event ActionWindows _event_DeleteWindow;
+        internal event ActionWindows DeleteWindows;
         private void OnClickDeleteWindow(object sender, EventArgs e)
         {
             // Needs at least one selected item and a subscriber; otherwise nothing happens.
             int count = _listBoxWindows.SelectedItems.Count;
             if (count == 0) return;
-            if (_event_DeleteWindow != null)
+            if (DeleteWindows != null)
             {
                 // Remembered so the selection stays near where it was after the list is rebuilt.
                 int lastIndex = _listBoxWindows.SelectedIndex;
@@ -261,7 +261,7 @@ namespace BririTor.Monitor
                 {
                     targetList.Add(srcItem);
                 }
-                _event_DeleteWindow(this, new ReferencedFormEventArgs(targetList));
+                DeleteWindows(this, new ReferencedFormEventArgs(targetList));
                 SetWindows();
                 // Clamps to the new last item; if the list is now empty this gives -1, which
                 // leaves nothing selected.

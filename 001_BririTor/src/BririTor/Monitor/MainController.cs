@@ -214,7 +214,7 @@ namespace BririTor.Monitor
             {
                 // Pages that the dialog asks to close are closed here, even if the dialog is then
                 // cancelled.
-                dlg._event_DeleteWindow += new DialogMoreWindows.ActionWindows(CloseSelectedPagesHandler);
+                dlg.DeleteWindows += new DialogMoreWindows.ActionWindows(CloseSelectedPagesHandler);
                 if (DialogResult.OK == dlg.ShowDialog(_mainForm))
                 {
                     Form f = dlg.SelectedChildForm;
