@@ -1,7 +1,7 @@
 namespace LanvoTia
 {
     /// <summary>
-    /// Used by Receiver to create a fresh protocol for every connection.
+    /// Used by ConnectionServer to create a fresh protocol for every connection.
     /// </summary>
     public interface IProtocolFactory
     {

@@ -37,7 +37,7 @@ namespace LanvoTia
         }
 
         /// <summary>
-        /// Called by Receiver before its listener thread starts, so a thread is registered before
+        /// Called by ConnectionServer and ClientSocket before their threads start, so a thread is registered before
         /// it can finish and remove itself.
         /// </summary>
         internal void AddThread(IServerThread thread)
