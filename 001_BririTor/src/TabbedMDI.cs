@@ -35,8 +35,8 @@ public class TabbedMDI : TabControl, IMonitorWindow
     {
         foreach (TabPage page in TabPages)
         {
-            SocketWindow r = page as SocketWindow;
-            r.SetupSettings();
+            SocketWindow window = page as SocketWindow;
+            window.SetupSettings();
         }
     }
 
@@ -109,8 +109,8 @@ public class TabbedMDI : TabControl, IMonitorWindow
     {
         if (GetActivePage() == null)
             return "";
-        SocketWindow r = GetActivePage() as SocketWindow;
-        return r.GetAllText();
+        SocketWindow window = GetActivePage() as SocketWindow;
+        return window.GetAllText();
     }
 
     public bool isSaveAsFeatureEnabled()
