@@ -76,7 +76,7 @@ namespace LanvoTia
                 IPAddress.Parse(hostOrIPAddress);
                 return null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 System.Net.Dns.GetHostName();
                 hostEntry = Dns.Resolve(hostOrIPAddress);
@@ -96,7 +96,7 @@ namespace LanvoTia
             {
                 localAddress = IPAddress.Parse(receiver.receiverName);
             }
-            catch (Exception exception)
+            catch (Exception)
             {
                 //host name given, obtain the ip of it
                 IPHostEntry hostEntry = Dns.Resolve(receiver.receiverName);
