@@ -15,9 +15,9 @@ namespace LanvoTia
             this.referencedForm = form;
         }
 
-        public ReferencedToForm(TabPage form)
+        public ReferencedToForm(TabPage tabPage)
         {
-            this.referencedTabPage  = form;
+            this.referencedTabPage  = tabPage;
         }
 
         public Form ReferenceForm

@@ -862,7 +862,7 @@ namespace BririTor.Monitor
             writeDataMT(psData);
         }
 
-        public void Initialize(IClientSocket poSymbols)
+        public void Initialize(IClientSocket poClientSocket)
         {
         }
 

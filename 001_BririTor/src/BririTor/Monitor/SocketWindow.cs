@@ -11,7 +11,7 @@ namespace BririTor.Monitor
 		private int tabNumber;
 		private bool disconnected;
 		private bool connected;
-		private IClientSocket monitor;
+		private IClientSocket connection;
 		private string monitorName = "";
 
 		/// <summary>
@@ -40,10 +40,10 @@ namespace BririTor.Monitor
 		public void Cancel()
 		{
 			disconnected = true;
-			if(monitor != null)
+			if(connection != null)
 			{
-				monitor.Shutdown();
-				monitor = null;
+				connection.Shutdown();
+				connection = null;
 			}
 		}
 
@@ -63,9 +63,9 @@ namespace BririTor.Monitor
 			AppendText(data);
 		}
 
-		public void Initialize(IClientSocket _monitor)
+		public void Initialize(IClientSocket _connection)
 		{
-			this.monitor = _monitor;
+			this.connection = _connection;
 		}
 
 		/// <summary>
